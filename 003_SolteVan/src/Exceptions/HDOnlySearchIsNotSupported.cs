@@ -1,0 +1,9 @@
+namespace SolteVan.Exceptions {
+
+    public class HdOnlySearchIsNotSupported : VideositesException {
+
+        public HdOnlySearchIsNotSupported() { }
+
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace SolteVan.Exceptions {
+
+    public class PayRestrictedContent : VideositesException {
+
+        /// <summary>
+        /// Pay-restricted counterpart of AgeRestrictedContent.
+        /// </summary>
+        public PayRestrictedContent() { }
+
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace SolteVan.Exceptions {
+    
+    public class PrivateRestrictedContent : VideositesException {
+        
+        /// <summary>
+        /// Privacy-restricted counterpart of AgeRestrictedContent.
+        /// </summary>
+        public PrivateRestrictedContent() { }
+        
+    }
+
+}

@@ -1,0 +1,302 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using DownloadData;
+using Ralbevel.ApplicationUtils;
+using SolteVan;
+using SolteVan.Exceptions;
+using MovieSaver4.Properties;
+
+
+namespace MovieSaver4
+{
+    public partial class ucVideoList : UserControl
+    {
+        /// <summary>
+        /// Runs when no WAITING item is left. It only acts once every item is FINISHED,
+        /// DOWNLOADERROR or CONVERSIONERROR; one item in any other state leaves everything
+        /// untouched. An empty list counts as all processed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void CheckAllVideosProcessed()
+        {
+            bool allProcessed = true;
+            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            {
+                if (flashVideo.Status.Equals(ResultStatus.CONVERSIONERROR))
+                    continue;
+
+                if (flashVideo.Status.Equals(ResultStatus.DOWNLOADERROR))
+                    continue;
+
+                if (flashVideo.Status.Equals(ResultStatus.FINISHED))
+                    continue;
+
+                allProcessed = false;
+                break;
+            }
+            if (allProcessed == false)
+                return;
+
+            // Failed items get their progress reset to 0 so they no longer show a partial bar.
+            // Finished items keep their progress.
+            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            {
+                if (flashVideo.Status.Equals(ResultStatus.DOWNLOADERROR) || flashVideo.Status.Equals(ResultStatus.CONVERSIONERROR))
+                    flashVideo.Progress = 0d;
+            }
+            FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(true);
+        }
+
+        private void btnAddFlashVideo_Click(object sender, RoutedEventArgs e)
+        {
+            string url = txtVideoUrl.Text;
+            if (url != null)
+            {
+                if (url.Length > 0)
+                {
+                    ParseUrl(url);
+                    // The box is cleared only after a non-empty entry has been passed on, even if
+                    // parsing reported an error.
+                    txtVideoUrl.Text = null;
+                }
+            }
+        }
+
+        public void ParseUrl(string inputurl)
+        {
+            Uri urlAddress = null;
+            try
+            {
+                // The Uri constructor throws on relative or malformed text, and any such failure
+                // is reported as a malformed URL.
+                urlAddress = new Uri(inputurl);
+            }
+            catch
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "The URL appears to be malformed... Please Try Again.");
+                return;
+            }
+
+            VideositesPortals portal = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.GetPortalForUrl(urlAddress);
+
+            // archive.org is rejected before the unknown-site check, with its own explanation.
+            if (VideositesPortals.Archiveorgmovies == portal)
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "We cannot download movies from archive.org; however you can download songs from the site.");
+                return;
+            }
+
+            if (portal == VideositesPortals.Unknown)
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "Unknown video site!");
+                return;
+            }
+
+            IVideositesCredentials iVideositesCredentials = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.GetVideoSiteCredentials(portal);
+            // With no stored credentials for the portal, no login is attempted.
+            if (iVideositesCredentials == null)
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(string.Format(DateTime.Now.ToString() + "No login data found for {0}.", portal));
+                return;
+            }
+
+            IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.Login(portal, urlAddress, iVideositesCredentials);
+        }
+
+        private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double value, int count, int total)
+        {
+            var newVideo = new FlashVideo();
+
+            newVideo.FileName = searchResult.FileName;
+            // An empty name is shown as "Not found" rather than left blank.
+            if (newVideo.FileName == null || newVideo.FileName.Length == 0)
+                newVideo.FileName = "Not found";
+
+            newVideo.Url = searchResult.FileUrl;
+            newVideo.SearchResult = searchResult;
+            newVideo.Progress = 0d;
+            newVideo.Status = ResultStatus.PENDING;
+
+            switch (searchResult.Portal)
+            {
+                case VideositesPortals.Youtube:
+                    newVideo.Site = "YouTube";
+                    break;
+                case VideositesPortals.Dailymotion:
+                    newVideo.Site = "Dailymotion";
+                    break;
+                case VideositesPortals.Metacafe:
+                    newVideo.Site = "Metacafe";
+                    break;
+                case VideositesPortals.Myspace:
+                    newVideo.Site = "Myspace";
+                    break;
+                case VideositesPortals.Veoh:
+                    newVideo.Site = "Veoh";
+                    break;
+                case VideositesPortals.Bliptv:
+                    newVideo.Site = "Blip.tv";
+                    break;
+                // Googlevideos results are deliberately labelled YouTube.
+                case VideositesPortals.Googlevideos:
+                    newVideo.Site = "YouTube";
+                    break;
+                case VideositesPortals.Openload:
+                    newVideo.Site = "Openload";
+                    break;
+                case VideositesPortals.Ro65:
+                    newVideo.Site = "Ro65";
+                    break;
+                default:
+                    newVideo.Site = "Unknown";
+                    break;
+            }
+
+            // The scan keeps going after a match and only compares exact, case-sensitive URL
+            // strings. An empty or null URL on either side never counts as a duplicate.
+            bool alreadyListed = false;
+            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            {
+                if (string.IsNullOrEmpty(flashVideo.Url))
+                    continue;
+
+                if (string.IsNullOrEmpty(newVideo.Url))
+                    continue;
+
+                if (flashVideo.Url.Equals(newVideo.Url))
+                    alreadyListed = true;
+            }
+
+            if (alreadyListed)
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "This video is already in the download list.");
+            else
+                INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Add(newVideo);
+
+            // Auto start is checked even when the result was a duplicate and was not added. The
+            // portal is passed as the sender and the event args as null, and btnConvertStart_Click
+            // uses neither.
+            if (AppHelper.Instance.ReadSetting("Download", "AutoStart", 0, null) == 1
+                || DPJOGJGIGJNLKOAAFFBODLPBFHINCEFMANBB()
+                || CHFMKCOCJAGLLICCLGDINPKEBNCHNKAFNPAM())
+            {
+                btnConvertStart_Click(portal, null);
+            }
+        }
+
+        private void OnVideositesDataAvailableEvent(VideositesPortals e, int o)
+        {
+        }
+
+        private void OnSearchSucceeded(VideositesPortals portal, int o, VideositesException s)
+        {
+        }
+
+        private void OnVideositeSearchReportEvent(VideositesPortals portal, int o, VideositesException s)
+        {
+            string s2 = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
+            JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(s2);
+        }
+
+        private void btnConvertStart_Click(object sender, RoutedEventArgs e)
+        {
+            // With an empty list nothing is validated or started.
+            if (INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Count <= 0)
+                return;
+
+            var directory = new DirectoryInfo(txtOutputPath.Text);
+            if (!directory.Exists)
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid);
+                return;
+            }
+
+            // A folder that exists can still be rejected by this second check; both failures show
+            // the same message.
+            if (!HCKKMHGBGBHLCHJPOKCGICEGBDEKFOGKDEJC(txtOutputPath.Text))
+            {
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid);
+                return;
+            }
+
+            // The cancel flag is cleared before starting, so a previous cancel does not block this
+            // run.
+            ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP = false;
+            FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(false);
+            StartNextDownload();
+            FOJEFOCJPOOGLKOCEBNPMDNHAAJEGJPEEPML();
+        }
+
+        public void btnCancelDownload_Click(object sender, RoutedEventArgs e)
+        {
+            // The flag is set first so that StartNextDownload starts nothing new while the pending
+            // requests are being cancelled.
+            ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP = true;
+            IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.CancelPendingRequests();
+
+            try
+            {
+                EDPOHNKMIMIIBLHJEAHKGDEMLKBDLAOOMBDK.CancelConvert();
+                // This call is skipped if CancelConvert throws; only the status message is shown
+                // then.
+                FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(true);
+            }
+            catch (Exception ex)
+            {
+                string message = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
+                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)] 
+        private void StartNextDownload()
+        {
+            // This flag is set by cancel, so once it is set, no further item is started.
+            if (ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP)
+                return;
+
+            FlashVideo flashVideo = null;
+            // Only WAITING items are picked, in list order. Items in any other status, PENDING
+            // included, are skipped.
+            foreach (FlashVideo flashVideo2 in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            {
+                if (flashVideo2.Status == ResultStatus.WAITING) 
+                {
+                    flashVideo = flashVideo2;
+                    break;
+                }
+            }
+            if (flashVideo == null)
+            {
+                CheckAllVideosProcessed();
+                return;
+            }
+
+            // Best is used when the combo box selection is not a VideositesQualities value, for
+            // example when nothing is selected.
+            VideositesQualities desiredQuality = VideositesQualities.Best;
+            if (JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.ctrlSettings.comboBoxDesiredQuality.SelectedItem is VideositesQualities)
+                desiredQuality = (VideositesQualities)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.ctrlSettings.comboBoxDesiredQuality.SelectedItem;
+
+            int result = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.Download(flashVideo.Url, txtOutputPath.Text, desiredQuality, true);
+
+            AppHelper.Instance.ListLogger.TraceEvent(TraceEventType.Verbose, 1000, string.Format(Properties.Resources.ucVideoList_startDownload_startDownload, flashVideo.Site, flashVideo.FileName, result));
+
+            // A result of -1 stops the chain and leaves the item WAITING, so a later call will try
+            // it again.
+            if (result == -1)
+                return;
+
+            listViewDownload.ScrollIntoView(flashVideo);
+            // The status must change before the recursive call. Otherwise the same item would
+            // still be the first WAITING one and would be picked again without end.
+            flashVideo.Status = ResultStatus.DOWNLOADING;
+            // Each call starts one more WAITING item, so the recursion goes as deep as the number
+            // of waiting items that start successfully.
+            StartNextDownload();
+        }
+    }
+}
