@@ -12,10 +12,10 @@ namespace Interop.DaltaTra
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.None)]
 	[Guid("4ADF112E-7CAE-4AF4-AFFE-D77B50F88700")]
-	[ComSourceInterfaces("Interop.DaltaTra._IBralaNiaEvents\0\0")]
+	[ComSourceInterfaces("Interop.DaltaTra._IEMRegSysEvents\0\0")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[ComImport]
-	public class BralaNiaClass : IBralaNia4, BralaNia, IBralaNia3, IBralaNia2, IBralaNia, _IBralaNiaEvents_Event
+	public partial class BralaNiaClass : IBralaNia4, BralaNia, IBralaNia3, IBralaNia2, IBralaNia, _IBralaNiaEvents_Event
 	{
 		/// <summary>
 		/// The public virtual members here serve the default interface and the class itself.

@@ -73,13 +73,13 @@ namespace Interop.DaltaTra
 			}
 		}
 
-		public void OnDriverSearchCancel(ref bool Processing)
+		public void OnDriverSearchCancel(out bool Processing)
 		{
+			Processing = false;
 			if (this.m_OnDriverSearchCancelDelegate != null)
 			{
-				// The handler receives Processing as out, so when a handler is attached it must
-				// assign a value that replaces whatever the native caller passed in; with no
-				// handler the caller's value is returned unchanged.
+				// The handler receives Processing as out, so when a handler is attached it
+				// assigns the value; with no handler the search is not cancelled.
 				this.m_OnDriverSearchCancelDelegate(out Processing);
 			}
 		}
