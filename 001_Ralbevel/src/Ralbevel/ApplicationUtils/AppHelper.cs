@@ -135,7 +135,7 @@ namespace Ralbevel.ApplicationUtils
                         // only traced.
                         try
                         {
-                            m_sProductVersion = root.SelectSingleNode("//Version").Value;
+                            m_sProductVersion = root.SelectSingleNode("//Version").InnerText;
                         }
                         catch (Exception ver_ex)
                         {
@@ -144,7 +144,7 @@ namespace Ralbevel.ApplicationUtils
 
                         try
                         {
-                            m_sSetupVersion = root.SelectSingleNode("//SetupVersion").Value;
+                            m_sSetupVersion = root.SelectSingleNode("//SetupVersion").InnerText;
                         }
                         catch (Exception use_ex)
                         {
@@ -153,7 +153,7 @@ namespace Ralbevel.ApplicationUtils
 
                         try
                         {
-                            m_sSetupUpgradeCode = root.SelectSingleNode("//SetupUpgradeCode").Value;
+                            m_sSetupUpgradeCode = root.SelectSingleNode("//SetupUpgradeCode").InnerText;
                         }
                         catch (Exception uc_ex)
                         {
@@ -740,7 +740,7 @@ namespace Ralbevel.ApplicationUtils
         {
             Object myValue = null;
 
-            if (registryRoots == null)
+            if (registryRoots == null || registryRoots.Length == 0)
             {
                 registryRoots = new RegistryKey[] { Registry.CurrentUser };
             }
@@ -799,10 +799,10 @@ namespace Ralbevel.ApplicationUtils
             {
                 // Writes always go to the current user's product key, never to LocalMachine. A
                 // null section writes directly into the product root.
-                using (RegistryKey myKey = subSectionFull == null ? m_myRegistryRootCurrentUser : m_myRegistryRootCurrentUser.CreateSubKey(subSectionFull))
-                {
-                    myKey.SetValue(value, oValue, type);
-                }
+                RegistryKey myKey = subSectionFull == null ? m_myRegistryRootCurrentUser : m_myRegistryRootCurrentUser.CreateSubKey(subSectionFull);
+                myKey.SetValue(value, oValue, type);
+                // The product root stays open for later writes; only a sub key is closed.
+                if (myKey != m_myRegistryRootCurrentUser) myKey.Close();
             }
             catch (Exception ex)
             {
@@ -869,7 +869,7 @@ namespace Ralbevel.ApplicationUtils
 
         }
 
-        public string GetRegistryString(string section, string key, string defaultValue = null, RegistryKey[] registryRoots = null)
+        public string GetRegistryString(string section, string key, string defaultValue = null, params RegistryKey[] registryRoots)
         {
             return get_RegistryValue(section, key, RegistryValueKind.String, defaultValue, registryRoots) as string;
         }

@@ -165,7 +165,7 @@ namespace Ralbevel.Registration.RegSys
 				IClassFactory2 classFactory = null;
 				try
 				{
-					classFactory = CoGetClassObject(typeof(CoEMRegSysClass).GUID, CLSCTX.CLSCTX_INPROC_SERVER, 0, typeof(IClassFactory2).GUID) as IClassFactory2;
+					classFactory = CoGetClassObject(typeof(CoEMRegSysClass).GUID, CLSCTX.CLSCTX_INPROC_SERVER, IntPtr.Zero, typeof(IClassFactory2).GUID) as IClassFactory2;
 				}
 				catch (COMException ex)
 				{

@@ -15,7 +15,7 @@ using System.Management;
 using Ralbevel.Registration.RegSys4.Properties;
 using Ralbevel.Registration.RegSys4;
 using EMRegSysLib;
-using RegSysInterop = Interop.EMRegSys44;
+using RegSysInterop = Interop.DaltaTra;
 using System.Windows.Shapes;
 using System.Windows;
 using Ralbevel.Localization;
@@ -91,7 +91,7 @@ namespace Ralbevel.Registration.RegSys4
 		/// Filled in by the constructor from libraryHandle. Every wrapper method below calls
 		/// through it.
 		/// </summary>
-		private RegSysInterop.EMRegSys regSys;
+		private RegSysInterop.BralaNia regSys;
         
 
         
@@ -403,7 +403,7 @@ namespace Ralbevel.Registration.RegSys4
         /// Owns the COM object and is the source of the driver-search callbacks wired in the
         /// constructor.
         /// </summary>
-        private LibraryHandle libraryHandle;
+        private ClassFactory2.LibraryHandle libraryHandle;
 
 
 
@@ -510,7 +510,7 @@ namespace Ralbevel.Registration.RegSys4
             // Creates the COM object through LibraryHandle, using the ProgID and class GUID. The
             // driver-search callbacks are subscribed before the instance is read, so a search
             // started later reports through this wrapper's events.
-            libraryHandle = new LibraryHandle("EMRegSys44.EMRegSys", new Guid("51E56E65-D5E8-45F8-8E5F-DD2B424DAAF2"));
+            libraryHandle = new ClassFactory2.LibraryHandle("EMRegSys44.EMRegSys", new Guid("51E56E65-D5E8-45F8-8E5F-DD2B424DAAF2"));
             libraryHandle.OnStartEvent += RaiseOnDriverSearchStartEvent;
             libraryHandle.OnErrorEvent += RaiseOnDriverSearchErrorEvent;
             libraryHandle.OnStopEvent += RaiseOnDriverSearchStopEvent;
@@ -520,7 +520,7 @@ namespace Ralbevel.Registration.RegSys4
             libraryHandle.ObjectId = this;
             // Always true here, because regSys is only ever set in this constructor.
             if(regSys==null)
-            regSys = (RegSysInterop.EMRegSys)libraryHandle.COINstance;
+            regSys = (RegSysInterop.BralaNia)libraryHandle.COINstance;
         }
 
         
@@ -763,13 +763,13 @@ namespace Ralbevel.Registration.RegSys4
 
         /// <summary>
         /// Each notifier method differs only in the request type passed to RequestService. Plugin
-        /// uses RT_REGSERVER.
+        /// uses the plugin request type.
         /// </summary>
         public string GetServiceNotifier()
         {
             try
             {
-                return this.regSys.RequestService(RegSysInterop.ERequestType.RT_SERVICE);
+                return this.regSys.RequestService(RegSysInterop.ERequestType.eREQUESTTYPE_SERVICE);
             }
             catch (COMException ex)
             {
@@ -785,7 +785,7 @@ namespace Ralbevel.Registration.RegSys4
         {
             try
             {
-                return this.regSys.RequestService(RegSysInterop.ERequestType.RT_UPGRADE);
+                return this.regSys.RequestService(RegSysInterop.ERequestType.eREQUESTTYPE_UPGRADE);
             }
             catch (COMException ex)
             {
@@ -801,7 +801,7 @@ namespace Ralbevel.Registration.RegSys4
         {
             try
             {
-                return this.regSys.RequestService(RegSysInterop.ERequestType.RT_REGSERVER);
+                return this.regSys.RequestService(RegSysInterop.ERequestType.eREQUESTTYPE_PLUGIN);
             }
             catch (COMException ex)
             {
@@ -950,7 +950,7 @@ namespace Ralbevel.Registration.RegSys4
             // Not wrapped in try/catch, so COM errors reach the caller unconverted.
             string retval = string.Empty;
             string className = sClass;
-            retval = this.regSys.GetTranslations(ref className);
+            retval = ((dynamic)this.regSys).GetTranslations(ref className);
             return retval;
         }
 
@@ -964,7 +964,7 @@ namespace Ralbevel.Registration.RegSys4
 
             try
             {
-                this.regSys.SetDriverInstallResult(ref sDriverID, nInstallResult, bRebootRequired ? 1 : 0);
+                ((dynamic)this.regSys).SetDriverInstallResult(ref sDriverID, nInstallResult, bRebootRequired ? 1 : 0);
             }
             catch (COMException ec)
             {
