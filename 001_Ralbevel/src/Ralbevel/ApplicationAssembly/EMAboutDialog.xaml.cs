@@ -17,9 +17,8 @@ using Ralbevel.ApplicationUtils;
 using Ralbevel.ThemeUtils;
 using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
-using Ralbevel.Registration.RegSys.UI;
 using Ralbevel.Registration.RegSys4.UI;
-using EMApplicationAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 
 namespace Ralbevel.ApplicationAssembly
 {
@@ -214,7 +213,7 @@ namespace Ralbevel.ApplicationAssembly
                     EMMessageDialog oMessageDialog = new EMMessageDialog(this, TranslationManager.Instance.Translate(TKeyConst.MSG_NO_EMREGSYS4_KEY).ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error);
                     // Shown modelessly, so construction of this dialog continues while the message
                     // is open.
-                    oMessageDialog.Show();
+                    oMessageDialog.ShowDialog();
                 }
 
                 oExpireDate = RegSys4.Instance.GetLicenseEndDate();

@@ -26,6 +26,7 @@ using Microsoft.Win32;
 using SyreFen.ViewModels;
 
 using Ralbevel.ApplicationUtils;
+using Ralbevel.Common;
 using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
 
@@ -37,7 +38,7 @@ namespace Ralbevel.ApplicationAssembly
     /***********************************************
      * EMApplicationAssembly
      **********************************************/
-    public sealed class EMApplicationAssembly
+    public sealed partial class EMApplicationAssembly
     {
         private Options nOptions;
         private Window windowOwner;
@@ -839,7 +840,7 @@ namespace Ralbevel.ApplicationAssembly
                 oXmlDocument.Load(sWikiPath);
                 // The first Release element is taken as the installed version, so Changelog.xml
                 // must list the newest release first.
-                sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").Value;
+                sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").InnerText;
             }
             catch
             {

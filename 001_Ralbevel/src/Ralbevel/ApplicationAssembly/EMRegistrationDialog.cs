@@ -82,10 +82,10 @@ namespace Ralbevel.ApplicationAssembly
 
             if (serial != null && serial.Length > 0)
             {
-                // Picks five groups of five letters or digits, each followed by any number of
+                // Picks five groups of six letters or digits, each followed by any number of
                 // dashes, out of the surrounding text. Upper-casing makes lower-case keys compare
                 // the same.
-                string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+                string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
                 if (string.IsNullOrEmpty(tempSerial))
                     return;
 
@@ -120,6 +120,7 @@ namespace Ralbevel.ApplicationAssembly
                 txtKey5.IsReadOnly = true;
             }
 
+            this.addonsView.DataContext = new LicenseOverview.LicenseOverviewViewModel();
             this.addonsView.btnApply.Click += new RoutedEventHandler(this.btnApply_Click);
             this.addonsView.btnCloseLicense.Click += new RoutedEventHandler(this.btnCloseAddons_Click);
         }
@@ -214,7 +215,7 @@ namespace Ralbevel.ApplicationAssembly
             if (!Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
                 return;
 
-            string tempSerial = System.Text.RegularExpressions.Regex.Match(e.DataObject.GetData(typeof(string)) as string, @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+            string tempSerial = System.Text.RegularExpressions.Regex.Match(e.DataObject.GetData(typeof(string)) as string, @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
             if (string.IsNullOrEmpty(tempSerial))
                 return;
 
@@ -547,7 +548,7 @@ namespace Ralbevel.ApplicationAssembly
                         {
                             // Same format checks as the constructor; a serial that fails them is
                             // dropped silently.
-                            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+                            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
                             if (string.IsNullOrEmpty(tempSerial))
                                 return;
 
@@ -650,7 +651,7 @@ namespace Ralbevel.ApplicationAssembly
                         string serial = dlg.SERIAL;
                         if (serial != null && serial.Length > 0)
                         {
-                            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+                            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
                             if (string.IsNullOrEmpty(tempSerial))
                                 return;
 
@@ -742,7 +743,7 @@ namespace Ralbevel.ApplicationAssembly
             if (!Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
                 return;
 
-            string tempSerial = System.Text.RegularExpressions.Regex.Match(Clipboard.GetDataObject().GetData(DataFormats.Text).ToString(), @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+            string tempSerial = System.Text.RegularExpressions.Regex.Match(Clipboard.GetDataObject().GetData(DataFormats.Text).ToString(), @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
             if (string.IsNullOrEmpty(tempSerial))
                 return;
 
@@ -836,7 +837,7 @@ namespace Ralbevel.ApplicationAssembly
             string serial = txtKey1.Text + "-" + txtKey2.Text + "-" + txtKey3.Text + "-" + txtKey4.Text + "-" + txtKey5.Text;
             // Joining the five boxes with dashes gives the pattern its separators; empty boxes
             // produce no match.
-            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{5}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
+            string tempSerial = System.Text.RegularExpressions.Regex.Match(serial, @"([\d\w]{6}-*){5}", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Value.ToUpper();
             if (string.IsNullOrEmpty(tempSerial))
             {
                 this.imgKeyInfo.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/Ralbevel.ApplicationAssembly;component/Resources/ExclamationMark.png", UriKind.Relative));
@@ -1388,7 +1389,7 @@ namespace Ralbevel.ApplicationAssembly
 
                     EMMessageDialog emMessageBox = new EMMessageDialog(this, Ralbevel.Localization.TranslationManager.Instance.Translate(EMApplicationAssembly.ML.ServerErrorNews).ToString(),
                                                EMApplicationAssembly.EMMessageDialogButtons.ButtonOk, EMApplicationAssembly.EMMessageBoxImage.Error);
-                    emMessageBox.Show();
+                    emMessageBox.ShowDialog();
                 }
             }
             else

@@ -17,7 +17,7 @@ using Ralbevel.ApplicationUtils;
 using Ralbevel.ThemeUtils;
 using Microsoft.Win32;
 using Ralbevel.Localization;
-using EMApplicationAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 
 namespace Ralbevel.ApplicationAssembly
 {
@@ -182,7 +182,7 @@ namespace Ralbevel.ApplicationAssembly
 			}
 			else
 			{
-				string orderPage = this.orderPage;
+				string orderPage = this.orderPage ?? "";
 				if (this.txtEmail.Text == null || this.txtEmail.Text.Length == 0 || !Regex.IsMatch(this.txtEmail.Text, "[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?", RegexOptions.IgnoreCase))
 				{
 					Mouse.OverrideCursor = null;

@@ -18,7 +18,7 @@ using Ralbevel.Registration.RegSys4;
 
 using SyreFen.GarneRen;
 using SyreFen.ViewModels;
-using EMApplicationAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 using Ralbevel.ThemeUtils;
 
 namespace Ralbevel.ApplicationAssembly
@@ -86,7 +86,7 @@ namespace Ralbevel.ApplicationAssembly
                 XmlDocument config = new XmlDocument();
                 config.Load(baseDir);
 
-                sProductVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").Value;
+                sProductVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").InnerText;
             }
             catch { sProductVersion = null; }
 
@@ -150,7 +150,7 @@ namespace Ralbevel.ApplicationAssembly
                            TranslationManager.Instance.Translate("Dialog.Message.PleaseTryAgainLater").ToString(),
                            EMMessageDialogButtons.ButtonOk,
                            EMApplicationAssembly.EMMessageBoxImage.Error);
-                        mdlg.Show();                        
+                        mdlg.ShowDialog();                        
                     }
                 }
                 else
@@ -302,7 +302,7 @@ namespace Ralbevel.ApplicationAssembly
                 config = new XmlDocument();
                 config.Load(baseDir);
 
-                sInstalledVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").Value;
+                sInstalledVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").InnerText;
             }
             catch { sInstalledVersion = null; }
 
@@ -710,7 +710,7 @@ namespace Ralbevel.ApplicationAssembly
                      TranslationManager.Instance.Translate("Dialog.Message.PleaseTryAgainLater").ToString(),
                      EMMessageDialogButtons.ButtonOk,
                      EMApplicationAssembly.EMMessageBoxImage.Error);
-                    mdlg.Show();
+                    mdlg.ShowDialog();
                 }
 
             }

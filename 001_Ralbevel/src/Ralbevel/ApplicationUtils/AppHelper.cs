@@ -26,7 +26,7 @@ namespace Ralbevel.ApplicationUtils
 {
     #region Helper Class "AppHelper"
 
-    public class AppHelper
+    public partial class AppHelper
     {
         #region Private Members
 

@@ -1,3 +1,4 @@
+global using EMApplicationFeatures = Ralbevel.ApplicationUtils.SyreFenFeatures;
 using System;
 
 namespace Ralbevel.ApplicationUtils

@@ -38,7 +38,10 @@ namespace Ralbevel.Registration.RegSys
 			FREEDEMO,
 			FREEDEMO_EXPIRED,
 			REGISTEREDDEMO_EXPIRED,
-			UNREGISTERED
+			UNREGISTERED,
+			// Names used by the dialogs for a full, valid licence: REGISTERED here.
+			FULL = REGISTERED,
+			VALID = REGISTERED
 		}
 
 		public enum NotifierType

@@ -29,7 +29,7 @@ namespace Ralbevel.Registration.RegSys4
     /// constructor is private, so every caller shares one COM instance and one set of driver-search
     /// events.
     /// </summary>
-    public sealed class RegSys4 : ComObject, IDisposable
+    public sealed partial class RegSys4 : ComObject, IDisposable
     {
 
         #region Internal members
@@ -72,7 +72,9 @@ namespace Ralbevel.Registration.RegSys4
             PRESS,
             PRESS_EXPIRED,
             PREACTIVATED,
-            PREACTIVATED_EXPIRED
+            PREACTIVATED_EXPIRED,
+            // Name used by the dialogs for the state before any licence or demo: UNREGISTERED here.
+            FREE_DEMO_NOT_STARTED = UNREGISTERED
         }
 
         /// <summary>
