@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using Ralbevel.Registration.RegSys4;
 using Xunit;
 
@@ -18,6 +19,8 @@ namespace MovieSaver4.Tests
 			Assert.Equal(0, regSys.GetRemainingSubscriptionDays());
 			Assert.Equal(0, regSys.GetRemainingRuntimeDays());
 			Assert.Null(regSys.GetLicenseEndDate());
+			// The update check then reads the fallback document, which offers no update.
+			Assert.Null(XElement.Parse(regSys.GetUpdateInfoXML()).Element("Ubc"));
 		}
 
 		// Only the exact component messages map to an error kind; anything else stays UNKNOWN.
