@@ -154,7 +154,7 @@ namespace MovieSaver4
                     string strArgument = args[1];
 
                     if (strArgument.ToLower().StartsWith("/help"))
-                        AppHelper.Instance.CallHelp(null, "MovieJack:UI", false);
+                        AppHelper.Instance.CallHelp(null, "Help", false);
                 }
                 catch { }
             }
@@ -230,7 +230,7 @@ namespace MovieSaver4
         {
             if (e.Key == Key.F1)
             {
-                AppHelper.Instance.CallHelp(null, "MovieJack:UI", false);
+                AppHelper.Instance.CallHelp(null, "Help", false);
             }
         }
         private void TopGrid_MouseDown(object sender, MouseButtonEventArgs e)
@@ -283,7 +283,7 @@ namespace MovieSaver4
 
         private void btnHelp_Click(object sender, RoutedEventArgs e)
         {
-            AppHelper.Instance.CallHelp(null, "MovieJack:UI", false);
+            AppHelper.Instance.CallHelp(null, "Help", false);
         }
 
         private void TimerDispatcher_Tick(object sender, EventArgs e)

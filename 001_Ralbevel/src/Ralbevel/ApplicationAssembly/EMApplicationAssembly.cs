@@ -615,7 +615,7 @@ namespace Ralbevel.ApplicationAssembly
                     if (windowOwner == null)
                     {
                         EMSubscriptionDialog regover = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, null);
-                        if (regover.ShowDialog() == true)
+                        if (regover.ShowDialog() == true && eM4RegistrationSystem.IsSubscriptionActive())
                         {
                             bRegistered = true;
                         }
@@ -632,7 +632,7 @@ namespace Ralbevel.ApplicationAssembly
                     else
                     {
                         EMSubscriptionDialog regover = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, null);
-                        if (regover.ShowDialog() == true)
+                        if (regover.ShowDialog() == true && eM4RegistrationSystem.IsSubscriptionActive())
                         {
                             bRegistered = true;
                         }

@@ -103,22 +103,22 @@ namespace Ralbevel.ApplicationAssembly
 					break;
 				case EMApplicationAssembly.EMMessageBoxImage.Error:
 					this.MessageBoxImage.Visibility = Visibility.Visible;
-					this.MessageBoxImage.Source = new BitmapImage(new Uri("/EMApplication;component/Resources/Error.png", UriKind.Relative));
+					this.MessageBoxImage.Source = new BitmapImage(new Uri("/Ralbevel.ApplicationAssembly;component/Resources/Error.png", UriKind.Relative));
 					this.ucHeader.txtHeaderInformation.Text = Localization.TranslationManager.Instance.GetString("DIALOG_ERROR_TITLE");
 					break;
 				case EMApplicationAssembly.EMMessageBoxImage.Question:
 					this.MessageBoxImage.Visibility = Visibility.Visible;
-					this.MessageBoxImage.Source = new BitmapImage(new Uri("/EMApplication;component/Resources/Question.png", UriKind.Relative));
+					this.MessageBoxImage.Source = new BitmapImage(new Uri("/Ralbevel.ApplicationAssembly;component/Resources/Question.png", UriKind.Relative));
 					this.ucHeader.txtHeaderInformation.Text = Localization.TranslationManager.Instance.GetString("DIALOG_QUESTION_TITLE");
 					break;
 				case EMApplicationAssembly.EMMessageBoxImage.Exclamation:
 					this.MessageBoxImage.Visibility = Visibility.Visible;
-					this.MessageBoxImage.Source = new BitmapImage(new Uri("/EMApplication;component/Resources/Warning.png", UriKind.Relative));
+					this.MessageBoxImage.Source = new BitmapImage(new Uri("/Ralbevel.ApplicationAssembly;component/Resources/Warning.png", UriKind.Relative));
 					this.ucHeader.txtHeaderInformation.Text = Localization.TranslationManager.Instance.GetString("DIALOG_WARNING_TITLE");
 					break;
 				case EMApplicationAssembly.EMMessageBoxImage.Information:
 					this.MessageBoxImage.Visibility = Visibility.Visible;
-					this.MessageBoxImage.Source = new BitmapImage(new Uri("/EMApplication;component/Resources/Info.png", UriKind.Relative));
+					this.MessageBoxImage.Source = new BitmapImage(new Uri("/Ralbevel.ApplicationAssembly;component/Resources/Info.png", UriKind.Relative));
 					this.ucHeader.txtHeaderInformation.Text = Localization.TranslationManager.Instance.GetString("DIALOG_INFORMATION_TITLE");
 					break;
 				// Values outside the listed ones keep the default image visibility and show no

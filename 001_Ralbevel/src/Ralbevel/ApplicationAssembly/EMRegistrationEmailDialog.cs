@@ -49,7 +49,7 @@ namespace Ralbevel.ApplicationAssembly
 			this.Owner = owner;
 			this.emRegSysModel = emRegSysModel;
 			this.MessageBoxImage.Visibility = Visibility.Visible;
-			this.MessageBoxImage.Source = new BitmapImage(new Uri("pack://application:,,,/EMApplication;component/Images/Keyboard-Typing-icon.png"));
+			this.MessageBoxImage.Source = new BitmapImage(new Uri("pack://application:,,,/Ralbevel.ApplicationAssembly;component/Images/Keyboard-Typing-icon.png"));
 			// Order address is looked up in LocalMachine first, then CurrentUser; null or empty
 			// means no address is configured.
 			this.orderPage = this.orderPage = AppHelper.Instance.GetRegistryString("", "cmsOrderUrl", (string)null, new RegistryKey[2]

@@ -75,7 +75,7 @@ namespace Ralbevel.ApplicationAssembly
 
             // 3. messagebox image
             MessageBoxImage.Visibility = Visibility.Visible;
-            MessageBoxImage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/IntegratedSchlauch_Enhanced;component/Resources/EMInfo.png", UriKind.Relative));
+            MessageBoxImage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/Ralbevel.ApplicationAssembly;component/Resources/EMInfo.png", UriKind.Relative));
 
             // inner Lists
             this._itemsToRemove = new List<string>();
