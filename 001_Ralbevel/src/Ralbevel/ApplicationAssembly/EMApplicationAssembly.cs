@@ -608,7 +608,8 @@ namespace Ralbevel.ApplicationAssembly
                  emRegSysModel == EMREGSYSMODEL.EMRegSysModelVersion45)
             {
                 // Case 1: the subscription state has lapsed. The subscription dialog is shown, and
-                // the result is true only if it closes with DialogResult true.
+                // the result is true only if it closes with DialogResult true and the subscription is
+                // active again (its Open/Create buttons also close it with true).
                 if ((eM4RegistrationSystem.GetApplicationState() == RegSys4.ApplicationState.SUBSCRIPTION) &&
                     (!eM4RegistrationSystem.IsSubscriptionActive()))
                 {
