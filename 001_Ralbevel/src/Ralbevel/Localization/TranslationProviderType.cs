@@ -1,0 +1,11 @@
+global using TRANSLATION_PROVIDER = Ralbevel.Localization.TranslationProviderType;
+
+namespace Ralbevel.Localization
+{
+    /// <summary>Where the translations come from (named by AssemblyTranslationProvider).</summary>
+    public enum TranslationProviderType
+    {
+        Resx,
+        Xml
+    }
+}
