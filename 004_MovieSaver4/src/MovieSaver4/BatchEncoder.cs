@@ -13,6 +13,9 @@ namespace MovieSaver4
     private ucVideoList m_ctrlVideoList;
     private CHDX4MediaConverterImpl m_HDX4MediaConverter;
 
+    public string FfmpegPath { get { return m_HDX4MediaConverter.FfmpegPath; } set { m_HDX4MediaConverter.FfmpegPath = value; } }
+    public int MaxParallelOperations { get; set; }
+
     public BatchEncoder()
     {
       m_HDX4MediaConverter = new CHDX4MediaConverterImpl();
@@ -113,6 +116,9 @@ namespace MovieSaver4
       }
     }
 
+    public void AddJobToConverterEx(ucVideoList ctrl, string inputfile, string filename, string outputpath, string fileextension, string profilestring, double cutstart, double cutstop)
+      => AddAudioFile(ctrl, inputfile, filename, outputpath, fileextension, profilestring, cutstart, cutstop);
+
     public bool bAbortConvert;
     public bool bErrorConvert;
     public String sCurrentInputFile;
@@ -133,6 +139,8 @@ namespace MovieSaver4
         return;
       }
     }
+
+    public void Start() => Run();
 
     public void Abort()
     {
@@ -156,6 +164,18 @@ namespace MovieSaver4
     public void OnBatchEncoderStart()
     {
 
+    }
+
+    public void CancelConvert() => Abort();
+
+    public void OnBatchEncoderProgress(int iProgress, string strOutputFile)
+    {
+      m_ctrlVideoList.OnConvertProgress(iProgress, strOutputFile);
+    }
+
+    public void OnBatchEncoderStop(int hrCode)
+    {
+      m_ctrlVideoList.OnConvertStop(hrCode);
     }
   }
 }
