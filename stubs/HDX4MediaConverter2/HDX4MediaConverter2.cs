@@ -51,7 +51,7 @@ namespace HDX4MediaConverter2
 
     public class CHDX4MediaConverterImpl
     {
-        public const int Done = 0, Stopped = 1, Failed = 2;
+        private const int Done = 0, Stopped = 1, Failed = 2;
 
         public event _IHDX4MediaConverterEventSink_OnErrorEventHandler OnError;
         public event _IHDX4MediaConverterEventSink_OnProgressEventHandler OnProgress;
