@@ -265,7 +265,7 @@ namespace SolteVan
                 job.Process.WaitForExit();
                 lock (jobs)
                     jobs.Remove(id);
-                onExit(id, job, error.Result.Split('\n').LastOrDefault(l => l.StartsWith("ERROR:")));
+                onExit(id, job, error.Result.Split('\n').LastOrDefault(l => l.StartsWith("ERROR:"))?.Trim());
                 job.Process.Dispose();
             });
             return id;
