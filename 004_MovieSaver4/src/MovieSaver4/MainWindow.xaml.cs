@@ -212,7 +212,7 @@ namespace MovieSaver4
                     // Minimizing hides the window only when the MinimizeToTray registry value is
                     // non-zero. A missing value falls back to 0, which leaves the window on the
                     // taskbar.
-                    if (AppHelper.Instance.GetRegistryInt(EMApplicationAssembly.g_sAppCoreKey, "MinimizeToTray", 0) != 0)
+                    if (AppHelper.Instance.GetRegistryInt("MainWindow", "MinimizeToTray", 0) != 0)
                     {
                         this.Hide();
                     }
@@ -307,9 +307,9 @@ namespace MovieSaver4
 
         public void SlideTo(UserControl uc)
         {
-            // Only ucConvert and ucSettings are handled. Any other control type leaves the view
+            // Only ucVideoList and ucSettings are handled. Any other control type leaves the view
             // unchanged.
-            if(uc.GetType() == typeof(ucConvert))
+            if(uc.GetType() == typeof(ucVideoList))
             {
                 // A positive offset means the right panel is showing. Only then is there anywhere
                 // to slide back to, so repeated calls while already on the left do nothing.

@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
-using Ralbevel.Log;
 
 namespace MovieSaver4
 {
@@ -129,9 +128,10 @@ namespace MovieSaver4
 
 		private void btnClose_Click(object sender, RoutedEventArgs e)
         {
-            // SelectedIndex starts at 0 in the markup, so SelectedItem has a value here unless the
-            // selection was cleared.
-            AppHelper.Instance.SetRegistryString("MainWindow", "DefaultQuality", this.comboBoxDesiredQuality.SelectedItem.ToString());
+            // The qualities (VideositesQualities) are filled in once the video sites library has
+            // started; until then there is nothing to store.
+            if (this.comboBoxDesiredQuality.SelectedItem != null)
+                AppHelper.Instance.SetRegistryString("MainWindow", "DefaultQuality", this.comboBoxDesiredQuality.SelectedItem.ToString());
 
             mw.SlideTo(this.mw.ctrlVideoList);
         }

@@ -25,9 +25,9 @@ namespace MovieSaver4
 	        bool? decide = checkBoxConvertMP3.IsChecked;
 	        // An indeterminate (null) check state is stored as 0, the same as unchecked.
 	        if (decide.GetValueOrDefault() && decide.HasValue)
-		        AppHelper.Instance.SetConfigInt("Config", "ConvertToMP3", 1);
+		        AppHelper.Instance.SetRegistryInt("Config", "ConvertToMP3", 1);
 	        else
-		        AppHelper.Instance.SetConfigInt("Config", "ConvertToMP3", 0);
+		        AppHelper.Instance.SetRegistryInt("Config", "ConvertToMP3", 0);
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -86,7 +86,7 @@ namespace MovieSaver4
 	        {
 		        // Only the first selected entry is opened, even when several are selected.
 		        var ff = (DownloadData.FlashVideo)listViewDownload.SelectedItem;
-		        string fn = ff.streamingURL;
+		        string fn = ff.InputUrl;
 		        Process p = new Process();
 		        // The streaming URL is started as a file name, so the shell opens it with its
 		        // default handler. Any failure is ignored.
@@ -110,11 +110,11 @@ namespace MovieSaver4
 	        var arrVideos = new ArrayList();
 	        foreach (DownloadData.FlashVideo ff in listViewDownload.Items)
 	        {
-		        if (ff.resultStatus == DownloadData.ResultStatus.FINISHED)
+		        if (ff.StatusEnum == DownloadData.ResultStatus.FINISHED)
 			        arrVideos.Add(ff);
 	        }
 	        for (int value = 0; value < arrVideos.Count; ++value)
-		        INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Remove((DownloadData.FlashVideo)arrVideos[value]);
+		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[value]);
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -126,15 +126,15 @@ namespace MovieSaver4
                 return;
 	        foreach (DownloadData.FlashVideo ff in listViewDownload.Items)
 	        {
-		        if (ff.resultStatus == DownloadData.ResultStatus.DOWNLOADCANCELED ||
-		            ff.resultStatus == DownloadData.ResultStatus.DOWNLOADERROR ||
-		            ff.resultStatus == DownloadData.ResultStatus.CONVERSIONCANCELED ||
-		            ff.resultStatus == DownloadData.ResultStatus.CONVERSIONERROR)
+		        if (ff.StatusEnum == DownloadData.ResultStatus.DOWNLOADCANCELED ||
+		            ff.StatusEnum == DownloadData.ResultStatus.DOWNLOADERROR ||
+		            ff.StatusEnum == DownloadData.ResultStatus.CONVERSIONCANCELED ||
+		            ff.StatusEnum == DownloadData.ResultStatus.CONVERSIONERROR)
 		        {
 			        // Progress is reset to zero so a retried entry does not show its old
 			        // percentage while pending.
-			        ff.DownloadPercent = 0d;
-			        ff.resultStatus = DownloadData.ResultStatus.PENDING;
+			        ff.ProgressValue = 0d;
+			        ff.StatusEnum = DownloadData.ResultStatus.PENDING;
 		        }
 	        }
         }
@@ -146,7 +146,7 @@ namespace MovieSaver4
 	        if (listViewDownload.SelectedItems.Count <= 0)
 		        return;
 	        SaveFileDialog objSFD = new SaveFileDialog();
-	        string initDir = AppHelper.Instance.GetConfigString("Config", "videourldirectory", null, null);
+	        string initDir = AppHelper.Instance.GetRegistryString("Config", "videourldirectory");
 	        // If the saved directory is missing or no longer exists, the dialog keeps its default
 	        // location.
 	        if (Directory.Exists(initDir))
@@ -160,13 +160,13 @@ namespace MovieSaver4
 	        }
 	        catch (System.Exception ex)
             {
-                AppHelper.Instance.Trace.TraceEvent(TraceEventType.Warning, 0, ex.Message);
+                AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Warning, 0, ex.Message);
                 objSFD.Title = "MovieJack";
             }
 	        // The suggested name carries a timestamp, so repeated exports get distinct default
 	        // names.
 	        objSFD.FileName = "MovieJack_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
-	        bool? dialogResult = objSFD.ShowDialog(JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
+	        bool? dialogResult = objSFD.ShowDialog(mainWindow);
 	        // A null result and a false result are both treated as a cancelled dialog.
 	        if (!dialogResult.HasValue || !dialogResult.Value)
 		        return;
@@ -175,14 +175,14 @@ namespace MovieSaver4
 	        string directory = System.IO.Path.GetDirectoryName(fileName);
 	        // The chosen folder is saved before writing, so the next export or import dialog opens
 	        // there.
-	        AppHelper.Instance.SetConfigString("Config", "videourldirectory", directory);
+	        AppHelper.Instance.SetRegistryString("Config", "videourldirectory", directory);
 	        if (!Directory.Exists(directory))
 		        Directory.CreateDirectory(directory);
 
 	        using (StreamWriter fileBak = new StreamWriter(fileName))
 	        {
 		        foreach (DownloadData.FlashVideo ff in listViewDownload.Items)
-			        fileBak.WriteLine(ff.streamingURL + "*MJ" + ff.fileName);
+			        fileBak.WriteLine(ff.InputUrl + ";" + ff.FileName);
 	        }
         }
 
@@ -191,7 +191,7 @@ namespace MovieSaver4
         {
 	        OpenFileDialog objSFD = new OpenFileDialog();
 	        // Shares the stored folder setting with export.
-	        string initDir = AppHelper.Instance.GetConfigString("Config", "videourldirectory", null, null);
+	        string initDir = AppHelper.Instance.GetRegistryString("Config", "videourldirectory");
 	        if (Directory.Exists(initDir))
 		        objSFD.InitialDirectory = initDir;
 	        objSFD.Filter = "MovieJack Video-Urls (*.mj)|*.mj";
@@ -202,10 +202,10 @@ namespace MovieSaver4
 	        }
 	        catch (System.Exception ex)
 	        {
-		        AppHelper.Instance.Trace.TraceEvent(TraceEventType.Warning, 0, ex.Message);
+		        AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Warning, 0, ex.Message);
 		        objSFD.Title = "MovieJack";
 	        }
-	        bool? dialogResult = objSFD.ShowDialog(JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC);
+	        bool? dialogResult = objSFD.ShowDialog(mainWindow);
 	        if (!dialogResult.HasValue || !dialogResult.Value)
 		        return;
 
@@ -239,14 +239,14 @@ namespace MovieSaver4
 	        foreach (DownloadData.FlashVideo ff in listViewDownload.SelectedItems)
 		        arrVideos.Add(ff);
 	        for (int value = 0; value < arrVideos.Count; ++value)
-		        INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Remove((DownloadData.FlashVideo)arrVideos[value]);
+		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[value]);
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void menuClear_Click(object sender, global::System.Windows.RoutedEventArgs e)
         {
 	        // Removes every entry, whatever its status and whether or not it is selected.
-	        INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Clear();
+	        _videoList.Clear();
         }
 	}
 }

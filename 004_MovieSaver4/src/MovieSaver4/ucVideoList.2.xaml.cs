@@ -18,7 +18,7 @@ namespace MovieSaver4
         private void OnDownloadProgress(VideositesPortals portal, int iIndex, IVideositesSearchResult searchResult, double dProgress, long lBytesReceived, long lBytesTotal, bool bFlag)
         {
             bool bConvertToMP3 = checkBoxConvertMP3.IsChecked == true;
-            DownloadData.FlashVideo oCurrentFlashVideo = ObtainPublicFlashVideo(searchResult);
+            DownloadData.FlashVideo oCurrentFlashVideo = GetVideoByPage(searchResult);
 
             if (oCurrentFlashVideo == null)
                 return;
@@ -31,7 +31,7 @@ namespace MovieSaver4
 
         private void OnDownloadFinished(VideositesPortals portal, int iIndex, IVideositesSearchResult searchResult, string sLocalPath)
         {
-            DownloadData.FlashVideo oCurrentFlashVideo = ObtainPublicFlashVideo(searchResult);
+            DownloadData.FlashVideo oCurrentFlashVideo = GetVideoByPage(searchResult);
 
             if (oCurrentFlashVideo == null)
                 return;
@@ -40,16 +40,16 @@ namespace MovieSaver4
 
             // While this flag is set, a finished download only updates status and percentage. It
             // stores no local path, starts no conversion and shows no prompt.
-            if (ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP)
+            if (stateFlag)
             {
-                if (oCurrentFlashVideo.Status == DownloadData.ResultStatus.DOWNLOADCANCELED)
+                if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADCANCELED)
                 {
                     // A cancelled download goes back to PENDING with an empty bar, so it can be
                     // picked up again.
                     UpdateFlashVideoStatus(oCurrentFlashVideo, DownloadData.ResultStatus.PENDING);
                     UpdateDownloadPercentage(oCurrentFlashVideo, 0);
                 }
-                else if (oCurrentFlashVideo.Status == DownloadData.ResultStatus.DOWNLOADING)
+                else if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADING)
                 {
                     // The checkbox is read when the download finishes, not when it starts, so
                     // toggling it mid-download changes the outcome.
@@ -65,7 +65,7 @@ namespace MovieSaver4
                         UpdateDownloadPercentage(oCurrentFlashVideo, 100);
                     }
                 }
-                else if (oCurrentFlashVideo.Status == DownloadData.ResultStatus.DOWNLOADERROR)
+                else if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADERROR)
                 {
                     UpdateDownloadPercentage(oCurrentFlashVideo, 100);
                 }
@@ -74,7 +74,7 @@ namespace MovieSaver4
 
             // A failed download has already been marked DOWNLOADERROR by OnDownloadError. It only
             // gets a full bar and a list refresh, and no local path is stored.
-            if (oCurrentFlashVideo.Status == DownloadData.ResultStatus.DOWNLOADERROR)
+            if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADERROR)
             {
                 UpdateDownloadPercentage(oCurrentFlashVideo, 100);
                 RefreshVideoList();
@@ -89,7 +89,7 @@ namespace MovieSaver4
                 UpdateDownloadPercentage(oCurrentFlashVideo, 75);
                 // The local path must be set before StartNextConversion runs, because that method
                 // reads it to find the file to convert.
-                oCurrentFlashVideo.LocalPath = sLocalPath;
+                oCurrentFlashVideo.FilePathAndName = sLocalPath;
                 RefreshVideoList();
                 // Conversions run one at a time. StartNextConversion returns early if one is
                 // already running, and the finished one will call it again.
@@ -99,12 +99,12 @@ namespace MovieSaver4
             {
                 UpdateFlashVideoStatus(oCurrentFlashVideo, DownloadData.ResultStatus.FINISHED);
                 UpdateDownloadPercentage(oCurrentFlashVideo, 100);
-                oCurrentFlashVideo.LocalPath = sLocalPath;
+                oCurrentFlashVideo.FilePathAndName = sLocalPath;
                 // The finished item is removed from the list only when the user answers OK. Cancel
                 // keeps it shown as FINISHED.
                 if (AppHelper.Instance.ShowMessage(CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IKPAANIOPDCBNEBKNFDCBNNKAHKJOHCKDBFD.CFOBBHEIGIIOHODFEJKFDNFONBELKEJBNGBF, CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IHFFONJNFDFLNLOJLDFMEFIPMBPFCOBFBODE.EOILAGBJMOLFFLOKBMCLGADKCLOMNMGECOBP, MessageBoxButton.OKCancel, null) == MessageBoxResult.OK)
                 {
-                    INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Remove(oCurrentFlashVideo);
+                    _videoList.Remove(oCurrentFlashVideo);
                 }
                 RefreshVideoList();
             }
@@ -118,7 +118,7 @@ namespace MovieSaver4
 
         private void OnDownloadError(VideositesPortals portal, int iIndex, IVideositesSearchResult searchResult, VideositesException exception)
         {
-            DownloadData.FlashVideo oCurrentFlashVideo = ObtainPublicFlashVideo(searchResult);
+            DownloadData.FlashVideo oCurrentFlashVideo = GetVideoByPage(searchResult);
 
             // A user cancel is recorded as a status change only, with no popup. Any other error
             // marks the item DOWNLOADERROR and always shows a popup, even when no list item
@@ -137,7 +137,7 @@ namespace MovieSaver4
                 {
                     UpdateFlashVideoStatus(oCurrentFlashVideo, DownloadData.ResultStatus.DOWNLOADERROR);
                 }
-                this.JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.ShowPopupErrorMessage(sErrorMessage);
+                this.mainWindow.StatusText = sErrorMessage;
             }
         }
 
@@ -158,17 +158,17 @@ namespace MovieSaver4
 
             // While this flag is set no new conversion is started, and OnConvertStop does not
             // chain to the next item.
-            if (ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP)
+            if (stateFlag)
                 return;
 
-            if (IsConversionRunning())
+            if (IsConverting())
                 return;
 
             // The first DOWNLOADED item in list order is converted, so items convert in the order
             // they appear.
-            foreach (var oElement in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            foreach (var oElement in _videoList)
             {
-                if (oElement.Status == DownloadData.ResultStatus.DOWNLOADED)
+                if (oElement.StatusEnum == DownloadData.ResultStatus.DOWNLOADED)
                 {
                     curFlashVideo = oElement;
                     break;
@@ -185,17 +185,17 @@ namespace MovieSaver4
 
             // The current item must be set before any OnConvertStop call below, or OnConvertStop
             // returns without changing anything.
-            EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP = curFlashVideo;
+            nextFileToDownload = curFlashVideo;
 
             // A missing path or file ends this item through OnConvertStop with a code above 1.
             // That marks it CONVERSIONERROR and moves on to the next item.
-            if (curFlashVideo.LocalPath == string.Empty)
+            if (string.IsNullOrEmpty(curFlashVideo.FilePathAndName))
             {
                 OnConvertStop(9999);
                 return;
             }
 
-            FileInfo fi = new FileInfo(curFlashVideo.LocalPath);
+            FileInfo fi = new FileInfo(curFlashVideo.FilePathAndName);
 
             if (!fi.Exists)
             {
@@ -210,10 +210,10 @@ namespace MovieSaver4
             // name does not contain the marker, LastIndexOf returns -1 and Remove throws.
             sFilenameFromHeader = sFilenameFromHeader.Remove(sFilenameFromHeader.LastIndexOf(Ralbevel.ApplicationUtils.OlgNamesCDP.MarkupBB));
 
-            AppHelper.Instance.TraceSource.TraceEvent(TraceEventType.Verbose, 2000, string.Format("AddJobToConverter: {0}, {1}, {2}, {3}", curFlashVideo.LocalPath, sFilenameFromHeader, txtOutputPath.Text, BJABBAMFGHFFMOKPAKCMEFEDBLLJPNKLDDAJ));
+            AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Verbose, 2000, string.Format("AddJobToConverter: {0}, {1}, {2}, {3}", curFlashVideo.FilePathAndName, sFilenameFromHeader, txtOutputPath.Text, convertFileExtension));
 
-            EDPOHNKMIMIIBLHJEAHKGDEMLKBDLAOOMBDK.AddJobToConverterEx(this, curFlashVideo.LocalPath, sFilenameFromHeader, txtOutputPath.Text, BJABBAMFGHFFMOKPAKCMEFEDBLLJPNKLDDAJ, HIKECMMLNAICCNGFDMCICAEGNJIANHECMJJG, 0, 0);
-            EDPOHNKMIMIIBLHJEAHKGDEMLKBDLAOOMBDK.Start();
+            _batchEncoder.AddJobToConverterEx(this, curFlashVideo.FilePathAndName, sFilenameFromHeader, txtOutputPath.Text, convertFileExtension, convertProfile, 0, 0);
+            _batchEncoder.Start();
         }
 
 
@@ -224,7 +224,7 @@ namespace MovieSaver4
             if (!IsLoaded)
                 return;
 
-            if (EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP == null)
+            if (nextFileToDownload == null)
                 return;
 
             //The conversion fills the last quarter of the progress bar
@@ -232,65 +232,65 @@ namespace MovieSaver4
             {
                 // Conversion fills the last quarter of the bar: 75 + progress/4, so 40 gives 85
                 // and 100 gives 100. Values that would pass 100 are clamped to 100.
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 75d + iProgressValue / 4d);
+                UpdateDownloadPercentage(nextFileToDownload, 75d + iProgressValue / 4d);
             }
             else
             {
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 100);
+                UpdateDownloadPercentage(nextFileToDownload, 100);
             }
         }
 
         public void OnConvertStop(int hrCode)
         {
-            if (EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP == null)
+            if (nextFileToDownload == null)
                 return;
 
             // The stop code decides the status: 1 means cancelled, above 1 means error, and 0 or
             // below means success.
             if (hrCode == 1)
             {
-                UpdateFlashVideoStatus(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, DownloadData.ResultStatus.CONVERSIONCANCELED);
+                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.CONVERSIONCANCELED);
             }
             else if (hrCode > 1)
             {
-                UpdateFlashVideoStatus(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, DownloadData.ResultStatus.CONVERSIONERROR);
+                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.CONVERSIONERROR);
             }
             else
             {
-                UpdateFlashVideoStatus(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, DownloadData.ResultStatus.FINISHED);
+                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.FINISHED);
                 if (AppHelper.Instance.ShowMessage(CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IKPAANIOPDCBNEBKNFDCBNNKAHKJOHCKDBFD.CFOBBHEIGIIOHODFEJKFDNFONBELKEJBNGBF, CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IHFFONJNFDFLNLOJLDFMEFIPMBPFCOBFBODE.EOILAGBJMOLFFLOKBMCLGADKCLOMNMGECOBP, MessageBoxButton.OKCancel, null) == MessageBoxResult.OK)
                 {
-                    INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Remove(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP);
+                    _videoList.Remove(nextFileToDownload);
                 }
             }
 
             // In normal mode every stop fills the bar, clears the current item and starts the next
             // conversion. This chains through the whole queue.
-            if (!ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP)
+            if (!stateFlag)
             {
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 100);
-                EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP = null;
+                UpdateDownloadPercentage(nextFileToDownload, 100);
+                nextFileToDownload = null;
                 StartNextConversion();
                 return;
             }
 
             // While the flag is set, a cancelled conversion goes back to DOWNLOADED at 75 so it
             // can be converted again later. The chain does not continue.
-            if (EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP.Status == DownloadData.ResultStatus.CONVERSIONCANCELED)
+            if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERSIONCANCELED)
             {
-                UpdateFlashVideoStatus(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, DownloadData.ResultStatus.DOWNLOADED);
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 75);
+                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.DOWNLOADED);
+                UpdateDownloadPercentage(nextFileToDownload, 75);
             }
-            else if (EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP.Status == DownloadData.ResultStatus.CONVERTING)
+            else if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERTING)
             {
-                UpdateFlashVideoStatus(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, DownloadData.ResultStatus.FINISHED);
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 100);
+                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.FINISHED);
+                UpdateDownloadPercentage(nextFileToDownload, 100);
             }
-            else if (EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP.Status == DownloadData.ResultStatus.CONVERSIONERROR)
+            else if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERSIONERROR)
             {
-                UpdateDownloadPercentage(EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP, 100);
+                UpdateDownloadPercentage(nextFileToDownload, 100);
             }
-            EANBMLCCNEJCDCCEJDMAFKMAJEFELDCLAPIP = null;
+            nextFileToDownload = null;
         }
         #endregion
 
@@ -318,7 +318,7 @@ namespace MovieSaver4
                 txtOutputPath.Text = sSelectedPath;
                 // Only a confirmed choice is saved, which is how the output folder is remembered
                 // between runs.
-                AppHelper.Instance.SaveSetting("Settings", "OutputPath", sSelectedPath);
+                AppHelper.Instance.SetRegistryString("Settings", "OutputPath", sSelectedPath);
             }
         }
         #endregion

@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using RalbevelMovieLib;
 using System.Windows.Threading;
 using SolteVan;
-using HDX4MediaConverter;
 using Ralbevel.ApplicationUtils;
 
 namespace MovieSaver4
@@ -18,11 +16,8 @@ namespace MovieSaver4
 
         #region VideositesLibrary-Initialization
 
-        private void InitializeVideositesLibrary()
+        private void InitializeVideositesLibrary(string ffmpeg, int maxParallelDownloads)
         {
-            string ffmpeg = @"C:\Program Files\MovieJack4\ffmpeg\bin\ffmpeg.exe";
-            int maxParallelDownloads = 4;
-
             // Settings are applied when the control has loaded, not when this method runs, and
             // again on every later Loaded event.
             this.Loaded += (s, e) =>
@@ -37,7 +32,7 @@ namespace MovieSaver4
                 videositesSettings.MaxParallelDownloadsOverall = maxParallelDownloads;
                 videositesSettings.PathToFFmpegExe = ffmpeg;
 
-                videosites.initVideosites(videositesSettings);
+                _objVideosites.initVideosites(videositesSettings);
             };
         }
 

@@ -31,6 +31,9 @@ namespace MovieSaver4
         private DownloadData.FlashVideo nextFileToDownload;
         private ObservableCollection<FlashVideo> _videoList;
         private bool stateFlag;
+        // format and profile of the MP3 conversion (the converter picks the encoder by extension)
+        private string convertFileExtension = "mp3";
+        private string convertProfile = "mp3";
         #endregion
         //***********************************************************************************
         //*
@@ -51,7 +54,7 @@ namespace MovieSaver4
 
             InitializeComponent();
 
-            this.Loaded += new RoutedEventHandler(ucVideoList_Loaded);
+            this.Loaded += new RoutedEventHandler(UserControl_Loaded);
 
             // get reference to MainWindow object
             mainWindow = Application.Current.MainWindow as MainWindow;
@@ -61,7 +64,7 @@ namespace MovieSaver4
             //
             // Option handling
             //
-            switch ((int)AppHelper.Instance.GetSetting("MovieSaver4.ucVideoList", "OutputOnlyMP3", 1, null))
+            switch (AppHelper.Instance.GetRegistryInt("Config", "ConvertToMP3", 1))
             {
                 // Only a stored value of 1 turns MP3 output on; the default is 1, so MP3 output is
                 // on when the setting is missing.
@@ -74,7 +77,7 @@ namespace MovieSaver4
             }
 
             // default output path
-            string strVideosPath = (string)AppHelper.Instance.GetSetting("MovieSaver4.ucVideoList", "OutputPath", null, null);
+            string strVideosPath = AppHelper.Instance.GetRegistryString("Settings", "OutputPath");
             // A stored path is used only if the folder still exists; otherwise the output path
             // falls back to the user's Videos folder.
             if (strVideosPath != null && Directory.Exists(strVideosPath))
@@ -101,22 +104,23 @@ namespace MovieSaver4
             }
 
             // get optional ffmpeg path
-            string strFfmpeg = (string)AppHelper.Instance.GetSetting("MovieSaver4.ucVideoList", "ffmpeg", string.Empty, null);
+            string strFfmpeg = AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", string.Empty);
 
             // get max parallel downloads from settings
-            int iMaxParallelDownloads = (int)AppHelper.Instance.GetSetting("MovieSaver4.ucVideoList", "MaxParallelDownloads", 3, null);
+            int iMaxParallelDownloads = AppHelper.Instance.GetRegistryInt("MainWindow", "ParallelDownloads", 3);
 
             // init videosites object
             _objVideosites = new SolteVan.Videosites();
-            _objVideosites.OnProgress += new SolteVan.DownloadProgress(HandleOnProgress);
-            _objVideosites.OnSearch += new SolteVan.SearchProgress(HandleOnSearch);
+            _objVideosites.OnProgress += new SolteVan.DownloadProgress(OnDownloadProgress);
+            _objVideosites.OnSearch += new SolteVan.SearchProgress(OnSearchResultAvailable);
             _objVideosites.OnInit += new SolteVan.InitFinished(HandleOnInit);
-            _objVideosites.OnSearchFinished += new SolteVan.SearchFinished(HandleOnSearchFinished);
-            _objVideosites.OnSearchCancelled += new SolteVan.SearchCancelled(HandleOnSearchCancelled);
-            _objVideosites.OnWarning += new SolteVan.DownloadWarning(HandleOnDownloadWarning);
-            _objVideosites.OnError += new SolteVan.SearchWarning(HandleOnSearchWarning);
-            _objVideosites.OnDownloadFinished += new SolteVan.DownloadFinished(HandleOnDownloadFinished);
-            _objVideosites.OnDownloadCancelled += new SolteVan.DownloadCancelled(HandleOnDownloadCancelled);
+            _objVideosites.OnSearchFinished += new SolteVan.SearchFinished(OnSearchSucceeded);
+            _objVideosites.OnSearchCancelled += new SolteVan.SearchCancelled(OnVideositesDataAvailableEvent);
+            _objVideosites.OnWarning += new SolteVan.DownloadWarning(OnPortalError);
+            _objVideosites.OnError += new SolteVan.SearchWarning(OnVideositeSearchReportEvent);
+            _objVideosites.OnDownloadFinished += new SolteVan.DownloadFinished(OnDownloadFinished);
+            _objVideosites.OnDownloadCancelled += new SolteVan.DownloadCancelled(OnDownloadError);
+            InitializeVideositesLibrary(strFfmpeg, iMaxParallelDownloads);
 
             // This handler runs after the constructor has finished, so _batchEncoder, which is
             // created further down, is set by then; the captured ffmpeg path and parallel limit
@@ -159,10 +163,10 @@ namespace MovieSaver4
         {
             // Widths are cast to int, so fractional widths are truncated, e.g. 120.7 is stored as
             // 120.
-            AppHelper.Instance.SetSetting("MovieSaver4.ucVideoList.Columns", "Column1Width", (int)gridViewColumn1.Width);
-            AppHelper.Instance.SetSetting("MovieSaver4.ucVideoList.Columns", "Column2Width", (int)gridViewColumn2.Width);
-            AppHelper.Instance.SetSetting("MovieSaver4.ucVideoList.Columns", "Column3Width", (int)gridViewColumn3.Width);
-            AppHelper.Instance.SetSetting("MovieSaver4.ucVideoList.Columns", "Column4Width", (int)gridViewColumn4.Width);
+            AppHelper.Instance.SetRegistryInt("MovieSaver4.ucVideoList.Columns", "Column1Width", (int)gridViewColumn1.Width);
+            AppHelper.Instance.SetRegistryInt("MovieSaver4.ucVideoList.Columns", "Column2Width", (int)gridViewColumn2.Width);
+            AppHelper.Instance.SetRegistryInt("MovieSaver4.ucVideoList.Columns", "Column3Width", (int)gridViewColumn3.Width);
+            AppHelper.Instance.SetRegistryInt("MovieSaver4.ucVideoList.Columns", "Column4Width", (int)gridViewColumn4.Width);
         }
 
         //
@@ -185,7 +189,7 @@ namespace MovieSaver4
                     mainWindow.ctrlSettings.comboBoxDesiredQuality.ItemsSource = aviableQualities;
 
                     // get default video format
-                    videoQuality = (string)AppHelper.Instance.GetSetting("MovieSaver4.ucVideoList", "DownloadQuality", ((SolteVan.VideositesQualities)SolteVan.VideositesQualities.FULL_HA).ToString(), null);
+                    videoQuality = AppHelper.Instance.GetRegistryString("MainWindow", "DefaultQuality", ((SolteVan.VideositesQualities)SolteVan.VideositesQualities.FULL_HA).ToString());
                     // The match ignores case, so a stored "full_ha" still selects FULL_HA; if
                     // nothing matches, the selection stays unchanged.
                     for (int i = 0; i < aviableQualities.Length; i++)
@@ -208,7 +212,7 @@ namespace MovieSaver4
                 // On failure the exception argument is not used; only a generic localized status
                 // text is shown.
                 message = (string)Application.Current.FindResource("strVideositesInitError");
-                mainWindow.SetStatusText(message);
+                mainWindow.StatusText = message;
             }
         }
 
@@ -271,7 +275,7 @@ namespace MovieSaver4
             {
                 // The match is by reference, not by value, so only the same search-result instance
                 // that was added to the list is found.
-                if (tmpVideo.Page == page)
+                if (tmpVideo.Result == page)
                 {
                     return tmpVideo;
                 }
@@ -295,7 +299,7 @@ namespace MovieSaver4
             {
                 fiTmp = (DownloadData.FlashVideo)enumerator.Current;
 
-                if (fiTmp.Status == DownloadData.ResultStatus.DOWNLOADING)
+                if (fiTmp.StatusEnum == DownloadData.ResultStatus.DOWNLOADING)
                 {
                     return true;
                 }
@@ -316,12 +320,53 @@ namespace MovieSaver4
             {
                 fiTmp = (DownloadData.FlashVideo)enumerator.Current;
 
-                if (fiTmp.Status == DownloadData.ResultStatus.CONVERTING)
+                if (fiTmp.StatusEnum == DownloadData.ResultStatus.CONVERTING)
                 {
                     return true;
                 }
             }
             return false;
+        }
+
+        private void UpdateDownloadPercentage(FlashVideo video, double percent)
+        {
+            video.ProgressValue = percent;
+        }
+
+        private void UpdateFlashVideoStatus(FlashVideo video, DownloadData.ResultStatus status)
+        {
+            video.StatusEnum = status;
+        }
+
+        //
+        // after a download has ended: show the list anew and start the next waiting item
+        //
+        private void RefreshVideoList()
+        {
+            listViewDownload.Items.Refresh();
+            StartNextDownload();
+        }
+
+        private void OnAllConversionsFinished()
+        {
+            CheckAllVideosProcessed();
+        }
+
+        //
+        // can a file be written into the folder
+        //
+        private bool IsOutputFolderWritable(string path)
+        {
+            string testFile = Path.Combine(path, Path.GetRandomFileName());
+            try
+            {
+                File.Create(testFile).Close();
+            }
+            catch
+            {
+                return false;
+            }
+            return TryDeleteFile(testFile);
         }
         #endregion
         #endregion

@@ -24,15 +24,15 @@ namespace MovieSaver4
         private void CheckAllVideosProcessed()
         {
             bool allProcessed = true;
-            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            foreach (FlashVideo flashVideo in _videoList)
             {
-                if (flashVideo.Status.Equals(ResultStatus.CONVERSIONERROR))
+                if (flashVideo.StatusEnum.Equals(ResultStatus.CONVERSIONERROR))
                     continue;
 
-                if (flashVideo.Status.Equals(ResultStatus.DOWNLOADERROR))
+                if (flashVideo.StatusEnum.Equals(ResultStatus.DOWNLOADERROR))
                     continue;
 
-                if (flashVideo.Status.Equals(ResultStatus.FINISHED))
+                if (flashVideo.StatusEnum.Equals(ResultStatus.FINISHED))
                     continue;
 
                 allProcessed = false;
@@ -43,12 +43,12 @@ namespace MovieSaver4
 
             // Failed items get their progress reset to 0 so they no longer show a partial bar.
             // Finished items keep their progress.
-            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            foreach (FlashVideo flashVideo in _videoList)
             {
-                if (flashVideo.Status.Equals(ResultStatus.DOWNLOADERROR) || flashVideo.Status.Equals(ResultStatus.CONVERSIONERROR))
-                    flashVideo.Progress = 0d;
+                if (flashVideo.StatusEnum.Equals(ResultStatus.DOWNLOADERROR) || flashVideo.StatusEnum.Equals(ResultStatus.CONVERSIONERROR))
+                    flashVideo.ProgressValue = 0d;
             }
-            FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(true);
+            SetControlsEnabled(true);
         }
 
         private void btnAddFlashVideo_Click(object sender, RoutedEventArgs e)
@@ -77,34 +77,34 @@ namespace MovieSaver4
             }
             catch
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "The URL appears to be malformed... Please Try Again.");
+                mainWindow.StatusText = DateTime.Now.ToString() + "The URL appears to be malformed... Please Try Again.";
                 return;
             }
 
-            VideositesPortals portal = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.GetPortalForUrl(urlAddress);
+            VideositesPortals portal = _objVideosites.GetPortalForUrl(urlAddress);
 
             // archive.org is rejected before the unknown-site check, with its own explanation.
             if (VideositesPortals.Archiveorgmovies == portal)
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "We cannot download movies from archive.org; however you can download songs from the site.");
+                mainWindow.StatusText = DateTime.Now.ToString() + "We cannot download movies from archive.org; however you can download songs from the site.";
                 return;
             }
 
             if (portal == VideositesPortals.Unknown)
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "Unknown video site!");
+                mainWindow.StatusText = DateTime.Now.ToString() + "Unknown video site!";
                 return;
             }
 
-            IVideositesCredentials iVideositesCredentials = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.GetVideoSiteCredentials(portal);
+            IVideositesCredentials iVideositesCredentials = _objVideosites.GetVideoSiteCredentials(portal);
             // With no stored credentials for the portal, no login is attempted.
             if (iVideositesCredentials == null)
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(string.Format(DateTime.Now.ToString() + "No login data found for {0}.", portal));
+                mainWindow.StatusText = string.Format(DateTime.Now.ToString() + "No login data found for {0}.", portal);
                 return;
             }
 
-            IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.Login(portal, urlAddress, iVideositesCredentials);
+            _objVideosites.Login(portal, urlAddress, iVideositesCredentials);
         }
 
         private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double value, int count, int total)
@@ -116,10 +116,10 @@ namespace MovieSaver4
             if (newVideo.FileName == null || newVideo.FileName.Length == 0)
                 newVideo.FileName = "Not found";
 
-            newVideo.Url = searchResult.FileUrl;
-            newVideo.SearchResult = searchResult;
-            newVideo.Progress = 0d;
-            newVideo.Status = ResultStatus.PENDING;
+            newVideo.InputUrl = searchResult.FileUrl;
+            newVideo.Result = searchResult;
+            newVideo.ProgressValue = 0d;
+            newVideo.StatusEnum = ResultStatus.PENDING;
 
             switch (searchResult.Portal)
             {
@@ -159,29 +159,29 @@ namespace MovieSaver4
             // The scan keeps going after a match and only compares exact, case-sensitive URL
             // strings. An empty or null URL on either side never counts as a duplicate.
             bool alreadyListed = false;
-            foreach (FlashVideo flashVideo in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            foreach (FlashVideo flashVideo in _videoList)
             {
-                if (string.IsNullOrEmpty(flashVideo.Url))
+                if (string.IsNullOrEmpty(flashVideo.InputUrl))
                     continue;
 
-                if (string.IsNullOrEmpty(newVideo.Url))
+                if (string.IsNullOrEmpty(newVideo.InputUrl))
                     continue;
 
-                if (flashVideo.Url.Equals(newVideo.Url))
+                if (flashVideo.InputUrl.Equals(newVideo.InputUrl))
                     alreadyListed = true;
             }
 
             if (alreadyListed)
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + "This video is already in the download list.");
+                mainWindow.StatusText = DateTime.Now.ToString() + "This video is already in the download list.";
             else
-                INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Add(newVideo);
+                _videoList.Add(newVideo);
 
             // Auto start is checked even when the result was a duplicate and was not added. The
             // portal is passed as the sender and the event args as null, and btnConvertStart_Click
             // uses neither.
-            if (AppHelper.Instance.ReadSetting("Download", "AutoStart", 0, null) == 1
-                || DPJOGJGIGJNLKOAAFFBODLPBFHINCEFMANBB()
-                || CHFMKCOCJAGLLICCLGDINPKEBNCHNKAFNPAM())
+            if (AppHelper.Instance.GetRegistryInt("MainWindow", "DownloadOnStartup", 0) == 1
+                || IsDownloading()
+                || IsConverting())
             {
                 btnConvertStart_Click(portal, null);
             }
@@ -198,56 +198,63 @@ namespace MovieSaver4
         private void OnVideositeSearchReportEvent(VideositesPortals portal, int o, VideositesException s)
         {
             string s2 = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
-            JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(s2);
+            mainWindow.StatusText = s2;
         }
 
         private void btnConvertStart_Click(object sender, RoutedEventArgs e)
         {
             // With an empty list nothing is validated or started.
-            if (INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF.Count <= 0)
+            if (_videoList.Count <= 0)
                 return;
 
             var directory = new DirectoryInfo(txtOutputPath.Text);
             if (!directory.Exists)
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid);
+                gridInvalidPath.Visibility = Visibility.Visible;
+                mainWindow.StatusText = DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid;
                 return;
             }
 
             // A folder that exists can still be rejected by this second check; both failures show
             // the same message.
-            if (!HCKKMHGBGBHLCHJPOKCGICEGBDEKFOGKDEJC(txtOutputPath.Text))
+            if (!IsOutputFolderWritable(txtOutputPath.Text))
             {
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid);
+                gridInvalidPath.Visibility = Visibility.Visible;
+                mainWindow.StatusText = DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid;
                 return;
             }
+            gridInvalidPath.Visibility = Visibility.Collapsed;
+
+            // Pressing start queues every PENDING item (new, retried or cancelled ones).
+            foreach (FlashVideo flashVideo in _videoList)
+                if (flashVideo.StatusEnum == ResultStatus.PENDING) flashVideo.StatusEnum = ResultStatus.WAITING;
 
             // The cancel flag is cleared before starting, so a previous cancel does not block this
             // run.
-            ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP = false;
-            FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(false);
+            stateFlag = false;
+            SetControlsEnabled(false);
             StartNextDownload();
-            FOJEFOCJPOOGLKOCEBNPMDNHAAJEGJPEEPML();
+            StartNextConversion();
         }
 
         public void btnCancelDownload_Click(object sender, RoutedEventArgs e)
         {
             // The flag is set first so that StartNextDownload starts nothing new while the pending
             // requests are being cancelled.
-            ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP = true;
-            IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.CancelPendingRequests();
+            stateFlag = true;
+            _objVideosites.CancelPendingRequests();
 
             try
             {
-                EDPOHNKMIMIIBLHJEAHKGDEMLKBDLAOOMBDK.CancelConvert();
+                _batchEncoder.CancelConvert();
                 // This call is skipped if CancelConvert throws; only the status message is shown
                 // then.
-                FBHHCBAPJODKHNFEOKMNDLOCOPBKBAODDENF(true);
+                SetControlsEnabled(true);
             }
             catch (Exception ex)
             {
                 string message = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
-                JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.SetStatus(message);
+                mainWindow.StatusText = message;
             }
         }
 
@@ -255,15 +262,14 @@ namespace MovieSaver4
         private void StartNextDownload()
         {
             // This flag is set by cancel, so once it is set, no further item is started.
-            if (ANKJKKGFLDNBDMDMFJIJOELGPLOFMCDBEAGP)
+            if (stateFlag)
                 return;
 
             FlashVideo flashVideo = null;
-            // Only WAITING items are picked, in list order. Items in any other status, PENDING
-            // included, are skipped.
-            foreach (FlashVideo flashVideo2 in INDMMEFLDEAJFFMAPKOLJLKJAHCADMBCOHIF)
+            // Only WAITING items (queued by start) are picked, in list order.
+            foreach (FlashVideo flashVideo2 in _videoList)
             {
-                if (flashVideo2.Status == ResultStatus.WAITING) 
+                if (flashVideo2.StatusEnum == ResultStatus.WAITING) 
                 {
                     flashVideo = flashVideo2;
                     break;
@@ -278,12 +284,12 @@ namespace MovieSaver4
             // Best is used when the combo box selection is not a VideositesQualities value, for
             // example when nothing is selected.
             VideositesQualities desiredQuality = VideositesQualities.Best;
-            if (JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.ctrlSettings.comboBoxDesiredQuality.SelectedItem is VideositesQualities)
-                desiredQuality = (VideositesQualities)JFAOFCGEALJMJPIBPEGMPBPKHHEGKAMHIFMC.ctrlSettings.comboBoxDesiredQuality.SelectedItem;
+            if (mainWindow.ctrlSettings.comboBoxDesiredQuality.SelectedItem is VideositesQualities)
+                desiredQuality = (VideositesQualities)mainWindow.ctrlSettings.comboBoxDesiredQuality.SelectedItem;
 
-            int result = IJMCCCHPGACOMGMEMBGLBHNCJHCIABMJJCNP.Download(flashVideo.Url, txtOutputPath.Text, desiredQuality, true);
+            int result = _objVideosites.Download(flashVideo.InputUrl, txtOutputPath.Text, desiredQuality, true);
 
-            AppHelper.Instance.ListLogger.TraceEvent(TraceEventType.Verbose, 1000, string.Format(Properties.Resources.ucVideoList_startDownload_startDownload, flashVideo.Site, flashVideo.FileName, result));
+            AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Verbose, 1000, string.Format(Properties.Resources.ucVideoList_startDownload_startDownload, flashVideo.Site, flashVideo.FileName, result));
 
             // A result of -1 stops the chain and leaves the item WAITING, so a later call will try
             // it again.
@@ -293,7 +299,7 @@ namespace MovieSaver4
             listViewDownload.ScrollIntoView(flashVideo);
             // The status must change before the recursive call. Otherwise the same item would
             // still be the first WAITING one and would be picked again without end.
-            flashVideo.Status = ResultStatus.DOWNLOADING;
+            flashVideo.StatusEnum = ResultStatus.DOWNLOADING;
             // Each call starts one more WAITING item, so the recursion goes as deep as the number
             // of waiting items that start successfully.
             StartNextDownload();

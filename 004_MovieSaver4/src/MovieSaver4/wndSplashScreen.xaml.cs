@@ -12,7 +12,7 @@ namespace MovieSaver4
             InitializeComponent();
 
             // The splash image is set here in code; the markup leaves the Image without a source.
-            this.imgSplash.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("MovieSaver4;component/Images/movie_saver_4_min.PNG"));
+            this.imgSplash.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/MovieSaver4;component/Images/movie_saver_4_min.PNG"));
   
         }
 
