@@ -1,0 +1,4 @@
+// Names under which the files use types that stand elsewhere.
+global using BaseViewModel = Ralbevel.Mvvm.ViewModelBase;
+global using IParameterExecutor = DALVAVEX.Maine.Licensing.IParameterizedAction;
+global using TRANSLATION_PROVIDER = Ralbevel.Localization.TranslationProviderType;

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Ralbevel.Mvvm
+{
+    /// <summary>
+    /// Base of the view models (also named BaseViewModel): raises PropertyChanged by name.
+    /// </summary>
+    public class ViewModelBase : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+    }
+}
