@@ -26,6 +26,7 @@ using Microsoft.Win32;
 using SyreFen.ViewModels;
 
 using Ralbevel.ApplicationUtils;
+using Ralbevel.Common;
 using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
 
@@ -37,7 +38,7 @@ namespace Ralbevel.ApplicationAssembly
     /***********************************************
      * EMApplicationAssembly
      **********************************************/
-    public sealed class EMApplicationAssembly
+    public sealed partial class EMApplicationAssembly
     {
         private Options nOptions;
         private Window windowOwner;
@@ -607,14 +608,15 @@ namespace Ralbevel.ApplicationAssembly
                  emRegSysModel == EMREGSYSMODEL.EMRegSysModelVersion45)
             {
                 // Case 1: the subscription state has lapsed. The subscription dialog is shown, and
-                // the result is true only if it closes with DialogResult true.
+                // the result is true only if it closes with DialogResult true and the subscription is
+                // active again (its Open/Create buttons also close it with true).
                 if ((eM4RegistrationSystem.GetApplicationState() == RegSys4.ApplicationState.SUBSCRIPTION) &&
                     (!eM4RegistrationSystem.IsSubscriptionActive()))
                 {
                     if (windowOwner == null)
                     {
                         EMSubscriptionDialog regover = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, null);
-                        if (regover.ShowDialog() == true)
+                        if (regover.ShowDialog() == true && eM4RegistrationSystem.IsSubscriptionActive())
                         {
                             bRegistered = true;
                         }
@@ -631,7 +633,7 @@ namespace Ralbevel.ApplicationAssembly
                     else
                     {
                         EMSubscriptionDialog regover = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, null);
-                        if (regover.ShowDialog() == true)
+                        if (regover.ShowDialog() == true && eM4RegistrationSystem.IsSubscriptionActive())
                         {
                             bRegistered = true;
                         }
@@ -839,7 +841,7 @@ namespace Ralbevel.ApplicationAssembly
                 oXmlDocument.Load(sWikiPath);
                 // The first Release element is taken as the installed version, so Changelog.xml
                 // must list the newest release first.
-                sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").Value;
+                sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").InnerText;
             }
             catch
             {

@@ -16,16 +16,6 @@ namespace Ralbevel.Localization
     }
 
     /// <summary>
-    /// Which provider the entry assembly's AssemblyTranslationProvider attribute asks for
-    /// (also named TRANSLATION_PROVIDER).
-    /// </summary>
-    public enum TranslationProviderType
-    {
-        Resx,
-        Xml
-    }
-
-    /// <summary>
     /// Fixed texts of the translation layer.
     /// </summary>
     public static class CustomTranslationRes
