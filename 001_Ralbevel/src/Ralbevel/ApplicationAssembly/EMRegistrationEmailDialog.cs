@@ -17,7 +17,7 @@ using Ralbevel.ApplicationUtils;
 using Ralbevel.ThemeUtils;
 using Microsoft.Win32;
 using Ralbevel.Localization;
-using EMApplicationAssembly;
+using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 
 namespace Ralbevel.ApplicationAssembly
 {
@@ -49,7 +49,7 @@ namespace Ralbevel.ApplicationAssembly
 			this.Owner = owner;
 			this.emRegSysModel = emRegSysModel;
 			this.MessageBoxImage.Visibility = Visibility.Visible;
-			this.MessageBoxImage.Source = new BitmapImage(new Uri("pack://application:,,,/EMApplication;component/Images/Keyboard-Typing-icon.png"));
+			this.MessageBoxImage.Source = new BitmapImage(new Uri("pack://application:,,,/Ralbevel.ApplicationAssembly;component/Images/Keyboard-Typing-icon.png"));
 			// Order address is looked up in LocalMachine first, then CurrentUser; null or empty
 			// means no address is configured.
 			this.orderPage = this.orderPage = AppHelper.Instance.GetRegistryString("", "cmsOrderUrl", (string)null, new RegistryKey[2]
@@ -182,7 +182,7 @@ namespace Ralbevel.ApplicationAssembly
 			}
 			else
 			{
-				string orderPage = this.orderPage;
+				string orderPage = this.orderPage ?? "";
 				if (this.txtEmail.Text == null || this.txtEmail.Text.Length == 0 || !Regex.IsMatch(this.txtEmail.Text, "[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?", RegexOptions.IgnoreCase))
 				{
 					Mouse.OverrideCursor = null;

@@ -38,7 +38,10 @@ namespace Ralbevel.Registration.RegSys
 			FREEDEMO,
 			FREEDEMO_EXPIRED,
 			REGISTEREDDEMO_EXPIRED,
-			UNREGISTERED
+			UNREGISTERED,
+			// Names used by the dialogs for a full, valid licence: REGISTERED here.
+			FULL = REGISTERED,
+			VALID = REGISTERED
 		}
 
 		public enum NotifierType
@@ -165,7 +168,7 @@ namespace Ralbevel.Registration.RegSys
 				IClassFactory2 classFactory = null;
 				try
 				{
-					classFactory = CoGetClassObject(typeof(CoEMRegSysClass).GUID, CLSCTX.CLSCTX_INPROC_SERVER, 0, typeof(IClassFactory2).GUID) as IClassFactory2;
+					classFactory = CoGetClassObject(typeof(CoEMRegSysClass).GUID, CLSCTX.CLSCTX_INPROC_SERVER, IntPtr.Zero, typeof(IClassFactory2).GUID) as IClassFactory2;
 				}
 				catch (COMException ex)
 				{
