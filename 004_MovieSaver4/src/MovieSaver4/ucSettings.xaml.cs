@@ -31,7 +31,6 @@ namespace MovieSaver4
 
         public ucSettings()
         {
-            PrepareInstance(this);
             this.InitializeComponent();
 
             this.mw = Application.Current.MainWindow as MainWindow;

@@ -111,15 +111,16 @@ namespace MovieSaver4
 
             // init videosites object
             _objVideosites = new SolteVan.Videosites();
-            _objVideosites.OnProgress += new SolteVan.DownloadProgress(OnDownloadProgress);
-            _objVideosites.OnSearch += new SolteVan.SearchProgress(OnSearchResultAvailable);
-            _objVideosites.OnInit += new SolteVan.InitFinished(HandleOnInit);
-            _objVideosites.OnSearchFinished += new SolteVan.SearchFinished(OnSearchSucceeded);
-            _objVideosites.OnSearchCancelled += new SolteVan.SearchCancelled(OnVideositesDataAvailableEvent);
-            _objVideosites.OnWarning += new SolteVan.DownloadWarning(OnPortalError);
-            _objVideosites.OnError += new SolteVan.SearchWarning(OnVideositeSearchReportEvent);
-            _objVideosites.OnDownloadFinished += new SolteVan.DownloadFinished(OnDownloadFinished);
-            _objVideosites.OnDownloadCancelled += new SolteVan.DownloadCancelled(OnDownloadError);
+            // The library raises its events on worker threads: they are handled on the UI thread, in order.
+            _objVideosites.OnProgress += (p, i, r, d, b, t, f) => Dispatcher.BeginInvoke(new Action(() => OnDownloadProgress(p, i, r, d, b, t, f)));
+            _objVideosites.OnSearch += (p, i, r, d, c, t) => Dispatcher.BeginInvoke(new Action(() => OnSearchResultAvailable(p, i, r, d, c, t)));
+            _objVideosites.OnInit += (ok, x) => Dispatcher.BeginInvoke(new Action(() => HandleOnInit(ok, x)));
+            _objVideosites.OnSearchFinished += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchSucceeded(p, i, x)));
+            _objVideosites.OnSearchCancelled += (p, i) => Dispatcher.BeginInvoke(new Action(() => OnVideositesDataAvailableEvent(p, i)));
+            _objVideosites.OnWarning += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
+            _objVideosites.OnError += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnVideositeSearchReportEvent(p, i, x)));
+            _objVideosites.OnDownloadFinished += (p, i, r, l) => Dispatcher.BeginInvoke(new Action(() => OnDownloadFinished(p, i, r, l)));
+            _objVideosites.OnDownloadCancelled += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
             InitializeVideositesLibrary(strFfmpeg, iMaxParallelDownloads);
 
             // This handler runs after the constructor has finished, so _batchEncoder, which is

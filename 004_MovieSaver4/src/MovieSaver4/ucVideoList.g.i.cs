@@ -1,3 +1,5 @@
+using static HiddenCalls;
+
 namespace MovieSaver4 {
     
     
