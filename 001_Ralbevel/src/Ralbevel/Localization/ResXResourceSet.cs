@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Resources;
 
 namespace Ralbevel.Localization
@@ -10,6 +11,14 @@ namespace Ralbevel.Localization
     public class ResXResourceSet : ResourceSet
     {
         private Hashtable _caseInsensitiveTable;
+
+        /// <summary>
+        /// Reads the texts of the culture through ResXResourceReader.
+        /// </summary>
+        public ResXResourceSet(CultureInfo culture)
+            : base(new ResXResourceReader(culture))
+        {
+        }
 
         /// <summary>
         /// Returns the type of the preferred <see cref="IResourceReader"/>
