@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Threading;
@@ -60,9 +61,8 @@ namespace Ralbevel.Localization
                 }
                 else if (culture.Name.Length < 5 && _resourceSets.Count > 0)
                 {
-                    // For a short name this returns the enumerator cast to ResourceSet, which
-                    // gives null, so the caller sees no set.
-                    return _resourceSets.Values.GetEnumerator() as ResourceSet;
+                    // A short name gets the first loaded set.
+                    return _resourceSets.Values.Cast<ResourceSet>().First();
                 }
 
                 return _resourceSets[culture.Name] as ResourceSet;
@@ -132,8 +132,8 @@ namespace Ralbevel.Localization
             var invariantCulture = new CultureInfo(1033);
             while (!culture.Equals(CultureInfo.InvariantCulture) && !culture.Equals(invariantCulture))
             {
-                // Walks to the parent, for example "de-DE" to "de" to invariant; neutral parents
-                // have no set, so the loop usually ends on the first step.
+                // Walks to the parent, for example "de-DE" to "de" to invariant; a neutral parent
+                // gets the first loaded set.
                 culture = culture.Parent;
                 rs = InternalGetResourceSet(culture, true, true);
                 if (rs == null)

@@ -191,7 +191,7 @@ namespace Ralbevel.Localization
                 }
                 // A missing resource makes GetResourceStream return null, so the trailing .Stream
                 // throws before the null check below can run.
-                var stream = System.Windows.Application.GetResourceStream(new Uri(@"/UDD.exe;component/Properties/" + resFile)).Stream;
+                var stream = System.Windows.Application.GetResourceStream(new Uri(@"/MovieSaver4;component/Properties/" + resFile, UriKind.Relative)).Stream;
                 if (stream == null)
                 {
                     throw new Exception(
@@ -207,7 +207,7 @@ namespace Ralbevel.Localization
                     _table.Add(item.Key, item.Value);
                 }
 
-                var stream2 = System.Windows.Application.GetResourceStream(new Uri(@"/ZVAR.DLL;component/localization/" + resFile)).Stream;
+                var stream2 = System.Windows.Application.GetResourceStream(new Uri(@"/Ralbevel.ApplicationAssembly;component/localization/" + resFile, UriKind.Relative)).Stream;
                 if (stream2 == null)
                 {
                     throw new Exception(

@@ -82,22 +82,21 @@ namespace Ralbevel.Localization
                 };
                 _cultureInfos.Add(cultureInfos.First());
 
-                // Read all languages from the assembly's resources
-                using (var resourceReader = new ResourceReader(Assembly.GetEntryAssembly().GetManifestResourceStream(Assembly.GetEntryAssembly().GetName().Name + ".g.resources")))
+                // Read all languages from the resources of this assembly, which holds the localization folder
+                using (var resourceReader = new ResourceReader(typeof(ResxTranslationProvider).Assembly.GetManifestResourceStream(typeof(ResxTranslationProvider).Assembly.GetName().Name + ".g.resources")))
                 {
                     foreach (System.Collections.DictionaryEntry resEntry in resourceReader)
                     {
                         var resourceKey = (string)resEntry.Key;
-                        // Only the listed language codes are recognized; a .resources file for any
-                        // other language is not offered as a language.
+                        // Only the listed language codes are recognized; a Resources.<culture>.resx
+                        // file for any other language is not offered as a language.
                         var keyParts = System.Text.RegularExpressions.Regex.Match(resourceKey,
-                            @"localization/.*\.(cs|de|en|es|fr|it|pt|ru|zh).*\.resources", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                            @"localization/.*\.((cs|de|en|es|fr|it|pt|ru|zh)-\w+)\.resx$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                         if (keyParts.Success)
                         {
-                            // The first five characters of the match are used as the culture name,
-                            // so the matched key must begin with a "xx-XX" form for this to give a
-                            // valid culture.
-                            _cultureInfos.Add(new CultureInfo(keyParts.Value.Substring(0, 5)));
+                            // The culture name is the part between the dots, e.g. "de-de" of
+                            // "localization/resources.de-de.resx".
+                            _cultureInfos.Add(new CultureInfo(keyParts.Groups[1].Value));
                         }
                     }
                 }

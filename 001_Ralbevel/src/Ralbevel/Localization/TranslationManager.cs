@@ -122,7 +122,7 @@ namespace Ralbevel.Localization {
                         if (string.IsNullOrEmpty(value)) {
                             NeutralResourcesLanguageAttribute nrla = (NeutralResourcesLanguageAttribute)Attribute.GetCustomAttribute(Assembly.GetEntryAssembly(), typeof(NeutralResourcesLanguageAttribute));
                             if (nrla != null) {
-                                value = nrla.CultureName;
+                                value = CultureInfo.CreateSpecificCulture(nrla.CultureName).Name;
                             } else {
                                 value = Thread.CurrentThread.CurrentUICulture.Name;
                             }
