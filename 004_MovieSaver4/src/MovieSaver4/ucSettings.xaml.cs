@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;
-using Ralbevel.Log;
 
 namespace MovieSaver4
 {
@@ -32,7 +31,6 @@ namespace MovieSaver4
 
         public ucSettings()
         {
-            PrepareInstance(this);
             this.InitializeComponent();
 
             this.mw = Application.Current.MainWindow as MainWindow;
@@ -129,9 +127,10 @@ namespace MovieSaver4
 
 		private void btnClose_Click(object sender, RoutedEventArgs e)
         {
-            // SelectedIndex starts at 0 in the markup, so SelectedItem has a value here unless the
-            // selection was cleared.
-            AppHelper.Instance.SetRegistryString("MainWindow", "DefaultQuality", this.comboBoxDesiredQuality.SelectedItem.ToString());
+            // The qualities (VideositesQualities) are filled in once the video sites library has
+            // started; until then there is nothing to store.
+            if (this.comboBoxDesiredQuality.SelectedItem != null)
+                AppHelper.Instance.SetRegistryString("MainWindow", "DefaultQuality", this.comboBoxDesiredQuality.SelectedItem.ToString());
 
             mw.SlideTo(this.mw.ctrlVideoList);
         }
