@@ -23,6 +23,14 @@ namespace MovieSaver4.Tests
 			Assert.Null(XElement.Parse(regSys.GetUpdateInfoXML()).Element("Ubc"));
 		}
 
+		// Licence conditions (offer visibility) see the refused state: no full licence, no subscription.
+		[Fact]
+		public void LicenceConditionsSeeTheRefusedState()
+		{
+			Assert.True(RegSys4.Instance.EvaluateCondition("GetApplicationState() = UNREGISTERED"));
+			Assert.False(RegSys4.Instance.EvaluateCondition("GetApplicationState() = FULL OR IsSubscriptionActive()"));
+		}
+
 		// Only the exact component messages map to an error kind; anything else stays UNKNOWN.
 		[Fact]
 		public void ComponentMessagesMapToErrorKinds()
