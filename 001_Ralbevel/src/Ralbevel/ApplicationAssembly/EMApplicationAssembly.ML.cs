@@ -2,9 +2,6 @@ namespace Ralbevel.ApplicationAssembly
 {
     public sealed partial class EMApplicationAssembly
     {
-        /// <summary>Registry section of the main window's settings (read by the program, written by its settings page).</summary>
-        public const string g_sAppCoreKey = "MainWindow";
-
         /// <summary>Translation keys of the registration texts (looked up through TranslationManager).</summary>
         public static class ML
         {
