@@ -6,7 +6,9 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Xml.Linq;
+using Ralbevel.ApplicationAssembly;
 using Ralbevel.Localization;
+using Ralbevel.Registration.RegSys4;
 using Ralbevel.Registration.RegSys4.UI;
 using Xunit;
 
@@ -29,7 +31,7 @@ namespace MovieSaver4.Tests
 		[Fact]
 		public void NeutralFilesHoldEveryNamedKey()
 		{
-			var keys = typeof(TKeyConst).GetFields().Select(f => (string)f.GetValue(null)).Concat(new[] { "S_FRM_REGSUSERREGISTRATIONHEADING",
+			var keys = new[] { typeof(TKeyConst), typeof(EMApplicationAssembly.ML), typeof(RegSys4.ML) }.SelectMany(t => t.GetFields()).Select(f => (string)f.GetValue(null)).Concat(new[] { "S_FRM_REGSUSERREGISTRATIONHEADING",
 				"DIALOG_ERROR_TITLE", "IDS_DLG_T0_UPDATE_AVAILABLE", "Update.Main.HeaderMessage", "sm_usage_removed_feature",
 				"smdSubscriptionOverview", "_pleaseEnterYourEmail", "common_internetconnection_missing", "DownloadFailed" });
 			Assert.Empty(keys.Except(Names(typeof(TranslationManager).Assembly, "localization/resources.resx")));
