@@ -90,6 +90,22 @@ namespace MovieSaver4.Tests
 			Assert.Equal(File.ReadAllBytes(clip), File.ReadAllBytes(path));
 		}
 
+		// The page added again gives the listed result itself (the list matches entries by reference).
+		[Fact]
+		public void VideoFoundAgainIsTheSameResult()
+		{
+			var found = new List<IVideositesSearchResult>();
+			sites.OnSearch += (p, id, r, v, n, total) => found.Add(r);
+			sites.OnSearchFinished += (p, id, e) => done.Set();
+			for (int i = 0; i < 2; i++)
+			{
+				done.Reset();
+				sites.Login(VideositesPortals.Arte, new Uri(url + "clip.mp4"), null);
+				Assert.True(done.Wait(60000));
+			}
+			Assert.Same(found[0], found[1]);
+		}
+
 		[Fact]
 		public void CancelledOrFailedDownloadLeavesNoFile()
 		{

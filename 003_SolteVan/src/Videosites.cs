@@ -166,8 +166,13 @@ namespace SolteVan
                         OnSearchFinished?.Invoke(portal, searchId, ex);
                         return;
                     }
+                    // A video found again is the result already known, so the list entry holding it gets its download's events.
                     lock (results)
-                        results.AddRange(found);
+                        for (int i = 0; i < found.Count; i++)
+                        {
+                            VideositesSearchResult known = results.FirstOrDefault(r => r.FileUrl == found[i].FileUrl);
+                            if (known != null) found[i] = known; else results.Add(found[i]);
+                        }
                     for (int i = 0; i < found.Count; i++)
                         OnSearch?.Invoke(portal, searchId, found[i], 100.0 * (i + 1) / found.Count, i + 1, found.Count);
                     OnSearchFinished?.Invoke(portal, searchId, null);
@@ -180,7 +185,7 @@ namespace SolteVan
         /// <summary>
         /// Downloads a found video (by its FileUrl, else the address itself) into folder. Raises OnProgress, then
         /// OnDownloadFinished with the file; on a failure OnWarning, on a cancel OnDownloadCancelled, each followed
-        /// by OnDownloadFinished with an empty path. Returns the download id, -1 when a limit stops it.
+        /// by OnDownloadFinished with an empty path. Returns the download id, -1 when a limit stops it or yt-dlp can't be run.
         /// </summary>
         public int Download(string url, string folder, VideositesQualities quality, bool allowOtherQualities)
         {
@@ -252,7 +257,8 @@ namespace SolteVan
                 if (running.Count >= (isDownload ? settings.MaxParallelDownloadsOverall : settings.MaxParallelSearchesOverall)
                     || running.Count(j => j.Portal == portal) >= (isDownload ? settings.MaxParallelDownloadsPerPortal : settings.MaxParallelSearchesPerPortal))
                     return -1;
-                job.Process = Process.Start(startInfo(arguments));
+                try { job.Process = Process.Start(startInfo(arguments)); }
+                catch (System.ComponentModel.Win32Exception) { return -1; } // yt-dlp can't be run: not started
                 id = ++lastId;
                 jobs[id] = job;
             }
