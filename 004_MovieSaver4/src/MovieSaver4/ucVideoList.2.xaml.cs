@@ -161,7 +161,8 @@ namespace MovieSaver4
             if (stateFlag)
                 return;
 
-            if (IsConverting())
+            // A conversion still being stopped (its prompt open) counts as running too.
+            if (IsConverting() || nextFileToDownload != null)
                 return;
 
             // The first DOWNLOADED item in list order is converted, so items convert in the order
