@@ -210,9 +210,8 @@ namespace Ralbevel.ApplicationAssembly
                 catch (RegSys4Exception ex)
                 {
                     Trace.WriteLine(string.Format("get Licence Info Exception {0}", ex.Message), "Ralbevel.ApplicationAssembly.EMAboutDialog");
-                    EMMessageDialog oMessageDialog = new EMMessageDialog(this, TranslationManager.Instance.Translate(TKeyConst.MSG_NO_EMREGSYS4_KEY).ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error);
-                    // Shown modelessly, so construction of this dialog continues while the message
-                    // is open.
+                    // Owned by this dialog's owner: this dialog is not shown yet, so it cannot own one.
+                    EMMessageDialog oMessageDialog = new EMMessageDialog(owner, TranslationManager.Instance.Translate(TKeyConst.MSG_NO_EMREGSYS4_KEY).ToString(), EMMessageDialogButtons.ButtonOk, EMMessageBoxImage.Error);
                     oMessageDialog.ShowDialog();
                 }
 

@@ -1368,7 +1368,7 @@ namespace Ralbevel.ApplicationAssembly
 
         /// <summary>
         /// Loads news from the active registration system and fills up to three news buttons. A
-        /// RegSys4 error is traced and reported in a non-modal message box.
+        /// RegSys4 error is traced and reported in a modal message box.
         /// </summary>
         private void ShowLicenseNews()
         {
