@@ -1,4 +1,6 @@
 using System.Xml.Linq;
+using Ralbevel.ApplicationAssembly;
+using Ralbevel.ApplicationUtils;
 using Ralbevel.Registration.RegSys4;
 using Xunit;
 
@@ -13,14 +15,16 @@ namespace MovieSaver4.Tests
 		{
 			RegSys4 regSys = RegSys4.Instance;
 			Assert.Equal(RegSys4.ApplicationState.UNREGISTERED, regSys.AppState);
-			Assert.Equal("", regSys.RegisterSerial("A1B2C-D3E4F-G5H6I-J7K8L-M9N0P-Q1R2S"));
+			Assert.Equal("", regSys.RegisterSerial("A1B2C3-D4E5F6-G7H8I9-J1K2L3-M4N5P6"));
+			Assert.Equal("", regSys.PreRegisterSerial("A1B2C3-D4E5F6-G7H8I9-J1K2L3-M4N5P6", "user@mail.example"));
 			Assert.Equal(RegSys4.ApplicationState.UNREGISTERED, regSys.AppState);
 			Assert.False(regSys.IsSubscriptionActive());
 			Assert.Equal(0, regSys.GetRemainingSubscriptionDays());
 			Assert.Equal(0, regSys.GetRemainingRuntimeDays());
 			Assert.Null(regSys.GetLicenseEndDate());
-			// The update check then reads the fallback document, which offers no update.
+			// The update and video-sites checks then read the fallback document, which offers no update.
 			Assert.Null(XElement.Parse(regSys.GetUpdateInfoXML()).Element("Ubc"));
+			Assert.False(new VideoSitesVersion(SOLTEVANVERSION.SolteVanVersion1).VersionCheck());
 		}
 
 		// Licence conditions (offer visibility) see the refused state: no full licence, no subscription.

@@ -42,7 +42,6 @@ namespace Ralbevel.Exceptions
     /// <summary>What the program offers the user when a component is missing.</summary>
     public enum ActionType
     {
-        None = 0,
         OfferRepairAndOrUpdateFromBugreport
     }
 }
