@@ -106,6 +106,20 @@ namespace MovieSaver4.Tests
 			Assert.Same(found[0], found[1]);
 		}
 
+		// A download beyond the parallel limit is not started (-1); a finished one's slot is free by its event,
+		// where the list starts its next item.
+		[Fact]
+		public void DownloadBeyondTheLimitWaitsForAFinishedOne()
+		{
+			sites.initVideosites(new VideositesSettings { MaxParallelDownloadsPerPortal = 1, MaxParallelDownloadsOverall = 1 });
+			int next = 0;
+			sites.OnDownloadFinished += (p, id, r, f) => { if (next == 0) next = sites.Download(url + "clip.mp4", outDir, VideositesQualities.Best, true); if (next == -1 || id == next) done.Set(); };
+			Assert.NotEqual(-1, sites.Download(url + "clip.mp4", outDir, VideositesQualities.Best, true));
+			Assert.Equal(-1, sites.Download(url + "clip.mp4", outDir, VideositesQualities.Best, true));
+			Assert.True(done.Wait(60000));
+			Assert.NotEqual(-1, next);
+		}
+
 		[Fact]
 		public void CancelledOrFailedDownloadLeavesNoFile()
 		{
