@@ -4,7 +4,7 @@ using Interop.DaltaTra;
 namespace Ralbevel.ClassFactory2
 {
     /// <summary>
-    /// Creates the registered licence component by its ProgID or class GUID and passes on its
+    /// Creates the registered licence component by its ProgID, its class GUID or the interop coclass and passes on its
     /// driver-search events. Where COM cannot create it (not registered, or no COM at all), the
     /// refusing stand-in of stubs/ takes its place.
     /// </summary>
@@ -12,14 +12,20 @@ namespace Ralbevel.ClassFactory2
     {
         public LibraryHandle(string progId, Guid clsid)
         {
-            try
+            // RegSys4's names first, then the coclass of the interop assembly.
+            foreach (Func<Type> type in new Func<Type>[] { () => Type.GetTypeFromProgID(progId, false), () => Type.GetTypeFromCLSID(clsid, false), () => typeof(BralaNiaClass) })
             {
-                Type type = Type.GetTypeFromProgID(progId, false) ?? Type.GetTypeFromCLSID(clsid, false);
-                COINstance = type == null ? null : Activator.CreateInstance(type) as BralaNia;
-            }
-            catch (Exception)
-            {
-                COINstance = null;
+                try
+                {
+                    COINstance = Activator.CreateInstance(type()) as BralaNia;
+                }
+                catch (Exception)
+                {
+                }
+                if (COINstance != null)
+                {
+                    break;
+                }
             }
             if (COINstance == null)
             {
