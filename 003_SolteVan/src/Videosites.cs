@@ -65,7 +65,6 @@ namespace SolteVan
         {
             { VideositesQualities.Best, "bv*+ba/b" },
             { VideositesQualities.FULL_HA, "bv*[height>720]+ba/b[height>720]" },
-            { VideositesQualities.Hd, "bv*[height>480][height<=720]+ba/b[height>480][height<=720]" },
             { VideositesQualities.Standard, "bv*[height<=480]+ba/b[height<=480]" },
         };
 
@@ -145,12 +144,12 @@ namespace SolteVan
                 return -1;
             }
             var found = new List<VideositesSearchResult>();
-            int id = start(portal, false, "-O " + quote("%(title)s.%(ext)s\t%(url,webpage_url)s\t%(webpage_url)s\t%(uploader|)s") + " " + quote(url.AbsoluteUri),
+            int id = start(portal, false, "-O " + quote("%(title)s.%(ext)s\t%(url,webpage_url)s\t%(webpage_url)s") + " " + quote(url.AbsoluteUri),
                 (searchId, line) =>
                 {
                     string[] f = line.Split('\t');
-                    if (f.Length == 4)
-                        found.Add(new VideositesSearchResult { FileName = f[0], FileUrl = f[1], VideoPageUrl = f[2], Publisher = f[3], Portal = portal });
+                    if (f.Length == 3)
+                        found.Add(new VideositesSearchResult { FileName = f[0], FileUrl = f[1], VideoPageUrl = f[2], Portal = portal });
                 },
                 (searchId, job, error) =>
                 {

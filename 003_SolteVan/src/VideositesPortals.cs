@@ -29,7 +29,6 @@ namespace SolteVan
     {
         Best,
         FULL_HA,
-        Hd,
         Standard
     }
 }

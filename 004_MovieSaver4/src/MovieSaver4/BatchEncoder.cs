@@ -116,9 +116,6 @@ namespace MovieSaver4
       }
     }
 
-    public void AddJobToConverterEx(ucVideoList ctrl, string inputfile, string filename, string outputpath, string fileextension, string profilestring, double cutstart, double cutstop)
-      => AddAudioFile(ctrl, inputfile, filename, outputpath, fileextension, profilestring, cutstart, cutstop);
-
     public bool bAbortConvert;
     public bool bErrorConvert;
     public String sCurrentInputFile;
@@ -139,8 +136,6 @@ namespace MovieSaver4
         return;
       }
     }
-
-    public void Start() => Run();
 
     public void Abort()
     {
@@ -165,8 +160,6 @@ namespace MovieSaver4
     {
 
     }
-
-    public void CancelConvert() => Abort();
 
     public void OnBatchEncoderProgress(int iProgress, string strOutputFile)
     {

@@ -213,8 +213,8 @@ namespace MovieSaver4
 
             AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Verbose, 2000, string.Format("AddJobToConverter: {0}, {1}, {2}, {3}", curFlashVideo.FilePathAndName, sFilenameFromHeader, txtOutputPath.Text, convertFileExtension));
 
-            _batchEncoder.AddJobToConverterEx(this, curFlashVideo.FilePathAndName, sFilenameFromHeader, txtOutputPath.Text, convertFileExtension, convertProfile, 0, 0);
-            _batchEncoder.Start();
+            _batchEncoder.AddAudioFile(this, curFlashVideo.FilePathAndName, sFilenameFromHeader, txtOutputPath.Text, convertFileExtension, convertProfile, 0, 0);
+            _batchEncoder.Run();
         }
 
 

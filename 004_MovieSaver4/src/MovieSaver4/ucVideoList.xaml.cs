@@ -246,8 +246,8 @@ namespace MovieSaver4
 
             try
             {
-                _batchEncoder.CancelConvert();
-                // This call is skipped if CancelConvert throws; only the status message is shown
+                _batchEncoder.Abort();
+                // This call is skipped if Abort throws; only the status message is shown
                 // then.
                 SetControlsEnabled(true);
             }

@@ -1,3 +1,2 @@
 // Names under which the files use types that stand elsewhere.
-global using BaseViewModel = Ralbevel.Mvvm.ViewModelBase;
 global using IParameterExecutor = DALVAVEX.Maine.Licensing.IParameterizedAction;

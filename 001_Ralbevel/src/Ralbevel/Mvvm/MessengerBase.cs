@@ -13,9 +13,4 @@ namespace Ralbevel.Mvvm
     public interface ILocator
     {
     }
-
-    /// <summary>
-    /// Loads data as text on request.
-    /// </summary>
-    public delegate string LoadDataDelegate();
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace Ralbevel.Mvvm
 {
     /// <summary>
-    /// Base of the view models (also named BaseViewModel): raises PropertyChanged by name.
+    /// Base of the view models: raises PropertyChanged by name.
     /// </summary>
     public class ViewModelBase : INotifyPropertyChanged
     {

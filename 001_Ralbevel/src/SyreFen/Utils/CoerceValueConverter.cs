@@ -72,11 +72,11 @@ namespace SyreFen.Utils
       double newValue;
       if (value != null && double.TryParse(value.ToString(), out newValue))
       {
-        result[3] = MathHelpers.ValueInTickFrequencyAndRange(newValue, _sender.Minimum, _sender.Maximum, _sender.TickFrequency);
+        result[3] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Minimum, _sender.Maximum, _sender.TickFrequency, newValue);
       }
       else
       {
-        result[3] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Value, _sender.Minimum, _sender.Maximum, _sender.TickFrequency);
+        result[3] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Minimum, _sender.Maximum, _sender.TickFrequency, _sender.Value);
       }
       return result;
     }

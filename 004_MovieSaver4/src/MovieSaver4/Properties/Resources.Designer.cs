@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Resources;
 
 namespace MovieSaver4.Properties
@@ -8,23 +7,11 @@ namespace MovieSaver4.Properties
     /// </summary>
     internal class Resources
     {
-        private static ResourceManager resourceMan;
+        private static readonly ResourceManager ResourceManager = new ResourceManager("MovieSaver4.Properties.Resources", typeof(Resources).Assembly);
 
-        internal static ResourceManager ResourceManager
-        {
-            get
-            {
-                if (resourceMan == null)
-                    resourceMan = new ResourceManager("MovieSaver4.Properties.Resources", typeof(Resources).Assembly);
-                return resourceMan;
-            }
-        }
-
-        internal static CultureInfo Culture { get; set; }
-
-        internal static string MainWindow_PortalUnreachable => ResourceManager.GetString("MainWindow_PortalUnreachable", Culture);
-        internal static string MainWindow_OutputDirectoryInvalid => ResourceManager.GetString("MainWindow_OutputDirectoryInvalid", Culture);
-        internal static string MainWindow_UnableToCancelConversion => ResourceManager.GetString("MainWindow_UnableToCancelConversion", Culture);
-        internal static string ucVideoList_startDownload_startDownload => ResourceManager.GetString("ucVideoList_startDownload_startDownload", Culture);
+        internal static string MainWindow_PortalUnreachable => ResourceManager.GetString("MainWindow_PortalUnreachable");
+        internal static string MainWindow_OutputDirectoryInvalid => ResourceManager.GetString("MainWindow_OutputDirectoryInvalid");
+        internal static string MainWindow_UnableToCancelConversion => ResourceManager.GetString("MainWindow_UnableToCancelConversion");
+        internal static string ucVideoList_startDownload_startDownload => ResourceManager.GetString("ucVideoList_startDownload_startDownload");
     }
 }
