@@ -5,7 +5,7 @@
 // object it raises its events on the thread that created it (its SynchronizationContext, else
 // that of the first EncRun's thread).
 // OnStop: 0 done, 1 stopped by EncStop, >1 error (after OnError with ffmpeg's message).
-// The profile is kept as given; ffmpeg picks the encoder from the output file's extension.
+// The profile is not used: ffmpeg picks the encoder from the output file's extension.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -30,11 +30,11 @@ namespace HDX4MediaConverter2
 
     public class CHDX4MediaConverterJobImplClass : CHDX4MediaConverterJobImpl
     {
-        internal string Profile, OutputFile, InputFile;
+        internal string OutputFile, InputFile;
         internal double Start, End = -1;
         internal readonly List<string> Maps = new List<string>();
 
-        public void SetProfile(string profile) { Profile = profile; }
+        public void SetProfile(string profile) { }
 
         public void CreateFileJob(string outputFile, string inputFile, double start, double end)
         {

@@ -25,7 +25,6 @@ namespace Ralbevel.ApplicationUtils
     [Flags]
     public enum Options
     {
-        None = 0,
         HideMessages = 1,
         HideCompanyLogoInDialogHeader = 2
     }

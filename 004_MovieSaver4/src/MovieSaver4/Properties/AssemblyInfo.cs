@@ -18,6 +18,4 @@ using Ralbevel.ApplicationUtils;
 [assembly: AssemblyEMRegSysVersion(EMREGSYSMODEL.EMRegSysModelVersion4)]
 [assembly: AssemblySolteVanVersion(SOLTEVANVERSION.SolteVanVersion1)]
 [assembly: AssemblySearchForUpdate(true)]
-[assembly: AssemblyUpdateProfiles(false)]
-[assembly: SyreFenFeatures(Options.None)]
 [assembly: AssemblyTranslationProvider(Ralbevel.Localization.TranslationProviderType.Resx)]
