@@ -12,7 +12,7 @@ namespace Stubs.Licence
     public sealed class RefusingLicenceComponent : BralaNia
     {
         /// <summary>REGDB_E_CLASSNOTREG, the error COM gives for a component that is not there.</summary>
-        public const int ClassNotRegistered = unchecked((int)0x80040154);
+        private const int ClassNotRegistered = unchecked((int)0x80040154);
 
         private static string Absent() { throw new COMException("Class not registered", ClassNotRegistered); }
 
