@@ -120,8 +120,8 @@ namespace MovieSaver4
         {
             DownloadData.FlashVideo oCurrentFlashVideo = GetVideoByPage(searchResult);
 
-            // A user cancel is recorded as a status change only, with no popup. Any other error
-            // marks the item DOWNLOADERROR and always shows a popup, even when no list item
+            // A user cancel is recorded as a status change only, with no message. Any other error
+            // marks the item DOWNLOADERROR and always shows its status text, even when no list item
             // matches.
             if (exception is DownloadCancelledByUser)
             {
