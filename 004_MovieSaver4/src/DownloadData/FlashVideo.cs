@@ -92,11 +92,6 @@ namespace DownloadData
             }
         }
 
-        /// <summary>
-        /// Name of the video site the entry comes from.
-        /// </summary>
-        public string Site { get; set; }
-
         public string FilePathAndName
         {
             get

@@ -124,35 +124,35 @@ namespace MovieSaver4
             switch (searchResult.Portal)
             {
                 case VideositesPortals.Youtube:
-                    newVideo.Site = "YouTube";
+                    newVideo.PortalLogo = "YouTube";
                     break;
                 case VideositesPortals.Dailymotion:
-                    newVideo.Site = "Dailymotion";
+                    newVideo.PortalLogo = "Dailymotion";
                     break;
                 case VideositesPortals.Metacafe:
-                    newVideo.Site = "Metacafe";
+                    newVideo.PortalLogo = "Metacafe";
                     break;
                 case VideositesPortals.Myspace:
-                    newVideo.Site = "Myspace";
+                    newVideo.PortalLogo = "Myspace";
                     break;
                 case VideositesPortals.Veoh:
-                    newVideo.Site = "Veoh";
+                    newVideo.PortalLogo = "Veoh";
                     break;
                 case VideositesPortals.Bliptv:
-                    newVideo.Site = "Blip.tv";
+                    newVideo.PortalLogo = "Blip.tv";
                     break;
                 // Googlevideos results are deliberately labelled YouTube.
                 case VideositesPortals.Googlevideos:
-                    newVideo.Site = "YouTube";
+                    newVideo.PortalLogo = "YouTube";
                     break;
                 case VideositesPortals.Openload:
-                    newVideo.Site = "Openload";
+                    newVideo.PortalLogo = "Openload";
                     break;
                 case VideositesPortals.Ro65:
-                    newVideo.Site = "Ro65";
+                    newVideo.PortalLogo = "Ro65";
                     break;
                 default:
-                    newVideo.Site = "Unknown";
+                    newVideo.PortalLogo = "Unknown";
                     break;
             }
 
@@ -289,7 +289,7 @@ namespace MovieSaver4
 
             int result = _objVideosites.Download(flashVideo.InputUrl, txtOutputPath.Text, desiredQuality, true);
 
-            AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Verbose, 1000, string.Format(Properties.Resources.ucVideoList_startDownload_startDownload, flashVideo.Site, flashVideo.FileName, result));
+            AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Verbose, 1000, string.Format(Properties.Resources.ucVideoList_startDownload_startDownload, flashVideo.PortalLogo, flashVideo.FileName, result));
 
             // A result of -1 stops the chain and leaves the item WAITING, so a later call will try
             // it again.
