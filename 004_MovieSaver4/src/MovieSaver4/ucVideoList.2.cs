@@ -182,7 +182,7 @@ namespace MovieSaver4
 	        using (StreamWriter fileBak = new StreamWriter(fileName))
 	        {
 		        foreach (DownloadData.FlashVideo ff in listViewDownload.Items)
-			        fileBak.WriteLine(((ff.Result as SolteVan.Internals.IVideositesSearchResultInternal)?.VideoPageUrl ?? ff.InputUrl) + ";" + ff.FileName);
+			        fileBak.WriteLine(((SolteVan.Internals.IVideositesSearchResultInternal)ff.Result).VideoPageUrl + ";" + ff.FileName);
 	        }
         }
 
