@@ -28,7 +28,7 @@ namespace MovieSaver4.Tests
 			free.Start();
 			url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
 			free.Stop();
-			server.Prefixes.Add(url);
+			server.Prefixes.Add("http://+:" + new Uri(url).Port + "/"); // also answers as the proxy of other hosts
 			server.Start();
 			new Thread(() => { try { while (true) { var c = server.GetContext(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); } } catch { } }) { IsBackground = true }.Start();
 		}
@@ -40,7 +40,7 @@ namespace MovieSaver4.Tests
 				string file = Path.Combine(dir, c.Request.Url.AbsolutePath.TrimStart('/'));
 				if (!File.Exists(file)) { c.Response.StatusCode = 404; c.Response.Close(); return; }
 				byte[] data = File.ReadAllBytes(file);
-				c.Response.ContentType = "video/mp4";
+				c.Response.ContentType = file.EndsWith(".html") ? "text/html" : "video/mp4";
 				c.Response.ContentLength64 = data.Length;
 				for (int i = 0; i < data.Length; i += 2048, Thread.Sleep(40))
 					c.Response.OutputStream.Write(data, i, Math.Min(2048, data.Length - i));
@@ -88,6 +88,38 @@ namespace MovieSaver4.Tests
 			Assert.Same(found, finished);
 			Assert.Equal(Path.Combine(outDir, "clip.mp4"), path);
 			Assert.Equal(File.ReadAllBytes(clip), File.ReadAllBytes(path));
+		}
+
+		// A page with two videos (reached as www.vevo.example through the test's server as yt-dlp's proxy): each
+		// found entry downloads its own video.
+		[Fact]
+		public void EachVideoOfAPageDownloadsItsOwnFile()
+		{
+			string other = Path.Combine(dir, "other.mp4");
+			Process.Start("ffmpeg", "-loglevel error -f lavfi -i testsrc=d=1:s=160x120 -f lavfi -i sine=d=1 -shortest " + other).WaitForExit();
+			File.WriteAllText(Path.Combine(dir, "two.html"), "<html><head><title>Two clips</title></head><body><video src=\"/clip.mp4\"></video><video src=\"/other.mp4\"></video></body></html>");
+			var found = new List<IVideositesSearchResult>();
+			var paths = new Dictionary<IVideositesSearchResult, string>();
+			sites.OnSearch += (p, id, r, v, n, total) => found.Add(r);
+			sites.OnSearchFinished += (p, id, e) => done.Set();
+			sites.OnDownloadFinished += (p, id, r, f) => { paths[r] = f; done.Set(); };
+			Environment.SetEnvironmentVariable("http_proxy", url);
+			try
+			{
+				var page = new Uri("http://www.vevo.example/two.html");
+				sites.Login(sites.GetPortalForUrl(page), page, null);
+				Assert.True(done.Wait(60000));
+				Assert.Equal(2, found.Count);
+				foreach (IVideositesSearchResult r in found)
+				{
+					done.Reset();
+					sites.Download(r.FileUrl, outDir, VideositesQualities.Best, true);
+					Assert.True(done.Wait(60000));
+				}
+			}
+			finally { Environment.SetEnvironmentVariable("http_proxy", null); }
+			Assert.Equal(File.ReadAllBytes(clip), File.ReadAllBytes(paths[found[0]]));
+			Assert.Equal(File.ReadAllBytes(other), File.ReadAllBytes(paths[found[1]]));
 		}
 
 		// The page added again gives the listed result itself (the list matches entries by reference).

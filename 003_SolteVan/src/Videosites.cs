@@ -144,12 +144,13 @@ namespace SolteVan
                 return -1;
             }
             var found = new List<VideositesSearchResult>();
-            int id = start(portal, false, "-O " + quote("%(title)s.%(ext)s\t%(url,webpage_url)s\t%(webpage_url)s") + " " + quote(url.AbsoluteUri),
+            int id = start(portal, false, "-O " + quote("%(title)s.%(ext)s\t%(url,webpage_url)s\t%(webpage_url)s\t%(playlist_index)s") + " " + quote(url.AbsoluteUri),
                 (searchId, line) =>
                 {
                     string[] f = line.Split('\t');
-                    if (f.Length == 3)
-                        found.Add(new VideositesSearchResult { FileName = f[0], FileUrl = f[1], VideoPageUrl = f[2], Portal = portal });
+                    int index;
+                    if (f.Length == 4)
+                        found.Add(new VideositesSearchResult { FileName = f[0], FileUrl = f[1], VideoPageUrl = f[2], PageIndex = int.TryParse(f[3], out index) ? index : 0, Portal = portal });
                 },
                 (searchId, job, error) =>
                 {
@@ -182,7 +183,7 @@ namespace SolteVan
         }
 
         /// <summary>
-        /// Downloads a found video (by its FileUrl, else the address itself) into folder. Raises OnProgress, then
+        /// Downloads a found video (by its FileUrl: that one video of its page; else the address itself) into folder. Raises OnProgress, then
         /// OnDownloadFinished with the file; on a failure OnWarning, on a cancel OnDownloadCancelled, each followed
         /// by OnDownloadFinished with an empty path. Returns the download id, -1 when a limit stops it or yt-dlp can't be run.
         /// </summary>
@@ -200,7 +201,7 @@ namespace SolteVan
             string temp = Path.Combine(Path.GetTempPath(), "SolteVan-" + Guid.NewGuid().ToString("N"));
             string format = string.Join("/", VideositesHelper.getLookupOrder(quality, allowOtherQualities).Select(q => formats[q])) + (allowOtherQualities ? "/b" : "");
             string localPath = null;
-            return start(result.Portal, true, "--no-playlist --newline --progress -f " + quote(format)
+            return start(result.Portal, true, "--no-playlist " + (result.PageIndex > 0 ? "--playlist-items " + result.PageIndex + " " : "") + "--newline --progress -f " + quote(format)
                 + " --progress-template " + quote("download:P|%(progress._percent_str)s|%(progress.downloaded_bytes)s|%(progress.total_bytes,progress.total_bytes_estimate|0)s|%(progress.total_bytes|)s")
                 + " -O after_move:filepath -P " + quote(Path.GetFullPath(folder)) + " -P " + quote("temp:" + temp) + " -o " + quote("%(title)s.%(ext)s") + " " + quote(result.VideoPageUrl),
                 (id, line) =>
@@ -240,7 +241,7 @@ namespace SolteVan
                 foreach (Job job in jobs.Values)
                 {
                     job.Cancelled = true;
-                    try { job.Process.Kill(); } catch { }
+                    try { kill(job.Process); } catch { }
                 }
             }
         }
@@ -274,6 +275,20 @@ namespace SolteVan
                 job.Process.Dispose();
             });
             return id;
+        }
+
+        // On Windows yt-dlp.exe is a launcher whose child does the work (and runs ffmpeg): end the whole tree there.
+        private static void kill(Process process)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                try
+                {
+                    using (Process taskkill = Process.Start(new ProcessStartInfo("taskkill", "/T /F /PID " + process.Id) { UseShellExecute = false, CreateNoWindow = true }))
+                        taskkill.WaitForExit();
+                    return;
+                }
+                catch (System.ComponentModel.Win32Exception) { }
+            process.Kill();
         }
 
         private ProcessStartInfo startInfo(string arguments)
