@@ -143,10 +143,15 @@ namespace MovieSaver4
 
         private void comboLanguage_SelectionChanged(object sender, SelectionChangedEventArgs eventArgs)
         {
-            // Replacing the entries raises SelectionChanged. The flag keeps those events from
-            // saving a value or redirecting the selection while the list is rebuilt.
+            // The language binding may select before the constructor has made the list.
+            if (this.ffmpegtemplates == null) return;
+            // Replacing the entries raises SelectionChanged and clears the selection. The flag keeps
+            // those events from saving a value or redirecting the selection while the list is
+            // rebuilt; the count chosen before is selected again.
+            int selected = this.comboMaxParallelDownloads.SelectedIndex;
             this.GetControlsFromSettings = false;
             this.PrepareSlowProgress();
+            this.comboMaxParallelDownloads.SelectedIndex = selected;
             this.GetControlsFromSettings = true;
         }
 
