@@ -43,7 +43,7 @@ namespace ArgumentParsing
             int i = 0; List<ArgumentTokens.TokenNode> l = new List<ArgumentTokens.TokenNode>();
             foreach (var item in ReadTokens())
             {
-                if (!item.IsSpace() && !item.IsDelimiter()) { l.Add(item); }
+                if (!item.IsSpace()) { l.Add(item); }
                 // Only the first space of an unquoted run closes a parameter, so "a   b" gives two
                 // parameters and no empty ones.
                 if (item.IsFirstSpace() && l.Any()) { yield return new Ralbevel.Commandline.Parameter(l, i); l = new List<ArgumentTokens.TokenNode>(); i++; }

@@ -91,7 +91,7 @@ namespace PGHHGMMLEEMCANGAGCNEEEBGKLAMDKPDCGEL
 			{
 				this.infoLink = value;
 				this.OnPropertyChanged(GoodieViewModel.LookupString(21806));
-				this.OnPropertyChanged("InfoLinkExists");
+				this.OnPropertyChanged("InfoExists");
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace PGHHGMMLEEMCANGAGCNEEEBGKLAMDKPDCGEL
 			// because the getter derives its result from InfoLink.
 			set
 			{
-				this.OnPropertyChanged("InfoLinkExists");
+				this.OnPropertyChanged("InfoExists");
 			}
 		}
 

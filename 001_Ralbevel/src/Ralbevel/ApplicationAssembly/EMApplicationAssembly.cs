@@ -824,8 +824,8 @@ namespace Ralbevel.ApplicationAssembly
                     // expected to hold a download address, and ChangelogUrl is passed on to the
                     // dialog.
                     sLatestAvailableMajorVersion = (xml.Element("LatestAvailableVersion") != null) ? xml.Element("LatestAvailableVersion").Value : "";
-                    sLatestAvailableVersion = (xml.Element("UpdatedVersion").Value != null) ? xml.Element("UpdatedVersion").Value : "";
-                    sChangelogUrl = (xml.Element("ChangelogUrl").Value != null) ? xml.Element("ChangelogUrl").Value : "";
+                    sLatestAvailableVersion = (xml.Element("UpdatedVersion") != null) ? xml.Element("UpdatedVersion").Value : "";
+                    sChangelogUrl = (xml.Element("ChangelogUrl") != null) ? xml.Element("ChangelogUrl").Value : "";
                 }
             }
             catch
@@ -1149,6 +1149,7 @@ namespace Ralbevel.ApplicationAssembly
 
                 sProfiles = directory + sProfiles;
             }
+            ProfilesAvailable();
         }
 
         private void ProfilesAvailable()

@@ -281,11 +281,11 @@ namespace Ralbevel.ApplicationAssembly
                     {
                         this.sAssemblyIdent = sUpdateElement.Element("VersionInfo") != null ? sUpdateElement.Element("VersionInfo").Value : "";
 
-                        this.sUpdateUrl = sUpdateElement.Element("FileToDownload").Value != null ? sUpdateElement.Element("FileToDownload").Value : "";
+                        this.sUpdateUrl = sUpdateElement.Element("FileToDownload") != null ? sUpdateElement.Element("FileToDownload").Value : "";
 
-                        this.sRemoteChangeLogUrl = sUpdateElement.Element("ChangeLogURL").Value != null ? sUpdateElement.Element("ChangeLogURL").Value : "";
+                        this.sRemoteChangeLogUrl = sUpdateElement.Element("ChangeLogURL") != null ? sUpdateElement.Element("ChangeLogURL").Value : "";
 
-                        this.sLocalChangeLogUrl = sUpdateElement.Element("OfflineChangeLogURL").Value != null ? sUpdateElement.Element("OfflineChangeLogURL").Value : "";
+                        this.sLocalChangeLogUrl = sUpdateElement.Element("OfflineChangeLogURL") != null ? sUpdateElement.Element("OfflineChangeLogURL").Value : "";
                     }
                 }
                 catch { }
@@ -486,6 +486,8 @@ namespace Ralbevel.ApplicationAssembly
             try
             {
                 sRemoteUri = new Uri(this.sUpdateUrl);
+                // The installer is fetched over TLS only; a plain http address is asked for as https.
+                if (sRemoteUri.Scheme == Uri.UriSchemeHttp) sRemoteUri = new UriBuilder(sRemoteUri) { Scheme = Uri.UriSchemeHttps, Port = -1 }.Uri;
                 this.updateDownloader = new UpdateDownloader();
             }
             catch
@@ -723,7 +725,7 @@ namespace Ralbevel.ApplicationAssembly
 
 
             
-            if (!StringExtensionsClass.IsNullOrWhiteSpace(sNews) && sNews.Contains("<NewsTitle>"))
+            if (StringExtensionsClass.IsNullOrWhiteSpace(sNews) || !sNews.Contains("<NewsTitle>"))
             {
                 btnMessage.Visibility = Visibility.Collapsed;
                 gridMessages.Visibility = Visibility.Collapsed;

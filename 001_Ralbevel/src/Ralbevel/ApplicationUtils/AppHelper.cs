@@ -422,14 +422,16 @@ namespace Ralbevel.ApplicationUtils
             {
                 // The value name under the Run key is the product title, and only its presence
                 // counts. The stored path is not compared with the current executable.
-                RegistryKey helper_regKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-                if (helper_regKey == null) return false;
-                if (helper_regKey.GetValue(this.ProductTitle) == null) return false;
-                return true;
+                using (RegistryKey helper_regKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                {
+                    if (helper_regKey == null) return false;
+                    if (helper_regKey.GetValue(this.ProductTitle) == null) return false;
+                    return true;
+                }
             }
             set
             {
-                RegistryKey helper_regKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                using (RegistryKey helper_regKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                 if (helper_regKey != null)
                 {
                     // Stores the entry assembly's current location. Removing a value that does not
@@ -456,8 +458,9 @@ namespace Ralbevel.ApplicationUtils
 
             try
             {
-                // Each call replaces the previous TraceSource. Listeners added to an earlier
-                // source are not carried over.
+                // Each call replaces the previous TraceSource and closes its listeners; they are
+                // not carried over.
+                if (m_trace != null) m_trace.Close();
                 m_trace = new TraceSource(this.ProductTitle, LogLevel);
 
                 // The command line and registry are consulted only when the caller gives no file.
@@ -479,7 +482,7 @@ namespace Ralbevel.ApplicationUtils
                             if (!myParameters.GetFirstParameterOrDefault("/tf").Value.IsValidPath())
                             {
                                 // use CommonAppData default
-                                sLogFile = Path.Combine(GetCommonProgramDataFolder("Tracing", true), Path.ChangeExtension(this.ProductTitle, ".log"));
+                                sLogFile = Path.Combine(GetCommonProgramDataFolder("Tracing", true), this.ProductTitle + ".log");
                             }
                             else
                             {
@@ -489,7 +492,7 @@ namespace Ralbevel.ApplicationUtils
                         else
                         {
                             // use CommonAppData default
-                            sLogFile = Path.Combine(GetCommonProgramDataFolder("Tracing", true), Path.ChangeExtension(this.ProductTitle, ".log"));
+                            sLogFile = Path.Combine(GetCommonProgramDataFolder("Tracing", true), this.ProductTitle + ".log");
                         }
                     }
                     else
@@ -545,6 +548,7 @@ namespace Ralbevel.ApplicationUtils
 
 
                     TextWriterTraceListenerWithTime MyTracer = new TextWriterTraceListenerWithTime(new FileStreamWithBackup(sLogFile, nFileSizeInBytes, 10, FileMode.Append) { CanSplitData = false });
+                    MyTracer.TraceOutputOptions = traceOptions;
                     Trace.AutoFlush = true;
                     m_trace.Listeners.Add(MyTracer);
                 }
@@ -642,8 +646,8 @@ namespace Ralbevel.ApplicationUtils
 
             // CreateSubKey creates the Shell Folders key when absent. When it has no CommonVideo
             // value, Documents\Videos is returned.
-            RegistryKey mykeyTFConverter = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
-            return mykeyTFConverter.GetValue("CommonVideo", sVideoDefault) as String;
+            using (RegistryKey mykeyTFConverter = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders"))
+                return mykeyTFConverter.GetValue("CommonVideo", sVideoDefault) as String;
 		}
 
         /// <summary>
@@ -669,14 +673,14 @@ namespace Ralbevel.ApplicationUtils
                             case USE_FEATURES.USE_PRODUCTID_FOR_SETTINGS:
                                 sProductTitleCamelCase = m_sProductTitle.Replace(".", "");
                                 Subdir = String.Format("{0} {1}", sProductTitleCamelCase, this.ProductID);
-                                sActualPath = Path.Combine(sActualPath, Subdir);
+                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, Subdir);
                                 break;
                             case USE_FEATURES.USE_PRODUCTCODE_FOR_SETTINGS:
                                 sProductTitleCamelCase = m_sProductTitle.Replace(".", "");
-                                sActualPath = Path.Combine(sActualPath, String.Format("{0} {1}", sProductTitleCamelCase, this.SetupUpgradeCode) );
+                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, String.Format("{0} {1}", sProductTitleCamelCase, this.SetupUpgradeCode) );
                                 break;
                             default:
-                                sActualPath = Path.Combine(sActualPath, m_sProductTitle);
+                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, m_sProductTitle);
                                 break;
                         }
                     }
@@ -813,7 +817,7 @@ namespace Ralbevel.ApplicationUtils
 
         public string[] GetRegistryMultiString(string section, string key, string defaultValue = null)
         {
-            return get_RegistryValue(section, key, RegistryValueKind.MultiString, defaultValue) as string[];
+            return get_RegistryValue(section, key, RegistryValueKind.MultiString, defaultValue == null ? null : new[] { defaultValue }) as string[];
         }
 
         /// <summary>
@@ -887,12 +891,12 @@ namespace Ralbevel.ApplicationUtils
 
         public int GetRegistryInt(string section, string key, Int32 defaultValue = 0, RegistryKey[] registryRoots = null)
         {
-            return (int)get_RegistryValue(section, key, RegistryValueKind.DWord, defaultValue, registryRoots);
+            return Convert.ToInt32(get_RegistryValue(section, key, RegistryValueKind.DWord, defaultValue, registryRoots));
         }
 
         public int GetRegistryIntInRange(string section, string key, int min, int max, Int32 defaultValue = 0, RegistryKey[] registryRoots = null)
         {
-            int value = (int)get_RegistryValue(section, key, RegistryValueKind.DWord, defaultValue, registryRoots);
+            int value = Convert.ToInt32(get_RegistryValue(section, key, RegistryValueKind.DWord, defaultValue, registryRoots));
             // Both bounds are inclusive. For example, with min 1 and max 10, a stored 0 or 11
             // returns defaultValue.
             if (value >= min && value <= max)

@@ -23,8 +23,8 @@ namespace Ralbevel.ApplicationUtils
                 {
                     // CreateSubKey opens the key if it already exists, so copying onto an existing
                     // branch merges into it.
-                    RegistryKey subDstKey = dst.CreateSubKey(subKey);
-                    subSrcKey.CopyTo(subDstKey);
+                    using (RegistryKey subDstKey = dst.CreateSubKey(subKey))
+                        subSrcKey.CopyTo(subDstKey);
                 }
         }
 

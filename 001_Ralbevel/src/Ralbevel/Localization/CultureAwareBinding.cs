@@ -7,7 +7,7 @@ namespace Ralbevel.Localization {
         /// ConverterCulture is taken once, when the binding object is constructed.
         /// </summary>
         public CultureAwareBinding() {
-            ConverterCulture = CultureInfo.CurrentUICulture;
+            ConverterCulture = CultureInfo.CurrentCulture;
         }
 
         public CultureAwareBinding(string path) : base(path) {

@@ -53,9 +53,9 @@ namespace Ralbevel.Localization
 
             lock (SyncObject)
             {
-                // Only five-character names such as "de-DE" create a set; neutral cultures like
-                // "de" never load a file of their own.
-                if (culture.Name.Length == 5 && !_resourceSets.Contains(culture.Name) && createIfNotExists)
+                // Only names of five or more characters such as "de-DE" create a set; neutral
+                // cultures like "de" never load a file of their own.
+                if (culture.Name.Length >= 5 && !_resourceSets.Contains(culture.Name) && createIfNotExists)
                 {
                     _resourceSets.Add(culture.Name, new ResXResourceSet(culture));
                 }

@@ -162,9 +162,8 @@ namespace Ralbevel.Localization
                             {
                                 var processPath = QueryPath(proc.Id);
 
-                                // A null path from QueryPath makes GetDirectoryName return null,
-                                // which is then added to the list.
-                                _asmDirectories.Add(Path.GetDirectoryName(processPath));
+                                // A null path from QueryPath (the process has exited) adds nothing.
+                                if (processPath != null) _asmDirectories.Add(Path.GetDirectoryName(processPath));
                             }
                         }
                         catch { }
@@ -189,9 +188,9 @@ namespace Ralbevel.Localization
                 {
                     resFile = String.Format("Resources.{0}.resx", s);
                 }
-                // A missing resource makes GetResourceStream return null, so the trailing .Stream
-                // throws before the null check below can run.
-                var stream = System.Windows.Application.GetResourceStream(new Uri(@"/MovieSaver4;component/Properties/" + resFile, UriKind.Relative)).Stream;
+                // A missing resource makes GetResourceStream return null, which the check below
+                // reports.
+                var stream = System.Windows.Application.GetResourceStream(new Uri(@"/MovieSaver4;component/Properties/" + resFile, UriKind.Relative))?.Stream;
                 if (stream == null)
                 {
                     throw new Exception(
@@ -207,7 +206,7 @@ namespace Ralbevel.Localization
                     _table.Add(item.Key, item.Value);
                 }
 
-                var stream2 = System.Windows.Application.GetResourceStream(new Uri(@"/Ralbevel.ApplicationAssembly;component/localization/" + resFile, UriKind.Relative)).Stream;
+                var stream2 = System.Windows.Application.GetResourceStream(new Uri(@"/Ralbevel.ApplicationAssembly;component/localization/" + resFile, UriKind.Relative))?.Stream;
                 if (stream2 == null)
                 {
                     throw new Exception(

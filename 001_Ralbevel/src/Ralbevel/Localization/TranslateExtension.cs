@@ -303,7 +303,7 @@ namespace Ralbevel.Localization
                 // binding is pointed at the listener's Value and the listener is returned as its
                 // source.
                 var binding = provideValueTarget.TargetObject as Binding;
-                if (binding != null && provideValueTarget.TargetProperty?.GetType().FullName == "System.Reflection.PropertyInfo")
+                if (binding != null && provideValueTarget.TargetProperty is System.Reflection.PropertyInfo)
                 {
                     binding.Path = new PropertyPath("Value");
                     binding.UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;

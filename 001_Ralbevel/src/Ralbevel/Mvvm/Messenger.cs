@@ -49,15 +49,18 @@ namespace Ralbevel.Mvvm
         public void Register<TNotification>(object recipient, string identCode, Action<TNotification> action)
         {
             Type notificationType = typeof(TNotification);
-            if (!_subscriptions.ContainsKey(notificationType))
+            lock (_subscriptions)
             {
-                _subscriptions.Add(notificationType, new List<ActionIdentifier>());
-            }
+                if (!_subscriptions.ContainsKey(notificationType))
+                {
+                    _subscriptions.Add(notificationType, new List<ActionIdentifier>());
+                }
 
-            ActionIdentifier identifier = new ActionIdentifier();
-            identifier.Action = new WeakReferenceAction<TNotification>(recipient, action);
-            identifier.IdentificationCode = identCode;
-            _subscriptions[notificationType].Add(identifier);
+                ActionIdentifier identifier = new ActionIdentifier();
+                identifier.Action = new WeakReferenceAction<TNotification>(recipient, action);
+                identifier.IdentificationCode = identCode;
+                _subscriptions[notificationType].Add(identifier);
+            }
         }
 
         /// <summary>
@@ -69,9 +72,14 @@ namespace Ralbevel.Mvvm
             Type notificationType = typeof(TNotification);
 
             List<ActionIdentifier> identifiers;
-            if (!_subscriptions.TryGetValue(notificationType, out identifiers))
+            lock (_subscriptions)
             {
-                return;
+                if (!_subscriptions.TryGetValue(notificationType, out identifiers))
+                {
+                    return;
+                }
+                // A copy, so a handler may register while the notification is delivered.
+                identifiers = new List<ActionIdentifier>(identifiers);
             }
 
             foreach (ActionIdentifier item in identifiers)
@@ -98,9 +106,14 @@ namespace Ralbevel.Mvvm
             Type notificationType = typeof(TNotification);
 
             List<ActionIdentifier> identifiers;
-            if (!_subscriptions.TryGetValue(notificationType, out identifiers))
+            lock (_subscriptions)
             {
-                return;
+                if (!_subscriptions.TryGetValue(notificationType, out identifiers))
+                {
+                    return;
+                }
+                // A copy, so a handler may register while the notification is delivered.
+                identifiers = new List<ActionIdentifier>(identifiers);
             }
 
             foreach (ActionIdentifier item in identifiers)

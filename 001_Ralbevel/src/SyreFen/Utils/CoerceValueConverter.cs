@@ -59,24 +59,24 @@ namespace SyreFen.Utils
 
     public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
     {
-      // Results are returned in the same order as the bound sources: minimum, maximum, tick
-      // frequency, value.
+      // Results are returned in the same order as the bound sources: value, minimum, maximum,
+      // tick frequency.
       object[] result = new object[targetTypes.Count()];
 
       // we need our slider to compare the values
-      result[0] = _sender.Minimum;
-      result[1] = _sender.Maximum;
-      result[2] = _sender.TickFrequency;
+      result[1] = _sender.Minimum;
+      result[2] = _sender.Maximum;
+      result[3] = _sender.TickFrequency;
 
       // our value is a string, so we try to parse it to get the double!
       double newValue;
       if (value != null && double.TryParse(value.ToString(), out newValue))
       {
-        result[3] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Minimum, _sender.Maximum, _sender.TickFrequency, newValue);
+        result[0] = MathHelpers.ValueInTickFrequencyAndRange(newValue, _sender.Minimum, _sender.Maximum, _sender.TickFrequency);
       }
       else
       {
-        result[3] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Minimum, _sender.Maximum, _sender.TickFrequency, _sender.Value);
+        result[0] = MathHelpers.ValueInTickFrequencyAndRange(_sender.Value, _sender.Minimum, _sender.Maximum, _sender.TickFrequency);
       }
       return result;
     }

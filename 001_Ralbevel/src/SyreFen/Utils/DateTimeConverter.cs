@@ -35,7 +35,8 @@ namespace SyreFen.Utils
       {
         try
         {
-          strResultValue = ((TimeSpan)value).ToString(formatTimeSpan);
+          // Formatted as the time of day it spans, so the DateTime format parameter applies.
+          strResultValue = new DateTime(((TimeSpan)value).Ticks).ToString(formatTimeSpan);
         }
         catch (Exception ex)
         {
@@ -77,11 +78,11 @@ namespace SyreFen.Utils
         {
           // if it's bigger it's greater than 24 h and thus invalid -> return zero
           if (resultTimeSpan >= TimeSpan.FromDays(1))
-            return 0;
+            return TimeSpan.Zero;
 
           return resultTimeSpan;
         }
-        return 0;
+        return TimeSpan.Zero;
       }
       if (targetType.GUID == typeof(DateTime).GUID)
       {
@@ -91,7 +92,7 @@ namespace SyreFen.Utils
         {
           return dt;
         }
-        return 0;
+        return default(DateTime);
       }
 
       return 0;
