@@ -25,7 +25,7 @@ namespace DownloadData
             TranslationManager.Instance.LanguageChanged += new EventHandler(this.OnLanguageChanged);
         }
 
-        public FlashVideo(string name, string url)
+        public FlashVideo(string name, string url) : this()
         {
             this._fileName = name;
             this._inputUrl = url;

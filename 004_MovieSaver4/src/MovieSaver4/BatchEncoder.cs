@@ -133,6 +133,7 @@ namespace MovieSaver4
       }
       catch
       {
+        bErrorConvert = true;
         return;
       }
     }

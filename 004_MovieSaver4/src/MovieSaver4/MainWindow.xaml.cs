@@ -69,6 +69,7 @@ namespace MovieSaver4
             notifyIcon.Visible = true;
             notifyIcon.Click += new EventHandler(notifyIcon_Click);
             notifyIcon.BalloonTipClicked += new EventHandler(notifyIcon_BalloonTipClicked);
+            this.Closed += (s, e) => notifyIcon.Dispose();
 
             //------------------------------
             // Set Header image
@@ -88,7 +89,7 @@ namespace MovieSaver4
                 // The per-user registry key is named after the assembly's company and title
                 // attributes. Any failure to create it is ignored.
                 string strCoreKey = String.Format("SOFTWARE\\{0}\\{1}", strCompany, strTitle);
-                Registry.CurrentUser.CreateSubKey(strCoreKey);
+                Registry.CurrentUser.CreateSubKey(strCoreKey).Close();
             }
             catch { }
 
@@ -367,11 +368,11 @@ namespace MovieSaver4
         private void MainGrid_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Keeps the visible panel aligned after a resize. Each slide border is bound to
-            // MainGrid's width, so the scroll offset has to follow that width. An empty left
-            // border means only the right panel can be showing.
-            if (borderSlideLeft.Child == null)
+            // MainGrid's width, so the scroll offset has to follow that width. A positive offset
+            // means the right panel is showing.
+            if (scrollMainMetro.HorizontalOffset > 0)
                 scrollMainMetro.ScrollToHorizontalOffset(MainGrid.ActualWidth);
-            else if (borderSlideRight.Child == null)
+            else
                 scrollMainMetro.ScrollToHorizontalOffset(0);
         }
 

@@ -196,8 +196,8 @@ namespace MovieSaver4
 			fileDialog.SupportMultiDottedExtensions = false;
 			fileDialog.ValidateNames = true;
 			fileDialog.Title = "settings_ffmpegpath";
-			// InitialDirectory is given the file path itself, not its folder.
-			if (File.Exists(this.txtFFmpegPath.Text)) fileDialog.InitialDirectory = this.txtFFmpegPath.Text;
+			// The dialog opens in the folder of the ffmpeg file already set.
+			if (File.Exists(this.txtFFmpegPath.Text)) fileDialog.InitialDirectory = Path.GetDirectoryName(this.txtFFmpegPath.Text);
 			fileDialog.AddExtension = true;
 
 			if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)

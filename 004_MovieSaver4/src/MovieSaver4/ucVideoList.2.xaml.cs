@@ -81,6 +81,13 @@ namespace MovieSaver4
                 return;
             }
 
+            // A cancelled one (marked by OnDownloadError too) stays cancelled: no path, no conversion.
+            if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADCANCELED)
+            {
+                RefreshVideoList();
+                return;
+            }
+
             //Finally do normal handling..
             if (bConvertToMP3 == true)
             {
@@ -321,6 +328,7 @@ namespace MovieSaver4
                 // between runs.
                 AppHelper.Instance.SetRegistryString("Settings", "OutputPath", sSelectedPath);
             }
+            folderDialog.Dispose();
         }
         #endregion
     }

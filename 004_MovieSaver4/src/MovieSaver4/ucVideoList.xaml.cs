@@ -207,8 +207,7 @@ namespace MovieSaver4
             if (_videoList.Count <= 0)
                 return;
 
-            var directory = new DirectoryInfo(txtOutputPath.Text);
-            if (!directory.Exists)
+            if (!Directory.Exists(txtOutputPath.Text))
             {
                 gridInvalidPath.Visibility = Visibility.Visible;
                 mainWindow.StatusText = DateTime.Now.ToString() + Properties.Resources.MainWindow_OutputDirectoryInvalid;
