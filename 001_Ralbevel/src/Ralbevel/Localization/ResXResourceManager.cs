@@ -164,6 +164,8 @@ namespace Ralbevel.Localization
         public void Dispose()
         {
             ReleaseAllResources();
+            foreach (ResourceSet set in _resourceSets.Values) set.Close();
+            _resourceSets.Clear();
             // Resource sets are released right here, so the finalizer adds nothing.
             GC.SuppressFinalize(this);
         }
