@@ -658,7 +658,8 @@ namespace Ralbevel.ApplicationUtils
         /// </summary>
         private string get_CommonProgramDataFolder(Environment.SpecialFolder appdataEnum, string subfolder = null, bool create = false)
         {
-            string sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany);
+            string sCompanyPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany);
+            string sActualPath = sCompanyPath;
             AssemblyUseFeaturesAttribute myAttributeAssemblyUseFeatures = (AssemblyUseFeaturesAttribute)Attribute.GetCustomAttribute(Assembly.GetEntryAssembly(), typeof(AssemblyUseFeaturesAttribute));
             if (myAttributeAssemblyUseFeatures != null)
             {
@@ -673,14 +674,14 @@ namespace Ralbevel.ApplicationUtils
                             case USE_FEATURES.USE_PRODUCTID_FOR_SETTINGS:
                                 sProductTitleCamelCase = m_sProductTitle.Replace(".", "");
                                 Subdir = String.Format("{0} {1}", sProductTitleCamelCase, this.ProductID);
-                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, Subdir);
+                                sActualPath = Path.Combine(sCompanyPath, Subdir);
                                 break;
                             case USE_FEATURES.USE_PRODUCTCODE_FOR_SETTINGS:
                                 sProductTitleCamelCase = m_sProductTitle.Replace(".", "");
-                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, String.Format("{0} {1}", sProductTitleCamelCase, this.SetupUpgradeCode) );
+                                sActualPath = Path.Combine(sCompanyPath, String.Format("{0} {1}", sProductTitleCamelCase, this.SetupUpgradeCode) );
                                 break;
                             default:
-                                sActualPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany, m_sProductTitle);
+                                sActualPath = Path.Combine(sCompanyPath, m_sProductTitle);
                                 break;
                         }
                     }
