@@ -27,60 +27,60 @@ namespace Interop.DaltaTra
 		/// </summary>
 		public int m_dwCookie;
 
-		public void OnDriverSearchStart(int dwSize)
+		public void OnDriverSearchStart(int lDeviceCount)
 		{
 			// A null delegate means this helper was registered for another event, so the call is
 			// ignored.
 			if (this.m_OnDriverSearchStartDelegate != null)
 			{
-				this.m_OnDriverSearchStartDelegate(dwSize);
+				this.m_OnDriverSearchStartDelegate(lDeviceCount);
 			}
 		}
 
-		public void OnDriverSearchDeviceInfo(int dwFind, int dwNotFind, string pBind)
+		public void OnDriverSearchDeviceInfo(int lIndex, int lDeviceCount, string bstrDeviceInfoXML)
 		{
 			if (this.m_OnDriverSearchDeviceInfoDelegate != null)
 			{
-				this.m_OnDriverSearchDeviceInfoDelegate(dwFind, dwNotFind, pBind);
+				this.m_OnDriverSearchDeviceInfoDelegate(lIndex, lDeviceCount, bstrDeviceInfoXML);
 			}
 		}
 
 		/// <summary>
-		/// Processing is passed by ref so the handler can change it and the native component sees
+		/// vbCanceled is passed by ref so the handler can change it and the native component sees
 		/// the new value after the call returns.
 		/// </summary>
-		public void OnDriverSearchDeviceProgress(int dwMax, int dwCur, ref bool Processing)
+		public void OnDriverSearchDeviceProgress(int lIndex, int lDeviceCount, ref bool vbCanceled)
 		{
 			if (this.m_OnDriverSearchDeviceProgressDelegate != null)
 			{
-				this.m_OnDriverSearchDeviceProgressDelegate(dwMax, dwCur, ref Processing);
+				this.m_OnDriverSearchDeviceProgressDelegate(lIndex, lDeviceCount, ref vbCanceled);
 			}
 		}
 
-		public void OnDriverSearchError(int dwMax, string pStr)
+		public void OnDriverSearchError(int lIndex, string bstrDeviceInfoXML)
 		{
 			if (this.m_OnDriverSearchErrorDelegate != null)
 			{
-				this.m_OnDriverSearchErrorDelegate(dwMax, pStr);
+				this.m_OnDriverSearchErrorDelegate(lIndex, bstrDeviceInfoXML);
 			}
 		}
 
-		public void OnDriverSearchStop(int dwTotal)
+		public void OnDriverSearchStop(int lErrorCount)
 		{
 			if (this.m_OnDriverSearchStopDelegate != null)
 			{
-				this.m_OnDriverSearchStopDelegate(dwTotal);
+				this.m_OnDriverSearchStopDelegate(lErrorCount);
 			}
 		}
 
-		public void OnDriverSearchCancel(out bool Processing)
+		public void OnDriverSearchCancel(out bool bCanceled)
 		{
-			Processing = false;
+			bCanceled = false;
 			if (this.m_OnDriverSearchCancelDelegate != null)
 			{
-				// The handler receives Processing as out, so when a handler is attached it
+				// The handler receives bCanceled as out, so when a handler is attached it
 				// assigns the value; with no handler the search is not cancelled.
-				this.m_OnDriverSearchCancelDelegate(out Processing);
+				this.m_OnDriverSearchCancelDelegate(out bCanceled);
 			}
 		}
 
