@@ -129,7 +129,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchStart(_IEMRegSysEvents_OnDriverSearchStartEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -141,9 +141,9 @@ namespace Interop.DaltaTra
 				// Advise comes before the delegate is stored and the helper is listed; if Advise
 				// throws, nothing is added and no cookie needs undoing.
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchStartDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -163,7 +163,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchStart(_IEMRegSysEvents_OnDriverSearchStartEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -174,12 +174,12 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							// Helpers for other events have this delegate null and are skipped;
 							// Equals compares delegate target and method, so a new delegate to the
 							// same method matches.
@@ -187,7 +187,7 @@ namespace Interop.DaltaTra
 							{
 								// Removed from the list before Unadvise; if Unadvise throws, the
 								// helper is already gone and its cookie is not tried again.
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								// count was taken before RemoveAt, so count <= 1 means the list is
 								// now empty; the connection point is then released and both fields
@@ -200,10 +200,10 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
+							index++;
 							// Stops after checking every helper without a match, leaving the list
 							// and connection point as they were.
-							if (num2 >= count)
+							if (index >= count)
 							{
 								break;
 							}
@@ -223,7 +223,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchDeviceInfo(_IEMRegSysEvents_OnDriverSearchDeviceInfoEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -233,9 +233,9 @@ namespace Interop.DaltaTra
 					this.Init();
 				}
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchDeviceInfoDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -251,7 +251,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchDeviceInfo(_IEMRegSysEvents_OnDriverSearchDeviceInfoEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -260,15 +260,15 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							if ((helper.m_OnDriverSearchDeviceInfoDelegate != null) && helper.m_OnDriverSearchDeviceInfoDelegate.Equals(value))
 							{
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								if (count <= 1)
 								{
@@ -278,8 +278,8 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
-							if (num2 >= count)
+							index++;
+							if (index >= count)
 							{
 								break;
 							}
@@ -299,7 +299,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchDeviceProgress(_IEMRegSysEvents_OnDriverSearchDeviceProgressEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -309,9 +309,9 @@ namespace Interop.DaltaTra
 					this.Init();
 				}
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchDeviceProgressDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -327,7 +327,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchDeviceProgress(_IEMRegSysEvents_OnDriverSearchDeviceProgressEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -336,15 +336,15 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							if ((helper.m_OnDriverSearchDeviceProgressDelegate != null) && helper.m_OnDriverSearchDeviceProgressDelegate.Equals(value))
 							{
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								if (count <= 1)
 								{
@@ -354,8 +354,8 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
-							if (num2 >= count)
+							index++;
+							if (index >= count)
 							{
 								break;
 							}
@@ -375,7 +375,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchError(_IEMRegSysEvents_OnDriverSearchErrorEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -385,9 +385,9 @@ namespace Interop.DaltaTra
 					this.Init();
 				}
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchErrorDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -403,7 +403,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchError(_IEMRegSysEvents_OnDriverSearchErrorEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -412,15 +412,15 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							if ((helper.m_OnDriverSearchErrorDelegate != null) && helper.m_OnDriverSearchErrorDelegate.Equals(value))
 							{
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								if (count <= 1)
 								{
@@ -430,8 +430,8 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
-							if (num2 >= count)
+							index++;
+							if (index >= count)
 							{
 								break;
 							}
@@ -451,7 +451,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchStop(_IEMRegSysEvents_OnDriverSearchStopEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -461,9 +461,9 @@ namespace Interop.DaltaTra
 					this.Init();
 				}
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchStopDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -479,7 +479,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchStop(_IEMRegSysEvents_OnDriverSearchStopEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -488,15 +488,15 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							if ((helper.m_OnDriverSearchStopDelegate != null) && helper.m_OnDriverSearchStopDelegate.Equals(value))
 							{
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								if (count <= 1)
 								{
@@ -506,8 +506,8 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
-							if (num2 >= count)
+							index++;
+							if (index >= count)
 							{
 								break;
 							}
@@ -527,7 +527,7 @@ namespace Interop.DaltaTra
 		public void add_OnDriverSearchCancel(_IEMRegSysEvents_OnDriverSearchCancelEventHandler value)
 		{
 			_IEMRegSysEvents_SinkHelper helper;
-			int helper2;
+			int cookie;
 			bool lockTaken = false;
 			try
 			{
@@ -537,9 +537,9 @@ namespace Interop.DaltaTra
 					this.Init();
 				}
 				helper = new _IEMRegSysEvents_SinkHelper();
-				helper2 = 0;
-				this.m_ConnectionPoint.Advise(helper, out helper2);
-				helper.m_dwCookie = helper2;
+				cookie = 0;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDriverSearchCancelDelegate = value;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -555,7 +555,7 @@ namespace Interop.DaltaTra
 		public void remove_OnDriverSearchCancel(_IEMRegSysEvents_OnDriverSearchCancelEventHandler value)
 		{
 			int count;
-			int num2;
+			int index;
 			_IEMRegSysEvents_SinkHelper helper;
 			bool lockTaken = false;
 			try
@@ -564,15 +564,15 @@ namespace Interop.DaltaTra
 				if (this.m_aEventSinkHelpers != null)
 				{
 					count = this.m_aEventSinkHelpers.Count;
-					num2 = 0;
+					index = 0;
 					if (0 < count)
 					{
 						while (true)
 						{
-							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[num2];
+							helper = (_IEMRegSysEvents_SinkHelper) this.m_aEventSinkHelpers[index];
 							if ((helper.m_OnDriverSearchCancelDelegate != null) && helper.m_OnDriverSearchCancelDelegate.Equals(value))
 							{
-								this.m_aEventSinkHelpers.RemoveAt(num2);
+								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 								if (count <= 1)
 								{
@@ -582,8 +582,8 @@ namespace Interop.DaltaTra
 								}
 								break;
 							}
-							num2++;
-							if (num2 >= count)
+							index++;
+							if (index >= count)
 							{
 								break;
 							}
