@@ -18,10 +18,10 @@ namespace SolteVan.Portals.Arte
 
         protected override GetPreviewFinishedResult getPreview(IVideositesSearchResultInternal searchResult)
         {
-            CookieContainer cc = searchResult.Cookies;
-            var vul = ArteHelper.getVideoUrlList(searchResult, ref cc);
+            CookieContainer cookies = searchResult.Cookies;
+            var videoUrls = ArteHelper.getVideoUrlList(searchResult, ref cookies);
             // An empty list means the site offered no address at all, so fail.
-            if (vul.Count <= 0)
+            if (videoUrls.Count <= 0)
                 throw new NoDownloadUrlFound();
 
             // Stays empty when no looked-up quality matches, so the result then carries an empty
@@ -29,11 +29,11 @@ namespace SolteVan.Portals.Arte
             string url = string.Empty;
             // Walks the lookup order that starts at standard quality, and the first quality
             // present in the list wins.
-            foreach (var q in VideositesHelper.getLookupOrder(VideositesQualities.Standard, true))
+            foreach (var quality in VideositesHelper.getLookupOrder(VideositesQualities.Standard, true))
             {
-                if (vul.ContainsKey(q))
+                if (videoUrls.ContainsKey(quality))
                 {
-                    url = vul[q];
+                    url = videoUrls[quality];
                     break;
                 }
             }
