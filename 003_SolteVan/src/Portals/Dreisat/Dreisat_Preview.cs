@@ -45,14 +45,13 @@ namespace SolteVan.Portals.Dreisat
                 break;
             }
 
-            var result = new GetPreviewFinishedResult
+            return new GetPreviewFinishedResult
             {
                 Portal = whoAmI,
                 Cookies = searchResult.Cookies,
                 PreviewSourceUrl = downloadUrl,
                 SearchResult = searchResult
             };
-            return result;
         }
 
         #endregion

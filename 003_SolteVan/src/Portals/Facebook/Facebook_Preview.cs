@@ -43,14 +43,13 @@ namespace SolteVan.Portals.Facebook
                 break;
             }
 
-            var result = new GetPreviewFinishedResult
+            return new GetPreviewFinishedResult
             {
                 Portal = whoAmI,
                 Cookies = searchResult.Cookies,
                 PreviewSourceUrl = downloadUrl,
                 SearchResult = searchResult
             };
-            return result;
         }
 
         #endregion
