@@ -4,7 +4,7 @@ using System.Windows;
 namespace Ralbevel.ThemeUtils
 {
     /// <summary>
-    /// A merged dictionary that holds a theme; ElviRia swaps these.
+    /// A merged dictionary that holds a theme; ThemeSelector swaps these.
     /// </summary>
     public class ThemeResourceDictionary : ResourceDictionary
     {

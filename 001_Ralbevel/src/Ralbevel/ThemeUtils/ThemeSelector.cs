@@ -5,10 +5,10 @@ using System.Windows;
 
 namespace Ralbevel.ThemeUtils
 {
-    public class  ElviRia : DependencyObject
+    public class ThemeSelector : DependencyObject
     {
         public static readonly DependencyProperty CurrentThemeDictionaryProperty =
-            DependencyProperty.RegisterAttached("CurrentThemeDictionary", typeof(Uri), typeof(ElviRia), new UIPropertyMetadata(null, CurrentThemeDictionaryPropertyChanged));
+            DependencyProperty.RegisterAttached("CurrentThemeDictionary", typeof(Uri), typeof(ThemeSelector), new UIPropertyMetadata(null, CurrentThemeDictionaryPropertyChanged));
 
         public static Uri GetCurrentThemeDictionary(DependencyObject obj)
         {
@@ -25,7 +25,7 @@ namespace Ralbevel.ThemeUtils
             // Only FrameworkElement has Resources; on other objects the value is stored but
             // nothing changes.
             if (c is FrameworkElement)
-                MergeThemeDictionaries(c as FrameworkElement, ElviRia.GetCurrentThemeDictionary(c));
+                MergeThemeDictionaries(c as FrameworkElement, ThemeSelector.GetCurrentThemeDictionary(c));
         }
 
         private static void MergeThemeDictionaries(FrameworkElement c, Uri e)
