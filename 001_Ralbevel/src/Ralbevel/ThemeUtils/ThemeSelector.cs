@@ -28,31 +28,31 @@ namespace Ralbevel.ThemeUtils
                 MergeThemeDictionaries(c as FrameworkElement, ThemeSelector.GetCurrentThemeDictionary(c));
         }
 
-        private static void MergeThemeDictionaries(FrameworkElement c, Uri e)
+        private static void MergeThemeDictionaries(FrameworkElement frameworkElement, Uri dictionaryUri)
         {
-            if (c == null) return;
+            if (frameworkElement == null) return;
 
             // Insert the selected dictionary at the front of the element's dictionaries
             ThemeResourceDictionary newThemeDict = null;
-            if (e != null)
+            if (dictionaryUri != null)
             {
                 newThemeDict = new ThemeResourceDictionary();
-                newThemeDict.Source = e;
+                newThemeDict.Source = dictionaryUri;
                 // WPF looks up keys in later merged dictionaries first, so at index 0 the theme is
                 // overridden by any other merged dictionary that defines the same key.
-                c.Resources.MergedDictionaries.Insert(0, newThemeDict);
+                frameworkElement.Resources.MergedDictionaries.Insert(0, newThemeDict);
             }
 
             // Remove old theme dictionaries
             // Note: we have to use ToList() here because we are modifying the collection within the loop
-            var themeDicts = (c.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>()).Select(dictionary => dictionary).ToList();
+            var themeDicts = frameworkElement.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>().ToList();
 
             foreach (var dict in themeDicts)
             {
                 // The reference check keeps only the dictionary just added. When the value is
                 // null, newThemeDict stays null and every theme dictionary is removed.
                 if (newThemeDict != dict)
-                    c.Resources.MergedDictionaries.Remove(dict);
+                    frameworkElement.Resources.MergedDictionaries.Remove(dict);
             }
         }
     }
