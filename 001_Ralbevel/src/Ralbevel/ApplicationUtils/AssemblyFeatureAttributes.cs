@@ -1,4 +1,5 @@
 using System;
+using Ralbevel.Localization;
 
 namespace Ralbevel.ApplicationUtils
 {
@@ -28,9 +29,9 @@ namespace Ralbevel.ApplicationUtils
     [AttributeUsage(AttributeTargets.Assembly)]
     public class AssemblyTranslationProvider : Attribute
     {
-        private TRANSLATION_PROVIDER translationProvider;
-        public AssemblyTranslationProvider(TRANSLATION_PROVIDER translationProvider) { this.translationProvider = translationProvider; }
-        public TRANSLATION_PROVIDER TranslationProvider { get { return translationProvider; } }
+        private TranslationProviderType translationProvider;
+        public AssemblyTranslationProvider(TranslationProviderType translationProvider) { this.translationProvider = translationProvider; }
+        public TranslationProviderType TranslationProvider { get { return translationProvider; } }
     }
 
     [AttributeUsage(AttributeTargets.Assembly)]

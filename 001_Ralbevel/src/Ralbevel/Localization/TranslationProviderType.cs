@@ -1,5 +1,3 @@
-global using TRANSLATION_PROVIDER = Ralbevel.Localization.TranslationProviderType;
-
 namespace Ralbevel.Localization
 {
     /// <summary>Where the translations come from (named by AssemblyTranslationProvider).</summary>
