@@ -258,9 +258,9 @@ namespace Ralbevel.ApplicationAssembly
             Assembly sourceAssembly = Assembly.GetEntryAssembly();
 
             // Look for options attribute.
-            EMApplicationFeatures opt = (EMApplicationFeatures)
+            SyreFenFeatures opt = (SyreFenFeatures)
                 Attribute.GetCustomAttribute(sourceAssembly,
-                    typeof(EMApplicationFeatures));
+                    typeof(SyreFenFeatures));
 
             if (opt != null)
             {

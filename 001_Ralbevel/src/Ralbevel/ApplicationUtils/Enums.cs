@@ -1,4 +1,3 @@
-global using EMApplicationFeatures = Ralbevel.ApplicationUtils.SyreFenFeatures;
 using System;
 
 namespace Ralbevel.ApplicationUtils
