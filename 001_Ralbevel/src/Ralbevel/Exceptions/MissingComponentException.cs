@@ -90,8 +90,7 @@ namespace Ralbevel.Exceptions
 			if (!string.IsNullOrEmpty(this._ComponentName))
 			{
 				text += Environment.NewLine;
-				string text2 = text;
-				text = text2 + "ComponentName: " + this._ComponentName;
+				text += "ComponentName: " + this._ComponentName;
 			}
 			else
 			{
