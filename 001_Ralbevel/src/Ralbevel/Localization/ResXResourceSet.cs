@@ -131,10 +131,10 @@ namespace Ralbevel.Localization
                 // The exact-case table can hold keys differing only in case; Add throws on such a
                 // pair once they compare equal here.
                 ht = new Hashtable(StringComparer.OrdinalIgnoreCase);
-                var e = table.GetEnumerator();
-                while (e.MoveNext())
+                var enumerator = table.GetEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    ht.Add(e.Key, e.Value);
+                    ht.Add(enumerator.Key, enumerator.Value);
                 }
                 // Built once and never refreshed, so entries added to Table later are not seen by
                 // case-insensitive lookups.
