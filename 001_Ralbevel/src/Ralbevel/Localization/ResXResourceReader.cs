@@ -108,9 +108,8 @@ namespace Ralbevel.Localization
             {
                 using (var moc = mos.Get())
                 {
-                    foreach (var o in moc)
+                    foreach (ManagementObject mo in moc)
                     {
-                        var mo = (ManagementObject)o;
                         return (string)mo["ExecutablePath"];
                     }
                 }
@@ -143,9 +142,9 @@ namespace Ralbevel.Localization
                             var blendDirs = rk.GetValue("InstallationFolders") as string;
                             if (blendDirs != null)
                             {
-                                foreach (var s in blendDirs.Split(new[] { ';' }))
+                                foreach (var blendDir in blendDirs.Split(new[] { ';' }))
                                 {
-                                    _asmDirectories.Add(s.Trim());
+                                    _asmDirectories.Add(blendDir.Trim());
                                 }
                             }
                         }
@@ -176,17 +175,16 @@ namespace Ralbevel.Localization
             }
             else
             {
-                string s = cultureInfo.Name;
                 string resFile = string.Empty;
                 // LCID 1033 uses the neutral file without a culture suffix; any other culture, for
                 // example "de-DE", reads "Resources.de-DE.resx".
                 if (cultureInfo.LCID == 1033)
                 {
-                    resFile = String.Format("Resources.resx");
+                    resFile = "Resources.resx";
                 } 
                 else
                 {
-                    resFile = String.Format("Resources.{0}.resx", s);
+                    resFile = String.Format("Resources.{0}.resx", cultureInfo.Name);
                 }
                 // A missing resource makes GetResourceStream return null, which the check below
                 // reports.
@@ -201,7 +199,7 @@ namespace Ralbevel.Localization
 
                 // ToDictionary throws on a duplicate name in one file, and a data entry without a
                 // value element throws on .Value.
-                foreach (var item in document.Root.Elements("data").ToDictionary(e => e.Attribute("name").Value, e => e.Element("value").Value))
+                foreach (var item in document.Root.Elements("data").ToDictionary(data => data.Attribute("name").Value, data => data.Element("value").Value))
                 {
                     _table.Add(item.Key, item.Value);
                 }
@@ -215,7 +213,7 @@ namespace Ralbevel.Localization
 
                 // The second file is read after the first, so its entries replace those of the
                 // application file for the same key.
-                foreach (var item in XDocument.Load(stream2).Root.Elements("data").ToDictionary(e => e.Attribute("name").Value, e => e.Element("value").Value))
+                foreach (var item in XDocument.Load(stream2).Root.Elements("data").ToDictionary(data => data.Attribute("name").Value, data => data.Element("value").Value))
                 {
                     if (_table.ContainsKey(item.Key))
                     {
