@@ -25,7 +25,7 @@ namespace Ralbevel.Localization
             foreach (var language in XDocument.Load(file).Root.Elements("Language"))
             {
                 _texts[new CultureInfo(language.Attribute("name").Value).Name] =
-                    language.Elements("data").ToDictionary(e => e.Attribute("name").Value, e => e.Element("value").Value);
+                    language.Elements("data").ToDictionary(data => data.Attribute("name").Value, data => data.Element("value").Value);
             }
         }
 
