@@ -76,11 +76,7 @@ namespace Ralbevel.Localization
                     return;
                 }
                 // Add the neutral resources language of the entry assembly
-                var cultureInfos = new[]
-                {
-                    CultureInfo.CreateSpecificCulture(((NeutralResourcesLanguageAttribute)Assembly.GetEntryAssembly().GetCustomAttributes(typeof(NeutralResourcesLanguageAttribute), false)[0]).CultureName)
-                };
-                _cultureInfos.Add(cultureInfos.First());
+                _cultureInfos.Add(CultureInfo.CreateSpecificCulture(((NeutralResourcesLanguageAttribute)Assembly.GetEntryAssembly().GetCustomAttributes(typeof(NeutralResourcesLanguageAttribute), false)[0]).CultureName));
 
                 // Read all languages from the resources of this assembly, which holds the localization folder
                 using (var resourceReader = new ResourceReader(typeof(ResxTranslationProvider).Assembly.GetManifestResourceStream(typeof(ResxTranslationProvider).Assembly.GetName().Name + ".g.resources")))
