@@ -37,7 +37,7 @@ namespace Ralbevel.Localization {
         /// Called when the first listener for a source is added. It hooks that source's event.
         /// </summary>
         protected override void StartListening(object source) {
-            ((TranslationManager)source).LanguageChanged += new EventHandler(OnLanguageChanged);
+            ((TranslationManager)source).LanguageChanged += OnLanguageChanged;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Ralbevel.Localization {
         /// method.
         /// </summary>
         protected override void StopListening(object source) {
-            ((TranslationManager)source).LanguageChanged -= new EventHandler(OnLanguageChanged);
+            ((TranslationManager)source).LanguageChanged -= OnLanguageChanged;
         }
 
         void OnLanguageChanged(object sender, EventArgs e) {
