@@ -155,21 +155,21 @@ namespace Ralbevel.Mvvm
 
                 foreach (Type item in _subscriptions.Keys)
                 {
-                    foreach (ActionIdentifier list in _subscriptions[item])
+                    foreach (ActionIdentifier identifier in _subscriptions[item])
                     {
                         // The recipient is compared by reference, so an entry whose target has
                         // been collected never matches.
-                        if (list.Action != null && list.Action.Target != null && list.Action.Target.Target == recipient)
+                        if (identifier.Action != null && identifier.Action.Target != null && identifier.Action.Target.Target == recipient)
                         {
                             if (string.IsNullOrEmpty(identCode))
                             {
-                                list.Action.Unload();
+                                identifier.Action.Unload();
                             }
-                            else if (!string.IsNullOrEmpty(identCode) && !string.IsNullOrEmpty(list.IdentificationCode))
+                            else if (!string.IsNullOrEmpty(identCode) && !string.IsNullOrEmpty(identifier.IdentificationCode))
                             {
-                                if (list.IdentificationCode.Equals(identCode))
+                                if (identifier.IdentificationCode.Equals(identCode))
                                 {
-                                    list.Action.Unload();
+                                    identifier.Action.Unload();
                                 }
                             }
                         }
