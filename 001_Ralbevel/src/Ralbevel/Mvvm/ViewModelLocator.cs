@@ -32,8 +32,8 @@ namespace Ralbevel.Mvvm
         /// Register an instance of the object used within the ViewModels. Do not register other ViewModel instances like that!!!
         /// </summary>
         /// <param name="name"></param>
-        /// <param name="o"></param>
-        public void Register(string name, object o)
+        /// <param name="instance"></param>
+        public void Register(string name, object instance)
         {
             // A name that already exists throws instead of being replaced. Null instances are
             // accepted.
@@ -44,7 +44,7 @@ namespace Ralbevel.Mvvm
 
             if (!_instances.ContainsKey(name))
             {
-                _instances.Add(name, o);
+                _instances.Add(name, instance);
             }
             else
             {
