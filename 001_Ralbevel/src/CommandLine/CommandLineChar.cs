@@ -16,19 +16,19 @@ namespace CommandLine
         private readonly char[] switchPrefixes;
         private readonly Lazy<bool> isQuoted;
 
-        public CommandLineChar(char c, char e = '=', char[] h = null)
+        public CommandLineChar(char character, char separatorChar = '=', char[] switchPrefixChars = null)
         {
-            this.Value = c;
-            this.separator = e;
+            this.Value = character;
+            this.separator = separatorChar;
 
             // Quoted state is cached on first use, so relinking Previous after a query leaves a
             // stale answer.
             this.isQuoted = new Lazy<bool>(ComputeIsQuoted);
 
             this.switchPrefixes = new char[] { '/', '-' };
-            if (h != null)
+            if (switchPrefixChars != null)
             {
-                this.switchPrefixes = h;
+                this.switchPrefixes = switchPrefixChars;
             }
         }
 
