@@ -16,10 +16,10 @@ namespace Remoting
         /// <summary>
         /// Writes static state, so the values land in the domain that owns this instance.
         /// </summary>
-        public void Apply(bool m, String[] a)
+        public void Apply(bool startupFlag, String[] arguments)
         {
-            StartupFlag = m;
-            Arguments = a;
+            StartupFlag = startupFlag;
+            Arguments = arguments;
         }
     }
 }
