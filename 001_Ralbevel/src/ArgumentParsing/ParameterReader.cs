@@ -38,18 +38,18 @@ namespace ArgumentParsing
         }
         public IEnumerable<Ralbevel.Commandline.Parameter> ReadParameters()
         {
-            // i numbers the parameters from zero; l collects the characters of the parameter being
+            // index numbers the parameters from zero; nodes collects the characters of the parameter being
             // built.
-            int i = 0; List<ArgumentTokens.TokenNode> l = new List<ArgumentTokens.TokenNode>();
+            int index = 0; List<ArgumentTokens.TokenNode> nodes = new List<ArgumentTokens.TokenNode>();
             foreach (var item in ReadTokens())
             {
-                if (!item.IsSpace()) { l.Add(item); }
+                if (!item.IsSpace()) { nodes.Add(item); }
                 // Only the first space of an unquoted run closes a parameter, so "a   b" gives two
                 // parameters and no empty ones.
-                if (item.IsFirstSpace() && l.Any()) { yield return new Ralbevel.Commandline.Parameter(l, i); l = new List<ArgumentTokens.TokenNode>(); i++; }
+                if (item.IsFirstSpace() && nodes.Any()) { yield return new Ralbevel.Commandline.Parameter(nodes, index); nodes = new List<ArgumentTokens.TokenNode>(); index++; }
             }
             // The text was trimmed, so no space closes the final parameter; it is emitted here.
-            if (l.Any()) { yield return new Ralbevel.Commandline.Parameter(l, i); }
+            if (nodes.Any()) { yield return new Ralbevel.Commandline.Parameter(nodes, index); }
         }
     }
 }
