@@ -631,12 +631,12 @@ namespace Ralbevel.ApplicationUtils
 
 		public string GetUserProgramDataFolder (string subfolder = null, bool create = false)
 		{
-            return get_CommonProgramDataFolder(Environment.SpecialFolder.ApplicationData, subfolder, create);
+            return get_ProductDataFolder(Environment.SpecialFolder.ApplicationData, subfolder, create);
 		}
 
 		public string GetCommonProgramDataFolder (string subfolder = null, bool create = false)
 		{
-            return get_CommonProgramDataFolder(Environment.SpecialFolder.CommonApplicationData, subfolder, create);
+            return get_ProductDataFolder(Environment.SpecialFolder.CommonApplicationData, subfolder, create);
 		}
 
 
@@ -656,7 +656,7 @@ namespace Ralbevel.ApplicationUtils
         /// different folders. With "USE_PRODUCTID_FOR_SETTINGS", "My.Tool" and ID "42", this gives
         /// "&lt;special&gt;\Contoso\MyTool 42[\subfolder]".
         /// </summary>
-        private string get_CommonProgramDataFolder(Environment.SpecialFolder appdataEnum, string subfolder = null, bool create = false)
+        private string get_ProductDataFolder(Environment.SpecialFolder appdataEnum, string subfolder = null, bool create = false)
         {
             string sCompanyPath = Path.Combine(Environment.GetFolderPath(appdataEnum), m_sProductCompany);
             string sActualPath = sCompanyPath;
