@@ -646,8 +646,8 @@ namespace Ralbevel.ApplicationUtils
 
             // CreateSubKey creates the Shell Folders key when absent. When it has no CommonVideo
             // value, Documents\Videos is returned.
-            using (RegistryKey mykeyTFConverter = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders"))
-                return mykeyTFConverter.GetValue("CommonVideo", sVideoDefault) as String;
+            using (RegistryKey mykeyShellFolders = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders"))
+                return mykeyShellFolders.GetValue("CommonVideo", sVideoDefault) as String;
 		}
 
         /// <summary>
