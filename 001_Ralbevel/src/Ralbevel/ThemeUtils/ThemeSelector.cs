@@ -5,10 +5,10 @@ using System.Windows;
 
 namespace Ralbevel.ThemeUtils
 {
-    public class  ElviRia : DependencyObject
+    public class ThemeSelector : DependencyObject
     {
         public static readonly DependencyProperty CurrentThemeDictionaryProperty =
-            DependencyProperty.RegisterAttached("CurrentThemeDictionary", typeof(Uri), typeof(ElviRia), new UIPropertyMetadata(null, CurrentThemeDictionaryPropertyChanged));
+            DependencyProperty.RegisterAttached("CurrentThemeDictionary", typeof(Uri), typeof(ThemeSelector), new UIPropertyMetadata(null, CurrentThemeDictionaryPropertyChanged));
 
         public static Uri GetCurrentThemeDictionary(DependencyObject obj)
         {
@@ -25,34 +25,34 @@ namespace Ralbevel.ThemeUtils
             // Only FrameworkElement has Resources; on other objects the value is stored but
             // nothing changes.
             if (c is FrameworkElement)
-                MergeThemeDictionaries(c as FrameworkElement, ElviRia.GetCurrentThemeDictionary(c));
+                MergeThemeDictionaries(c as FrameworkElement, ThemeSelector.GetCurrentThemeDictionary(c));
         }
 
-        private static void MergeThemeDictionaries(FrameworkElement c, Uri e)
+        private static void MergeThemeDictionaries(FrameworkElement frameworkElement, Uri dictionaryUri)
         {
-            if (c == null) return;
+            if (frameworkElement == null) return;
 
             // Insert the selected dictionary at the front of the element's dictionaries
             ThemeResourceDictionary newThemeDict = null;
-            if (e != null)
+            if (dictionaryUri != null)
             {
                 newThemeDict = new ThemeResourceDictionary();
-                newThemeDict.Source = e;
+                newThemeDict.Source = dictionaryUri;
                 // WPF looks up keys in later merged dictionaries first, so at index 0 the theme is
                 // overridden by any other merged dictionary that defines the same key.
-                c.Resources.MergedDictionaries.Insert(0, newThemeDict);
+                frameworkElement.Resources.MergedDictionaries.Insert(0, newThemeDict);
             }
 
             // Remove old theme dictionaries
             // Note: we have to use ToList() here because we are modifying the collection within the loop
-            var themeDicts = (c.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>()).Select(dictionary => dictionary).ToList();
+            var themeDicts = frameworkElement.Resources.MergedDictionaries.OfType<ThemeResourceDictionary>().ToList();
 
             foreach (var dict in themeDicts)
             {
                 // The reference check keeps only the dictionary just added. When the value is
                 // null, newThemeDict stays null and every theme dictionary is removed.
                 if (newThemeDict != dict)
-                    c.Resources.MergedDictionaries.Remove(dict);
+                    frameworkElement.Resources.MergedDictionaries.Remove(dict);
             }
         }
     }
