@@ -139,7 +139,7 @@ namespace RegistrationNotifications
         /// Runs on a worker thread. The model is checked again here, so the argument must be the
         /// enum that matches the model set at the time of the run.
         /// </summary>
-        void _backgroundWorker_DoWork(object c, DoWorkEventArgs e)
+        void _backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             if (RegSysModel == EMREGSYSMODEL.EMRegSysModelVersion4 || RegSysModel == EMREGSYSMODEL.EMRegSysModelVersion45)
             {
@@ -199,7 +199,7 @@ namespace RegistrationNotifications
         /// Runs after DoWork finishes; with the worker's usual setup from the UI thread, this
         /// handler runs on that thread.
         /// </summary>
-        void _backgroundWorker_RunWorkerCompleted(object c, RunWorkerCompletedEventArgs e)
+        void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e == null)
             {
@@ -221,9 +221,9 @@ namespace RegistrationNotifications
                     // traced and skipped.
                     if (notifierUrl.StartsWith("http://") || notifierUrl.StartsWith("https://"))
                     {
-                        UrlLauncher networkPoll = new UrlLauncher();
+                        UrlLauncher urlLauncher = new UrlLauncher();
 
-                        networkPoll.GetXMLMessage(notifierUrl);
+                        urlLauncher.GetXMLMessage(notifierUrl);
                     }
                     else
                     {
