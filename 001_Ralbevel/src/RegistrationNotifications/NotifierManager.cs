@@ -12,7 +12,7 @@ using Ralbevel.Registration.EMRegSys4Model;
 using Ralbevel.Logger;
 using Ralbevel.Registration.EMRegSys4ModelV4;
 
-namespace NBOEHNDLKNDFEJGIMDEBCCJLEHCOANAIDNNL
+namespace RegistrationNotifications
 {
     internal partial class NotifierManager
     {
