@@ -219,9 +219,9 @@ namespace RegistrationNotifications
                    result.StartsWith(GetString(10038)) ||
                    result.StartsWith(GetString(10050)))
                 {
-                    OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME notifier =
-                        new OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME();
-                    notifier.IBNNEFJAHDINLMDHGLKMLDOOAOJGBIDNEHAN(result);
+                    UrlLauncher urlLauncher =
+                        new UrlLauncher();
+                    urlLauncher.GetXMLMessage(result);
                 }
                 else
                 {
