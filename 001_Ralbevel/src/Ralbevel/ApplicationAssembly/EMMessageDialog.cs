@@ -129,7 +129,7 @@ namespace Ralbevel.ApplicationAssembly
 			}
 		}
 
-		private void OnMouseLeftButtonDown(object c, MouseButtonEventArgs e)
+		private void OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			DragMove();
 		}
@@ -138,7 +138,7 @@ namespace Ralbevel.ApplicationAssembly
 		/// Minimizing also minimizes the owner so the modal dialog is not left alone on screen;
 		/// with a handle owner, Owner is null and only the dialog minimizes.
 		/// </summary>
-		private void OnMinimizeButtonClick(object c, RoutedEventArgs e)
+		private void OnMinimizeButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.WindowState = WindowState.Minimized;
 			if (Owner != null)
@@ -150,7 +150,7 @@ namespace Ralbevel.ApplicationAssembly
 		/// <summary>
 		/// Close, No and Cancel all give false, so callers of ShowDialog cannot tell them apart.
 		/// </summary>
-		private void OnCloseButtonClick(object c, RoutedEventArgs e)
+		private void OnCloseButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = false;
 		}
@@ -159,27 +159,27 @@ namespace Ralbevel.ApplicationAssembly
 		/// Yes, OK and Apply all give true; callers learn only accept or decline, not which button
 		/// was pressed.
 		/// </summary>
-		private void OnYesButtonClick(object c, RoutedEventArgs e)
+		private void OnYesButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = true;
 		}
 
-		private void OnOkButtonClick(object c, RoutedEventArgs e)
+		private void OnOkButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = true;
 		}
 
-		private void OnApplyButtonClick(object c, RoutedEventArgs e)
+		private void OnApplyButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = true;
 		}
 
-		private void OnNoButtonClick(object c, RoutedEventArgs e)
+		private void OnNoButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = false;
 		}
 
-		private void OnCancelButtonClick(object c, RoutedEventArgs e)
+		private void OnCancelButtonClick(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = false;
 		}
