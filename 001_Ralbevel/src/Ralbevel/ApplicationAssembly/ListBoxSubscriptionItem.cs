@@ -12,7 +12,7 @@ namespace Ralbevel.ApplicationAssembly
 		/// </summary>
 		public static int ElementIdCounter;
 
-		private int id;
+		private int elementId;
 
 		private string text;
 
@@ -22,7 +22,7 @@ namespace Ralbevel.ApplicationAssembly
 		/// ID is separate from ElementId: ElementId is assigned locally on creation, ID is set by
 		/// the caller.
 		/// </summary>
-		private int iD;
+		private int id;
 
 		private bool isButtonOpenVisible;
 
@@ -36,11 +36,11 @@ namespace Ralbevel.ApplicationAssembly
 		{
 			get
 			{
-				return this.id;
+				return this.elementId;
 			}
 			set
 			{
-				this.id = value;
+				this.elementId = value;
 			}
 		}
 
@@ -48,11 +48,11 @@ namespace Ralbevel.ApplicationAssembly
 		{
 			get
 			{
-				return this.iD;
+				return this.id;
 			}
 			set
 			{
-				this.iD = value;
+				this.id = value;
 			}
 		}
 
