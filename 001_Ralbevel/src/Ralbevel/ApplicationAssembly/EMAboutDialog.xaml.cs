@@ -149,11 +149,11 @@ namespace Ralbevel.ApplicationAssembly
                         break;
 
                     case RegSys4.ApplicationState.PRESS:
-                        txtLICENSEType.Text = TranslationManager.Instance.GetString(TKeyConst.TXT_FULL);;
+                        txtLICENSEType.Text = TranslationManager.Instance.GetString(TKeyConst.TXT_FULL);
                         break;
 
                     case RegSys4.ApplicationState.PRESS_EXPIRED:
-                        txtLICENSEType.Text = TranslationManager.Instance.GetString(TKeyConst.TXT_FULL);;
+                        txtLICENSEType.Text = TranslationManager.Instance.GetString(TKeyConst.TXT_FULL);
                         break;
                 }
             }
@@ -260,13 +260,13 @@ namespace Ralbevel.ApplicationAssembly
             double dAboutHeightContent = 520;
 
             string sProductEulaUrl = AppHelper.Instance.GetRegistryString("", "ProductEulaUrl", null, Registry.LocalMachine, Registry.CurrentUser);
-            Visibility visHidden = Visibility.Collapsed;
+            Visibility visCollapsed = Visibility.Collapsed;
 
             // Each button stays visible only when its registry value is non-empty. Empty and
             // missing values both hide it.
             if (string.IsNullOrEmpty(sProductEulaUrl))
             {
-                btnEula.Visibility = visHidden;
+                btnEula.Visibility = visCollapsed;
                 dAboutHeightContent = dAboutHeightContent - 20;
             }
 
@@ -275,15 +275,15 @@ namespace Ralbevel.ApplicationAssembly
 
             if (string.IsNullOrEmpty(sProductPrivacyPolicyUrl))
             {
-                btnPrivacyPolicy.Visibility = visHidden;
+                btnPrivacyPolicy.Visibility = visCollapsed;
                 dAboutHeightContent = dAboutHeightContent - 20;
             }
 
-            string sProductCancellationPoliceUrl = AppHelper.Instance.GetRegistryString("", "ProductCancellationPolicyUrl", null, Registry.LocalMachine, Registry.CurrentUser);
+            string sProductCancellationPolicyUrl = AppHelper.Instance.GetRegistryString("", "ProductCancellationPolicyUrl", null, Registry.LocalMachine, Registry.CurrentUser);
 
-            if (string.IsNullOrEmpty(sProductCancellationPoliceUrl))
+            if (string.IsNullOrEmpty(sProductCancellationPolicyUrl))
             {
-                btnCancellationPolicy.Visibility = visHidden;
+                btnCancellationPolicy.Visibility = visCollapsed;
                 dAboutHeightContent = dAboutHeightContent - 20;
             }
 
@@ -291,7 +291,7 @@ namespace Ralbevel.ApplicationAssembly
 
             if (string.IsNullOrEmpty(sProductUninstallUrl))
             {
-                btnHowToUninstall.Visibility = visHidden;
+                btnHowToUninstall.Visibility = visCollapsed;
                 dAboutHeightContent = dAboutHeightContent - 20;
 
             }
