@@ -796,7 +796,7 @@ namespace Ralbevel.ApplicationAssembly
         /// </summary>
         private bool EMUpdateAvailable()
         {
-            string sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl;
+            string sLatestAvailableVersion, sUpdateUrl, sChangelogUrl;
 
             // Check for update information.
             if (emRegSysModel == EMREGSYSMODEL.EMRegSysModelVersion4 ||
@@ -809,8 +809,8 @@ namespace Ralbevel.ApplicationAssembly
                 sUpdateInfo = eMRegistrationSystem.GetUpdateInfoXML();
             }
 
-            sLatestAvailableMajorVersion = null;
             sLatestAvailableVersion = null;
+            sUpdateUrl = null;
             sChangelogUrl = null;
             try
             {
@@ -823,8 +823,8 @@ namespace Ralbevel.ApplicationAssembly
                     // LatestAvailableVersion is the version that gets compared. UpdatedVersion is
                     // expected to hold a download address, and ChangelogUrl is passed on to the
                     // dialog.
-                    sLatestAvailableMajorVersion = (xml.Element("LatestAvailableVersion") != null) ? xml.Element("LatestAvailableVersion").Value : "";
-                    sLatestAvailableVersion = (xml.Element("UpdatedVersion") != null) ? xml.Element("UpdatedVersion").Value : "";
+                    sLatestAvailableVersion = (xml.Element("LatestAvailableVersion") != null) ? xml.Element("LatestAvailableVersion").Value : "";
+                    sUpdateUrl = (xml.Element("UpdatedVersion") != null) ? xml.Element("UpdatedVersion").Value : "";
                     sChangelogUrl = (xml.Element("ChangelogUrl") != null) ? xml.Element("ChangelogUrl").Value : "";
                 }
             }
@@ -834,11 +834,11 @@ namespace Ralbevel.ApplicationAssembly
 
             // Check application assembly information.
             string sLocalVersion = null;
-            string sWikiPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Changelog.xml");
+            string sChangelogPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Changelog.xml");
             try
             {
                 System.Xml.XmlDocument oXmlDocument = new System.Xml.XmlDocument();
-                oXmlDocument.Load(sWikiPath);
+                oXmlDocument.Load(sChangelogPath);
                 // The first Release element is taken as the installed version, so Changelog.xml
                 // must list the newest release first.
                 sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").InnerText;
@@ -849,20 +849,20 @@ namespace Ralbevel.ApplicationAssembly
             }
             // Version check
             bool bAutoUpdate = false;
-            if (!String.IsNullOrEmpty(sLatestAvailableMajorVersion) && !String.IsNullOrEmpty(sLocalVersion))
+            if (!String.IsNullOrEmpty(sLatestAvailableVersion) && !String.IsNullOrEmpty(sLocalVersion))
             {
                 // The argument order matters. VersionCheck returns true when its first argument is
                 // older than its second, so here that means the local version is older than the
                 // server version.
-                bAutoUpdate = VersionCheck(sLocalVersion, sLatestAvailableMajorVersion);
+                bAutoUpdate = VersionCheck(sLocalVersion, sLatestAvailableVersion);
             }
 
             // Server-Update for an add_in is available:
-            if (((!String.IsNullOrEmpty(sLatestAvailableVersion) && (sLatestAvailableVersion.StartsWith("http://") || sLatestAvailableVersion.StartsWith("https://"))) && bAutoUpdate == true))
+            if (((!String.IsNullOrEmpty(sUpdateUrl) && (sUpdateUrl.StartsWith("http://") || sUpdateUrl.StartsWith("https://"))) && bAutoUpdate == true))
             {
                 if (windowOwner == null)
                 {
-                    EMUpdateDialog upD = new EMUpdateDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl);
+                    EMUpdateDialog upD = new EMUpdateDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableVersion, sUpdateUrl, sChangelogUrl);
                     if (upD.ShowDialog() == true)
                     {
                         return true;
@@ -870,7 +870,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
                 else
                 {
-                    EMUpdateDialog upD = new EMUpdateDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl);
+                    EMUpdateDialog upD = new EMUpdateDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableVersion, sUpdateUrl, sChangelogUrl);
                     if (upD.ShowDialog() == true)
                     {
                         return true;
