@@ -891,35 +891,32 @@ namespace Ralbevel.ApplicationAssembly
             bool retVal = false;
 
             // Check value1 against value 2.
-            String sVersion1 = value1;
-            String sVersion2 = value2;
-            if (sVersion1 == null || sVersion2 == null)
+            if (value1 == null || value2 == null)
             {
                 return false;
             }
 
             // Check value1 against value 2.
-            int iMajorServer = 0;
-            int iMinorServer = 0;
-            int iBuildServer = 0;
-            int iRevisionServer = 0;
-            // The ...Server variables hold the parts of value1 and the ...Local ones hold value2,
-            // whatever their names suggest.
-            VersionTranslation(sVersion1, out iMajorServer, out iMinorServer, out iBuildServer, out iRevisionServer);
-
             int iMajorLocal = 0;
             int iMinorLocal = 0;
             int iBuildLocal = 0;
             int iRevisionLocal = 0;
-            VersionTranslation(sVersion2, out iMajorLocal, out iMinorLocal, out iBuildLocal, out iRevisionLocal);
+            // The ...Local variables hold the parts of value1 and the ...Server ones hold value2.
+            VersionTranslation(value1, out iMajorLocal, out iMinorLocal, out iBuildLocal, out iRevisionLocal);
+
+            int iMajorServer = 0;
+            int iMinorServer = 0;
+            int iBuildServer = 0;
+            int iRevisionServer = 0;
+            VersionTranslation(value2, out iMajorServer, out iMinorServer, out iBuildServer, out iRevisionServer);
 
             // Example: "4.2.9" against "4.2.10" compares build 9 < 10, so the result is true.
             // "4.3" against "4.2.10" is false because minor 3 > 2.
             if (// value1 is older than value2.
-                (((iMajorServer < iMajorLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer < iMinorLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer == iMinorLocal && iBuildServer < iBuildLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer == iMinorLocal && iBuildServer == iBuildLocal && iRevisionServer < iRevisionLocal))))
+                (((iMajorLocal < iMajorServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal < iMinorServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal == iMinorServer && iBuildLocal < iBuildServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal == iMinorServer && iBuildLocal == iBuildServer && iRevisionLocal < iRevisionServer))))
             {
                 // Signal update for add_in.
                 retVal = true;
