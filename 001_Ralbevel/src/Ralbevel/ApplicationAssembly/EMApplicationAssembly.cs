@@ -1011,12 +1011,11 @@ namespace Ralbevel.ApplicationAssembly
                 req = (SOLTEVANVERSION)e.Argument;
             }
 
-            // This local variable shadows the field of the same name. Only sServerVersion leaves
-            // the worker, set to null when the version check fails.
-            VideoSitesVersion solteVanVersion = new VideoSitesVersion(req);
-            if (solteVanVersion.VersionCheck())
+            // Only sServerVersion leaves the worker, set to null when the version check fails.
+            VideoSitesVersion videoSitesVersion = new VideoSitesVersion(req);
+            if (videoSitesVersion.VersionCheck())
             {
-                sServerVersion = solteVanVersion.sServerVersion;
+                sServerVersion = videoSitesVersion.sServerVersion;
             }
             else
             {
@@ -1045,8 +1044,8 @@ namespace Ralbevel.ApplicationAssembly
             {
                 // This always passes windowOwner, even when only intpOwner is set, unlike the
                 // other Show methods.
-                EMVideoSitesDialog upD = new EMVideoSitesDialog(windowOwner, iDemoDays, iNoDemoDays, solteVanVersion);
-                upD.ShowDialog();
+                EMVideoSitesDialog videoSitesDialog = new EMVideoSitesDialog(windowOwner, iDemoDays, iNoDemoDays, solteVanVersion);
+                videoSitesDialog.ShowDialog();
             }
         }
 
@@ -1153,8 +1152,8 @@ namespace Ralbevel.ApplicationAssembly
         {
             if (sProfiles != null)
             {
-                EMProfilesDialog upD = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
-                upD.ShowDialog();
+                EMProfilesDialog profilesDialog = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
+                profilesDialog.ShowDialog();
             }
         }
 
@@ -1292,13 +1291,13 @@ namespace Ralbevel.ApplicationAssembly
             {
                 // Passing this lets the subscription dialog call back into
                 // ExecuteSubscriptionOpenProject and ExecuteSubscriptionCreateProject.
-                EMSubscriptionDialog upgover = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
-                upgover.ShowDialog();
+                EMSubscriptionDialog subscriptionDialog = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
+                subscriptionDialog.ShowDialog();
             }
             else
             {
-                EMSubscriptionDialog upgover = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
-                upgover.ShowDialog();
+                EMSubscriptionDialog subscriptionDialog = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
+                subscriptionDialog.ShowDialog();
             }
 
             foreach (EMApplicationAssembly app in appsToKeepUpdated)
@@ -1467,8 +1466,8 @@ namespace Ralbevel.ApplicationAssembly
 
         public void ShowProfilesDialog()
         {
-            EMProfilesDialog abtD = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
-            abtD.ShowDialog();
+            EMProfilesDialog profilesDialog = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
+            profilesDialog.ShowDialog();
         }
 
         /// <summary>
