@@ -1260,7 +1260,7 @@ namespace Ralbevel.ApplicationAssembly
                 // Both Closed handlers just clear regover. The overview differs from
                 // ShowRegistrationDialog only in its seventh constructor argument and the extra
                 // message.
-                regover.Closed += new EventHandler(Subscription_Closed);
+                regover.Closed += new EventHandler(LicenseOverview_Closed);
                 regover.ShowDialog();
                 foreach (EMApplicationAssembly app in appsToKeepUpdated)
                 {
@@ -1273,7 +1273,7 @@ namespace Ralbevel.ApplicationAssembly
             else
             {
                 regover = new EMRegistrationDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, null, true, true, sAdditionalMessage);
-                regover.Closed += new EventHandler(Subscription_Closed);
+                regover.Closed += new EventHandler(LicenseOverview_Closed);
                 regover.ShowDialog();
                 foreach (EMApplicationAssembly app in appsToKeepUpdated)
                 {
@@ -1576,7 +1576,7 @@ namespace Ralbevel.ApplicationAssembly
             regover = null;
         }
 
-        private void Subscription_Closed(object sender, EventArgs e)
+        private void LicenseOverview_Closed(object sender, EventArgs e)
         {
             regover = null;
         }
