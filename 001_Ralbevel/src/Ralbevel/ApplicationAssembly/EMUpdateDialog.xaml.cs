@@ -28,14 +28,14 @@ namespace Ralbevel.ApplicationAssembly
         #region Private Values
 
         private System.Windows.Interop.WindowInteropHelper windowInteropHelper = null;
-        private EMREGSYSMODEL REGSYS;
+        private EMREGSYSMODEL regSysModel;
         private BackgroundWorker backgroundWorker;
-        private string sAssemblyIdent;
+        private string sAvailableVersion;
         private string sUpdateUrl;
         private string sRemoteChangeLogUrl;
         private string sLocalChangeLogUrl;
-        private string sUpdateFile;
-        private string sFile;
+        private string sUpdateInfoXml;
+        private string sSetupFile;
         private UpdateDownloader updateDownloader;
         private int iDemoDays = 2;
         private int iTrialDays = 5;
@@ -52,7 +52,7 @@ namespace Ralbevel.ApplicationAssembly
         {
             windowInteropHelper = new System.Windows.Interop.WindowInteropHelper(this);
             windowInteropHelper.Owner = owner;
-            sAssemblyIdent = sVersion;
+            sAvailableVersion = sVersion;
             sUpdateUrl = sUrl;
             sRemoteChangeLogUrl = sChangeLogUrl;
         }
@@ -64,10 +64,10 @@ namespace Ralbevel.ApplicationAssembly
             InitializeComponent();
             this.Resources.MergeThemeFromApplication();
 
-            REGSYS = emRegSysModel;
+            regSysModel = emRegSysModel;
 
             this.Owner = owner;
-            sAssemblyIdent = sVersion;
+            sAvailableVersion = sVersion;
             sUpdateUrl = sUrl;
             sRemoteChangeLogUrl = sChangeLogUrl;
 
@@ -79,12 +79,12 @@ namespace Ralbevel.ApplicationAssembly
 
             string sProductVersion = null;
 
-            string baseDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EMApplicationAssembly.dll.config");
+            string configFilePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EMApplicationAssembly.dll.config");
 
             try
             {
                 XmlDocument config = new XmlDocument();
-                config.Load(baseDir);
+                config.Load(configFilePath);
 
                 sProductVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").InnerText;
             }
@@ -120,7 +120,7 @@ namespace Ralbevel.ApplicationAssembly
 
             string tempFile = AppHelper.Instance.ProductTitle + "Setup.exe";
 
-            sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), tempFile);
+            sSetupFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), tempFile);
 
             backgroundWorker = new BackgroundWorker();
             backgroundWorker.DoWork += new DoWorkEventHandler(this.backgroundWorker_DoWork);
@@ -130,16 +130,16 @@ namespace Ralbevel.ApplicationAssembly
             btnShowChangeLog.Visibility = Visibility.Hidden;
 
             if (bNetConnAvailable &&
-                sAssemblyIdent.IsNullOrWhiteSpace() &&
+                sAvailableVersion.IsNullOrWhiteSpace() &&
                 sUpdateUrl.IsNullOrWhiteSpace()
                 )
             {
-                if (REGSYS == EMREGSYSMODEL.EMRegSysModelVersion4 ||
-                    REGSYS == EMREGSYSMODEL.EMRegSysModelVersion45)
+                if (regSysModel == EMREGSYSMODEL.EMRegSysModelVersion4 ||
+                    regSysModel == EMREGSYSMODEL.EMRegSysModelVersion45)
                 {
                     try
                     {
-                        sUpdateFile = RegSys4.Instance.GetUpdateInfoXML();
+                        sUpdateInfoXml = RegSys4.Instance.GetUpdateInfoXML();
                     }
                     catch (RegSys4Exception regErr)
                     {
@@ -157,13 +157,13 @@ namespace Ralbevel.ApplicationAssembly
                 {
                     try
                     {
-                        sUpdateFile = RegSys4.Instance.GetUpdateInfoXML();
+                        sUpdateInfoXml = RegSys4.Instance.GetUpdateInfoXML();
                     }
                     catch (Exception ex) { AppHelper.Instance.Tracer.TraceInformation(ex.Message); }
 
-                    if (StringExtensionsClass.IsNullOrWhiteSpace(sUpdateFile))
+                    if (StringExtensionsClass.IsNullOrWhiteSpace(sUpdateInfoXml))
                     {
-                         sUpdateFile = RegSys.Instance.GetUpdateInfoXML();
+                         sUpdateInfoXml = RegSys.Instance.GetUpdateInfoXML();
                     }
                 }
 
@@ -265,21 +265,21 @@ namespace Ralbevel.ApplicationAssembly
 
         private void XMLParseUpdateXML()
         {
-            if (this.sUpdateFile != null)
+            if (this.sUpdateInfoXml != null)
             {
-                this.sAssemblyIdent = null;
+                this.sAvailableVersion = null;
                 this.sUpdateUrl = null;
                 this.sRemoteChangeLogUrl = null;
                 this.sLocalChangeLogUrl = null;
 
                 try
                 {
-                    XElement root = XElement.Parse(sUpdateFile);
+                    XElement root = XElement.Parse(sUpdateInfoXml);
 
                     var sUpdateElement = root.XPathSelectElement("UpdateInfo");
                     if (sUpdateElement != null)
                     {
-                        this.sAssemblyIdent = sUpdateElement.Element("VersionInfo") != null ? sUpdateElement.Element("VersionInfo").Value : "";
+                        this.sAvailableVersion = sUpdateElement.Element("VersionInfo") != null ? sUpdateElement.Element("VersionInfo").Value : "";
 
                         this.sUpdateUrl = sUpdateElement.Element("FileToDownload") != null ? sUpdateElement.Element("FileToDownload").Value : "";
 
@@ -291,37 +291,37 @@ namespace Ralbevel.ApplicationAssembly
                 catch { }
             }
 
-            bool bUpdateAvaiable = false;
+            bool bUpdateAvailable = false;
 
             XmlDocument config = null;
             string sInstalledVersion = null;
-            string baseDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EMApplicationAssembly.dll.config");
+            string configFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EMApplicationAssembly.dll.config");
 
             try
             {
                 config = new XmlDocument();
-                config.Load(baseDir);
+                config.Load(configFilePath);
 
                 sInstalledVersion = config.DocumentElement.SelectSingleNode("/configuration/applicationSettings/EMApplicationAssembly.Settings/setting[@name='version']").InnerText;
             }
             catch { sInstalledVersion = null; }
 
 
-            if (!string.IsNullOrEmpty(this.sAssemblyIdent) && !string.IsNullOrEmpty(sInstalledVersion))
+            if (!string.IsNullOrEmpty(this.sAvailableVersion) && !string.IsNullOrEmpty(sInstalledVersion))
             {
-                bUpdateAvaiable = this.IsNewVersion(sInstalledVersion, this.sAssemblyIdent);
+                bUpdateAvailable = this.IsNewVersion(sInstalledVersion, this.sAvailableVersion);
             }
 
-            if (!string.IsNullOrEmpty(this.sUpdateUrl) && (this.sUpdateUrl.StartsWith("http") || this.sUpdateUrl.StartsWith("es_s")) && bUpdateAvaiable)
+            if (!string.IsNullOrEmpty(this.sUpdateUrl) && (this.sUpdateUrl.StartsWith("http") || this.sUpdateUrl.StartsWith("es_s")) && bUpdateAvailable)
             {
                 this.txtUpdateStatus.Text = TranslationManager.Instance.GetString("Action.MainNewVersion");
 
                 this.btnUpdateNow.Visibility = Visibility.Visible;
                 this.btnShowChangeLog.Visibility = Visibility.Visible;
 
-                if (!string.IsNullOrEmpty(this.sAssemblyIdent))
+                if (!string.IsNullOrEmpty(this.sAvailableVersion))
                 {
-                    txtAvailableVersion.Text = this.sAssemblyIdent;
+                    txtAvailableVersion.Text = this.sAvailableVersion;
                 }
             }
             else
@@ -348,9 +348,7 @@ namespace Ralbevel.ApplicationAssembly
         {
             bool bRetVal = false;
 
-            string sInstalledFull = installedVersion;
-            string sAvailableFull = availableVersion;
-            if (sInstalledFull == null || sAvailableFull == null)
+            if (installedVersion == null || availableVersion == null)
             {
                 return false;
             }
@@ -358,12 +356,12 @@ namespace Ralbevel.ApplicationAssembly
             int maj = 0, min = 0, build = 0, re = 0;
 
             // Parse our install version into its component parts.
-            this.VersionStringParser(sInstalledFull, out maj, out min, out build, out re);
+            this.VersionStringParser(installedVersion, out maj, out min, out build, out re);
 
             int maj2 = 0, min2 = 0, build2 = 0, re2 = 0;
 
             // Parse our available version number into its component parts.
-            this.VersionStringParser(sAvailableFull, out maj2, out min2, out build2, out re2);
+            this.VersionStringParser(availableVersion, out maj2, out min2, out build2, out re2);
 
             // Compare each of the values one at a time.
             if (maj < maj2)
@@ -412,7 +410,7 @@ namespace Ralbevel.ApplicationAssembly
             int iDigit = 1;
             int i = 0;
 
-            string buildVersion = null;
+            string versionPart = null;
 
             for (int j = 0; j < fullVersion.Length; j++)
             {
@@ -424,26 +422,26 @@ namespace Ralbevel.ApplicationAssembly
                 {
                     if (iDigit == 1)
                     {
-                        buildVersion += fullVersion[j].ToString();
-                        maj = Convert.ToInt32(buildVersion, 10);
+                        versionPart += fullVersion[j].ToString();
+                        maj = Convert.ToInt32(versionPart, 10);
                     }
 
                     if (iDigit == 2)
                     {
-                        buildVersion += fullVersion[j].ToString();
-                        min = Convert.ToInt32(buildVersion, 10);
+                        versionPart += fullVersion[j].ToString();
+                        min = Convert.ToInt32(versionPart, 10);
                     }
 
                     if (iDigit == 3)
                     {
-                        buildVersion += fullVersion[j].ToString();
-                        build = Convert.ToInt32(buildVersion, 10);
+                        versionPart += fullVersion[j].ToString();
+                        build = Convert.ToInt32(versionPart, 10);
                     }
 
                     if (iDigit == 4)
                     {
-                        buildVersion += fullVersion[j].ToString();
-                        re = Convert.ToInt32(buildVersion, 10);
+                        versionPart += fullVersion[j].ToString();
+                        re = Convert.ToInt32(versionPart, 10);
                     }
                     i++;
                 }
@@ -455,7 +453,7 @@ namespace Ralbevel.ApplicationAssembly
                     // and start a new string.
                     iDigit++;
                     i = 0;
-                    buildVersion = null;
+                    versionPart = null;
                 }
             }
         }
@@ -464,7 +462,7 @@ namespace Ralbevel.ApplicationAssembly
         {
             Process p = new Process();
 
-            p.StartInfo.FileName = this.sFile;
+            p.StartInfo.FileName = this.sSetupFile;
 
             try
             {
@@ -518,7 +516,7 @@ namespace Ralbevel.ApplicationAssembly
             this.updateDownloader.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wc_DownloadFileCompleted);
             try
             {
-                this.updateDownloader.DownloadFileAsync(sRemoteUri, sFile);
+                this.updateDownloader.DownloadFileAsync(sRemoteUri, sSetupFile);
             }
             catch
             {
@@ -696,8 +694,8 @@ namespace Ralbevel.ApplicationAssembly
 
             string sNews = null;
 
-            if (REGSYS == EMREGSYSMODEL.EMRegSysModelVersion4 ||
-                    REGSYS == EMREGSYSMODEL.EMRegSysModelVersion45)
+            if (regSysModel == EMREGSYSMODEL.EMRegSysModelVersion4 ||
+                    regSysModel == EMREGSYSMODEL.EMRegSysModelVersion45)
             {
                 try
                 {
@@ -733,8 +731,7 @@ namespace Ralbevel.ApplicationAssembly
 
             if (sNews != null)
             {
-                XmlTextReader xReader = null;
-                xReader = new System.Xml.XmlTextReader(new StringReader(sNews));
+                XmlTextReader xReader = new System.Xml.XmlTextReader(new StringReader(sNews));
                 xReader.XmlResolver = null;
 
                 int i = 0;
