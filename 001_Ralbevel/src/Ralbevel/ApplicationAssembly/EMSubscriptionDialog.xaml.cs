@@ -90,16 +90,16 @@ namespace Ralbevel.ApplicationAssembly
             Instance_LanguageChanged(this, null);
         }
 
-        void Instance_LanguageChanged(object c, EventArgs e)
+        void Instance_LanguageChanged(object sender, EventArgs e)
         {
         }
 
-        private void Window_MouseLeftButtonDown(object c, System.Windows.Input.MouseButtonEventArgs e)
+        private void Window_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             DragMove();
         }
 
-        private void Window_Minimized(object c, RoutedEventArgs e)
+        private void Window_Minimized(object sender, RoutedEventArgs e)
         {
             this.WindowState = WindowState.Minimized;
             if (this.Owner != null)
@@ -109,7 +109,7 @@ namespace Ralbevel.ApplicationAssembly
         }
 
         // Cancel
-        private void Btn_cancel_Click(object c, RoutedEventArgs e)
+        private void Btn_cancel_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -438,7 +438,7 @@ namespace Ralbevel.ApplicationAssembly
         }
 
         // textbox only integer input
-        private void textBoxCountFeatures_PreviewTextInput(object c, TextCompositionEventArgs e)
+        private void textBoxCountFeatures_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             int input;
             // Rejects any typed text that is not a whole number. The extra "-" check is redundant
@@ -1146,15 +1146,15 @@ namespace Ralbevel.ApplicationAssembly
         /// </summary>
         private void listBoxFeatures_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            ListBoxSubscriptionItem ms = (ListBoxSubscriptionItem)this.listBoxFeatures.SelectedItem;
-            if (ms != null)
+            ListBoxSubscriptionItem selectedItem = (ListBoxSubscriptionItem)this.listBoxFeatures.SelectedItem;
+            if (selectedItem != null)
             {
                 // Demo slots have no Open button, so a double-click does nothing for them.
-                if (ms.IsButtonOpenVisible)
+                if (selectedItem.IsButtonOpenVisible)
                 {
-                    Button item = new Button();
-                    item.Uid = ms.ElementId.ToString();
-                    this.btnOpen_Click(item, e);
+                    Button button = new Button();
+                    button.Uid = selectedItem.ElementId.ToString();
+                    this.btnOpen_Click(button, e);
                 }
             }
         }
