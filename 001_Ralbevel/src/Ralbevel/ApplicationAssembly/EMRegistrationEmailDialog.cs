@@ -90,12 +90,12 @@ namespace Ralbevel.ApplicationAssembly
 			}
 		}
 
-		private void Window_MouseLeftButtonDown(object c, MouseButtonEventArgs e)
+		private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			this.DragMove();
 		}
 
-		private void ButtonMinimize_Click(object c, RoutedEventArgs e)
+		private void ButtonMinimize_Click(object sender, RoutedEventArgs e)
 		{
 			this.WindowState = System.Windows.WindowState.Minimized;
 			if (this.Owner != null)
@@ -104,12 +104,12 @@ namespace Ralbevel.ApplicationAssembly
 			}
 		}
 
-		private void WindowCloseButton_Click(object c, RoutedEventArgs e)
+		private void WindowCloseButton_Click(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = false;
 		}
 
-		private void btnCancel_Click(object c, RoutedEventArgs e)
+		private void btnCancel_Click(object sender, RoutedEventArgs e)
 		{
 			this.DialogResult = false;
 		}
@@ -129,7 +129,7 @@ namespace Ralbevel.ApplicationAssembly
 			}
 		}
 
-		private void txtFirstname_KeyDown(object c, KeyEventArgs e)
+		private void txtFirstname_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.Key != Key.Return)
 			{
@@ -139,7 +139,7 @@ namespace Ralbevel.ApplicationAssembly
 			this.txtLastname.Select(0, 0);
 		}
 
-		private void txtLastname_KeyDown(object c, KeyEventArgs e)
+		private void txtLastname_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.Key != Key.Return)
 			{
@@ -149,7 +149,7 @@ namespace Ralbevel.ApplicationAssembly
 			this.txtEmail.Select(0, 0);
 		}
 
-		private void txtEmail_KeyDown(object c, KeyEventArgs e)
+		private void txtEmail_KeyDown(object sender, KeyEventArgs e)
 		{
 			// Return submits only when the newsletter box is visible and checked; otherwise the
 			// key is ignored.
@@ -162,7 +162,7 @@ namespace Ralbevel.ApplicationAssembly
 			{
 				return;
 			}
-			this.btnApply_Click( c, (RoutedEventArgs)null);
+			this.btnApply_Click(sender, null);
 		}
 
 		private void btnApply_Click(object c, RoutedEventArgs e)
@@ -320,18 +320,18 @@ namespace Ralbevel.ApplicationAssembly
 			}
 		}
 
-		private void Window_Loaded(object c, RoutedEventArgs e)
+		private void Window_Loaded(object sender, RoutedEventArgs e)
 		{
 			// Names are restored only when a stored email exists; an empty stored name keeps the
 			// current field text.
-			string registryString = AppHelper.Instance.GetRegistryString("", "lastEmailAddress", (string)null, (RegistryKey[])null);
-			if (registryString != null && registryString.Length > 0)
+			string lastEmailAddress = AppHelper.Instance.GetRegistryString("", "lastEmailAddress", null, (RegistryKey[])null);
+			if (lastEmailAddress != null && lastEmailAddress.Length > 0)
 			{
-				this.txtEmail.Text = registryString;
-				string str = AppHelper.Instance.GetRegistryString("", "lastLastname", (string)null, (RegistryKey[])null);
-				this.txtLastname.Text = (str != null && str.Length > 0 ? str : this.txtLastname.Text);
-				string registryString1 = AppHelper.Instance.GetRegistryString("", "lastFirstname", (string)null, (RegistryKey[])null);
-				this.txtFirstname.Text = (registryString1 != null && registryString1.Length > 0 ? registryString1 : this.txtFirstname.Text);
+				this.txtEmail.Text = lastEmailAddress;
+				string lastLastname = AppHelper.Instance.GetRegistryString("", "lastLastname", null, (RegistryKey[])null);
+				this.txtLastname.Text = (lastLastname != null && lastLastname.Length > 0 ? lastLastname : this.txtLastname.Text);
+				string lastFirstname = AppHelper.Instance.GetRegistryString("", "lastFirstname", null, (RegistryKey[])null);
+				this.txtFirstname.Text = (lastFirstname != null && lastFirstname.Length > 0 ? lastFirstname : this.txtFirstname.Text);
 			}
 		}
 	}
