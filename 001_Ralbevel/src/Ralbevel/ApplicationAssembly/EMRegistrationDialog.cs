@@ -1408,8 +1408,7 @@ namespace Ralbevel.ApplicationAssembly
             // A null reply, for example after a RegSys4 error, keeps the panel hidden.
             if (newsXml != null)
             {
-                System.Xml.XmlTextReader reader = null;
-                reader = new System.Xml.XmlTextReader(new StringReader(newsXml));
+                System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new StringReader(newsXml));
                 // External entities and DTD references are not resolved while parsing.
                 reader.XmlResolver = null;
 
