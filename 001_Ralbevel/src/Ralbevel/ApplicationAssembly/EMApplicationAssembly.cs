@@ -796,7 +796,7 @@ namespace Ralbevel.ApplicationAssembly
         /// </summary>
         private bool EMUpdateAvailable()
         {
-            string sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl;
+            string sLatestAvailableVersion, sUpdateUrl, sChangelogUrl;
 
             // Check for update information.
             if (emRegSysModel == EMREGSYSMODEL.EMRegSysModelVersion4 ||
@@ -809,8 +809,8 @@ namespace Ralbevel.ApplicationAssembly
                 sUpdateInfo = eMRegistrationSystem.GetUpdateInfoXML();
             }
 
-            sLatestAvailableMajorVersion = null;
             sLatestAvailableVersion = null;
+            sUpdateUrl = null;
             sChangelogUrl = null;
             try
             {
@@ -823,8 +823,8 @@ namespace Ralbevel.ApplicationAssembly
                     // LatestAvailableVersion is the version that gets compared. UpdatedVersion is
                     // expected to hold a download address, and ChangelogUrl is passed on to the
                     // dialog.
-                    sLatestAvailableMajorVersion = (xml.Element("LatestAvailableVersion") != null) ? xml.Element("LatestAvailableVersion").Value : "";
-                    sLatestAvailableVersion = (xml.Element("UpdatedVersion") != null) ? xml.Element("UpdatedVersion").Value : "";
+                    sLatestAvailableVersion = (xml.Element("LatestAvailableVersion") != null) ? xml.Element("LatestAvailableVersion").Value : "";
+                    sUpdateUrl = (xml.Element("UpdatedVersion") != null) ? xml.Element("UpdatedVersion").Value : "";
                     sChangelogUrl = (xml.Element("ChangelogUrl") != null) ? xml.Element("ChangelogUrl").Value : "";
                 }
             }
@@ -834,11 +834,11 @@ namespace Ralbevel.ApplicationAssembly
 
             // Check application assembly information.
             string sLocalVersion = null;
-            string sWikiPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Changelog.xml");
+            string sChangelogPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Changelog.xml");
             try
             {
                 System.Xml.XmlDocument oXmlDocument = new System.Xml.XmlDocument();
-                oXmlDocument.Load(sWikiPath);
+                oXmlDocument.Load(sChangelogPath);
                 // The first Release element is taken as the installed version, so Changelog.xml
                 // must list the newest release first.
                 sLocalVersion = oXmlDocument.DocumentElement.SelectSingleNode("/Releases/Release[1]/Version").InnerText;
@@ -849,20 +849,20 @@ namespace Ralbevel.ApplicationAssembly
             }
             // Version check
             bool bAutoUpdate = false;
-            if (!String.IsNullOrEmpty(sLatestAvailableMajorVersion) && !String.IsNullOrEmpty(sLocalVersion))
+            if (!String.IsNullOrEmpty(sLatestAvailableVersion) && !String.IsNullOrEmpty(sLocalVersion))
             {
                 // The argument order matters. VersionCheck returns true when its first argument is
                 // older than its second, so here that means the local version is older than the
                 // server version.
-                bAutoUpdate = VersionCheck(sLocalVersion, sLatestAvailableMajorVersion);
+                bAutoUpdate = VersionCheck(sLocalVersion, sLatestAvailableVersion);
             }
 
             // Server-Update for an add_in is available:
-            if (((!String.IsNullOrEmpty(sLatestAvailableVersion) && (sLatestAvailableVersion.StartsWith("http://") || sLatestAvailableVersion.StartsWith("https://"))) && bAutoUpdate == true))
+            if (((!String.IsNullOrEmpty(sUpdateUrl) && (sUpdateUrl.StartsWith("http://") || sUpdateUrl.StartsWith("https://"))) && bAutoUpdate == true))
             {
                 if (windowOwner == null)
                 {
-                    EMUpdateDialog upD = new EMUpdateDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl);
+                    EMUpdateDialog upD = new EMUpdateDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableVersion, sUpdateUrl, sChangelogUrl);
                     if (upD.ShowDialog() == true)
                     {
                         return true;
@@ -870,7 +870,7 @@ namespace Ralbevel.ApplicationAssembly
                 }
                 else
                 {
-                    EMUpdateDialog upD = new EMUpdateDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableMajorVersion, sLatestAvailableVersion, sChangelogUrl);
+                    EMUpdateDialog upD = new EMUpdateDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, sLatestAvailableVersion, sUpdateUrl, sChangelogUrl);
                     if (upD.ShowDialog() == true)
                     {
                         return true;
@@ -891,35 +891,32 @@ namespace Ralbevel.ApplicationAssembly
             bool retVal = false;
 
             // Check value1 against value 2.
-            String sVersion1 = value1;
-            String sVersion2 = value2;
-            if (sVersion1 == null || sVersion2 == null)
+            if (value1 == null || value2 == null)
             {
                 return false;
             }
 
             // Check value1 against value 2.
-            int iMajorServer = 0;
-            int iMinorServer = 0;
-            int iBuildServer = 0;
-            int iRevisionServer = 0;
-            // The ...Server variables hold the parts of value1 and the ...Local ones hold value2,
-            // whatever their names suggest.
-            VersionTranslation(sVersion1, out iMajorServer, out iMinorServer, out iBuildServer, out iRevisionServer);
-
             int iMajorLocal = 0;
             int iMinorLocal = 0;
             int iBuildLocal = 0;
             int iRevisionLocal = 0;
-            VersionTranslation(sVersion2, out iMajorLocal, out iMinorLocal, out iBuildLocal, out iRevisionLocal);
+            // The ...Local variables hold the parts of value1 and the ...Server ones hold value2.
+            VersionTranslation(value1, out iMajorLocal, out iMinorLocal, out iBuildLocal, out iRevisionLocal);
+
+            int iMajorServer = 0;
+            int iMinorServer = 0;
+            int iBuildServer = 0;
+            int iRevisionServer = 0;
+            VersionTranslation(value2, out iMajorServer, out iMinorServer, out iBuildServer, out iRevisionServer);
 
             // Example: "4.2.9" against "4.2.10" compares build 9 < 10, so the result is true.
             // "4.3" against "4.2.10" is false because minor 3 > 2.
             if (// value1 is older than value2.
-                (((iMajorServer < iMajorLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer < iMinorLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer == iMinorLocal && iBuildServer < iBuildLocal) ||
-                  (iMajorServer == iMajorLocal && iMinorServer == iMinorLocal && iBuildServer == iBuildLocal && iRevisionServer < iRevisionLocal))))
+                (((iMajorLocal < iMajorServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal < iMinorServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal == iMinorServer && iBuildLocal < iBuildServer) ||
+                  (iMajorLocal == iMajorServer && iMinorLocal == iMinorServer && iBuildLocal == iBuildServer && iRevisionLocal < iRevisionServer))))
             {
                 // Signal update for add_in.
                 retVal = true;
@@ -1014,12 +1011,11 @@ namespace Ralbevel.ApplicationAssembly
                 req = (SOLTEVANVERSION)e.Argument;
             }
 
-            // This local variable shadows the field of the same name. Only sServerVersion leaves
-            // the worker, set to null when the version check fails.
-            VideoSitesVersion solteVanVersion = new VideoSitesVersion(req);
-            if (solteVanVersion.VersionCheck())
+            // Only sServerVersion leaves the worker, set to null when the version check fails.
+            VideoSitesVersion videoSitesVersion = new VideoSitesVersion(req);
+            if (videoSitesVersion.VersionCheck())
             {
-                sServerVersion = solteVanVersion.sServerVersion;
+                sServerVersion = videoSitesVersion.sServerVersion;
             }
             else
             {
@@ -1048,8 +1044,8 @@ namespace Ralbevel.ApplicationAssembly
             {
                 // This always passes windowOwner, even when only intpOwner is set, unlike the
                 // other Show methods.
-                EMVideoSitesDialog upD = new EMVideoSitesDialog(windowOwner, iDemoDays, iNoDemoDays, solteVanVersion);
-                upD.ShowDialog();
+                EMVideoSitesDialog videoSitesDialog = new EMVideoSitesDialog(windowOwner, iDemoDays, iNoDemoDays, solteVanVersion);
+                videoSitesDialog.ShowDialog();
             }
         }
 
@@ -1156,8 +1152,8 @@ namespace Ralbevel.ApplicationAssembly
         {
             if (sProfiles != null)
             {
-                EMProfilesDialog upD = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
-                upD.ShowDialog();
+                EMProfilesDialog profilesDialog = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
+                profilesDialog.ShowDialog();
             }
         }
 
@@ -1264,7 +1260,7 @@ namespace Ralbevel.ApplicationAssembly
                 // Both Closed handlers just clear regover. The overview differs from
                 // ShowRegistrationDialog only in its seventh constructor argument and the extra
                 // message.
-                regover.Closed += new EventHandler(Subscription_Closed);
+                regover.Closed += new EventHandler(LicenseOverview_Closed);
                 regover.ShowDialog();
                 foreach (EMApplicationAssembly app in appsToKeepUpdated)
                 {
@@ -1277,7 +1273,7 @@ namespace Ralbevel.ApplicationAssembly
             else
             {
                 regover = new EMRegistrationDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, null, true, true, sAdditionalMessage);
-                regover.Closed += new EventHandler(Subscription_Closed);
+                regover.Closed += new EventHandler(LicenseOverview_Closed);
                 regover.ShowDialog();
                 foreach (EMApplicationAssembly app in appsToKeepUpdated)
                 {
@@ -1295,13 +1291,13 @@ namespace Ralbevel.ApplicationAssembly
             {
                 // Passing this lets the subscription dialog call back into
                 // ExecuteSubscriptionOpenProject and ExecuteSubscriptionCreateProject.
-                EMSubscriptionDialog upgover = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
-                upgover.ShowDialog();
+                EMSubscriptionDialog subscriptionDialog = new EMSubscriptionDialog(intpOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
+                subscriptionDialog.ShowDialog();
             }
             else
             {
-                EMSubscriptionDialog upgover = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
-                upgover.ShowDialog();
+                EMSubscriptionDialog subscriptionDialog = new EMSubscriptionDialog(windowOwner, iDemoDays, iNoDemoDays, emRegSysModel, this);
+                subscriptionDialog.ShowDialog();
             }
 
             foreach (EMApplicationAssembly app in appsToKeepUpdated)
@@ -1470,8 +1466,8 @@ namespace Ralbevel.ApplicationAssembly
 
         public void ShowProfilesDialog()
         {
-            EMProfilesDialog abtD = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
-            abtD.ShowDialog();
+            EMProfilesDialog profilesDialog = new EMProfilesDialog(windowOwner, iDemoDays, iNoDemoDays);
+            profilesDialog.ShowDialog();
         }
 
         /// <summary>
@@ -1580,7 +1576,7 @@ namespace Ralbevel.ApplicationAssembly
             regover = null;
         }
 
-        private void Subscription_Closed(object sender, EventArgs e)
+        private void LicenseOverview_Closed(object sender, EventArgs e)
         {
             regover = null;
         }

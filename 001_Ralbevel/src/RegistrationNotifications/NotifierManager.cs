@@ -12,7 +12,7 @@ using Ralbevel.Registration.EMRegSys4Model;
 using Ralbevel.Logger;
 using Ralbevel.Registration.EMRegSys4ModelV4;
 
-namespace NBOEHNDLKNDFEJGIMDEBCCJLEHCOANAIDNNL
+namespace RegistrationNotifications
 {
     internal partial class NotifierManager
     {
@@ -219,9 +219,9 @@ namespace NBOEHNDLKNDFEJGIMDEBCCJLEHCOANAIDNNL
                    result.StartsWith(GetString(10038)) ||
                    result.StartsWith(GetString(10050)))
                 {
-                    OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME notifier =
-                        new OJENKIFBMKKEEBIAPAPKFHNOCHGIPONJMGME();
-                    notifier.IBNNEFJAHDINLMDHGLKMLDOOAOJGBIDNEHAN(result);
+                    UrlLauncher urlLauncher =
+                        new UrlLauncher();
+                    urlLauncher.GetXMLMessage(result);
                 }
                 else
                 {
