@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Interop;
 using System.Windows;
 using System.Windows.Controls;
-using SyreFen.GarneRen;
+using SyreFen.Dialogs;
 using System.Windows.Controls.Primitives;
 
 namespace Ralbevel.ApplicationAssembly

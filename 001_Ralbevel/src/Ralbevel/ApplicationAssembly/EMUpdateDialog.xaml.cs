@@ -16,7 +16,7 @@ using Ralbevel.Localization;
 using Ralbevel.Registration.RegSys;
 using Ralbevel.Registration.RegSys4;
 
-using SyreFen.GarneRen;
+using SyreFen.Dialogs;
 using SyreFen.ViewModels;
 using static Ralbevel.ApplicationAssembly.EMApplicationAssembly;
 using Ralbevel.ThemeUtils;

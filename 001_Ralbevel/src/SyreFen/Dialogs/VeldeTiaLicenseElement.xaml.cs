@@ -4,7 +4,7 @@ using Ralbevel.ThemeUtils;
 using SyreFen.Utils;
 using SyreFen.ViewModels;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
     /// VeldeTiaLicenseElement.xaml

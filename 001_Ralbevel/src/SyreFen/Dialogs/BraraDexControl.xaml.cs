@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Ralbevel.ApplicationUtils;
 using SyreFen.Utils;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
     /// Interaction logic for BraraDexControl.xaml

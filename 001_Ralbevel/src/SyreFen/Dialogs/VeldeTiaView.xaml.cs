@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Ralbevel.ThemeUtils;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
     /// VeldeTiaView.xaml
