@@ -8,13 +8,13 @@ using SyreFen.Utils;
 namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// Interaction logic for BraraDexControl.xaml
+    /// Interaction logic for HeaderControl.xaml
     /// </summary>
-    public partial class BraraDexControl : UserControl
+    public partial class HeaderControl : UserControl
     {
         private Window _parentWindow;
 
-        public BraraDexControl()
+        public HeaderControl()
         {
             InitializeComponent();
 
