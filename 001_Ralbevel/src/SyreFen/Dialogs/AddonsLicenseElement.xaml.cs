@@ -7,11 +7,11 @@ using SyreFen.ViewModels;
 namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// VeldeTiaLicenseElement.xaml
+    /// AddonsLicenseElement.xaml
     /// </summary>
-    public partial class VeldeTiaLicenseElement
+    public partial class AddonsLicenseElement
     {
-        public VeldeTiaLicenseElement()
+        public AddonsLicenseElement()
         {
             InitializeComponent();
             this.Resources.MergeThemeFromApplication();

@@ -5,11 +5,11 @@ using Ralbevel.ThemeUtils;
 namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// VeldeTiaView.xaml
+    /// AddonsView.xaml
     /// </summary>
-    public partial class VeldeTiaView
+    public partial class AddonsView
     {
-        public VeldeTiaView()
+        public AddonsView()
         {
             InitializeComponent();
             this.Resources.MergeThemeFromApplication();
