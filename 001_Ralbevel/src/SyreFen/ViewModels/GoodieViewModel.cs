@@ -8,9 +8,9 @@ using System.Windows.Input;
 
 using Ralbevel.Localization;
 
-using SyreFen.ViewModels;
+using Ralbevel.Mvvm;
 
-namespace PGHHGMMLEEMCANGAGCNEEEBGKLAMDKPDCGEL
+namespace SyreFen.ViewModels
 {
     internal class GoodieViewModel : BaseViewModel
     {
@@ -196,7 +196,7 @@ namespace PGHHGMMLEEMCANGAGCNEEEBGKLAMDKPDCGEL
 				// instance.
 				if (this.buyCommand == null)
 				{
-					this.buyCommand = new IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD(new Action<object>(this.ExecuteBuy), new Predicate<object>(this.CanExecuteBuy));
+					this.buyCommand = new RelayCommand(this.ExecuteBuy, this.CanExecuteBuy);
 				}
 				return this.buyCommand;
 			}
@@ -239,7 +239,7 @@ namespace PGHHGMMLEEMCANGAGCNEEEBGKLAMDKPDCGEL
 			{
 				if (this.infoCommand == null)
 				{
-					this.infoCommand = new IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD(new Action<object>(this.ExecuteInfo), new Predicate<object>(this.CanExecuteInfo));
+					this.infoCommand = new RelayCommand(this.ExecuteInfo, this.CanExecuteInfo);
 				}
 				return this.infoCommand;
 			}
