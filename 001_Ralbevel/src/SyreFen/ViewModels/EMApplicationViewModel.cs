@@ -1,6 +1,5 @@
 using Ralbevel.Mvvm;
 using System;
-using System.Reflection;
 using System.Windows;
 
 namespace SyreFen.ViewModels
@@ -64,9 +63,6 @@ namespace SyreFen.ViewModels
 
             this.HeaderLogoVisibility = Visibility.Visible;
             this.MessagesVisibility = Visibility.Visible;
-
-            var entryAssembly = Assembly.GetEntryAssembly();
-
         }
 
 
