@@ -235,7 +235,7 @@ namespace SyreFen.ViewModels
       }
     }
 
-    private void ExecuteBuyCommand(object c)
+    private void ExecuteBuyCommand(object parameter)
     {
       // Placeholders are replaced in the stored BuyLink itself, so after the first purchase click
       // the link keeps the language of that moment and later language changes no longer apply.
@@ -260,7 +260,7 @@ namespace SyreFen.ViewModels
     /// <summary>
     /// Same link test as InfoExists; without an http link the buy button is disabled.
     /// </summary>
-    private bool CanExecuteBuyCommand(object c)
+    private bool CanExecuteBuyCommand(object parameter)
     {
       if (BuyLink != null && BuyLink.Length > 0)
       {
@@ -288,12 +288,12 @@ namespace SyreFen.ViewModels
       }
     }
 
-    private void ExecuteInfoCommand(object c)
+    private void ExecuteInfoCommand(object parameter)
     {
       Process.Start(InfoLink);
     }
 
-    private bool CanExecuteInfoCommand(object c)
+    private bool CanExecuteInfoCommand(object parameter)
     {
       if (InfoLink != null && InfoLink.Length > 0)
       {
