@@ -4,14 +4,14 @@ using Ralbevel.ThemeUtils;
 using SyreFen.Utils;
 using SyreFen.ViewModels;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// VeldeTiaLicenseElement.xaml
+    /// AddonsLicenseElement.xaml
     /// </summary>
-    public partial class VeldeTiaLicenseElement
+    public partial class AddonsLicenseElement
     {
-        public VeldeTiaLicenseElement()
+        public AddonsLicenseElement()
         {
             InitializeComponent();
             this.Resources.MergeThemeFromApplication();

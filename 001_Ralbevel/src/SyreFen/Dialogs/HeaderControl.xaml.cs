@@ -5,16 +5,16 @@ using System.Windows.Input;
 using Ralbevel.ApplicationUtils;
 using SyreFen.Utils;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// Interaction logic for BraraDexControl.xaml
+    /// Interaction logic for HeaderControl.xaml
     /// </summary>
-    public partial class BraraDexControl : UserControl
+    public partial class HeaderControl : UserControl
     {
         private Window _parentWindow;
 
-        public BraraDexControl()
+        public HeaderControl()
         {
             InitializeComponent();
 

@@ -2,14 +2,14 @@ using System.Windows;
 using System.Windows.Controls;
 using Ralbevel.ThemeUtils;
 
-namespace SyreFen.GarneRen
+namespace SyreFen.Dialogs
 {
     /// <summary>
-    /// VeldeTiaView.xaml
+    /// AddonsView.xaml
     /// </summary>
-    public partial class VeldeTiaView
+    public partial class AddonsView
     {
-        public VeldeTiaView()
+        public AddonsView()
         {
             InitializeComponent();
             this.Resources.MergeThemeFromApplication();
