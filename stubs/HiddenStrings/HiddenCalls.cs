@@ -1,4 +1,4 @@
-// Stand-in for the obfuscated call proxies ex, ey, dz, dy and av that ucVideoList.g.i.cs calls with
+// Stand-in for the obfuscated call proxies ex, ey, dz, dy and av that ucVideoList.UrlInputAndColumns.cs calls with
 // hidden strings (their code was not shipped): the invalid-path image's click and the status
 // message for a drop or clipboard without a URL. Nothing is decoded or done: each returns no text.
 public static class HiddenCalls
