@@ -169,7 +169,7 @@ namespace MovieSaver4
                 return;
 
             // A conversion still being stopped (its prompt open) counts as running too.
-            if (IsConverting() || nextFileToDownload != null)
+            if (IsConverting() || convertingVideo != null)
                 return;
 
             // The first DOWNLOADED item in list order is converted, so items convert in the order
@@ -193,7 +193,7 @@ namespace MovieSaver4
 
             // The current item must be set before any OnConvertStop call below, or OnConvertStop
             // returns without changing anything.
-            nextFileToDownload = curFlashVideo;
+            convertingVideo = curFlashVideo;
 
             // A missing path or file ends this item through OnConvertStop with a code above 1.
             // That marks it CONVERSIONERROR and moves on to the next item.
@@ -232,7 +232,7 @@ namespace MovieSaver4
             if (!IsLoaded)
                 return;
 
-            if (nextFileToDownload == null)
+            if (convertingVideo == null)
                 return;
 
             //The conversion fills the last quarter of the progress bar
@@ -240,35 +240,35 @@ namespace MovieSaver4
             {
                 // Conversion fills the last quarter of the bar: 75 + progress/4, so 40 gives 85
                 // and 100 gives 100. Values that would pass 100 are clamped to 100.
-                UpdateDownloadPercentage(nextFileToDownload, 75d + iProgressValue / 4d);
+                UpdateDownloadPercentage(convertingVideo, 75d + iProgressValue / 4d);
             }
             else
             {
-                UpdateDownloadPercentage(nextFileToDownload, 100);
+                UpdateDownloadPercentage(convertingVideo, 100);
             }
         }
 
         public void OnConvertStop(int hrCode)
         {
-            if (nextFileToDownload == null)
+            if (convertingVideo == null)
                 return;
 
             // The stop code decides the status: 1 means cancelled, above 1 means error, and 0 or
             // below means success.
             if (hrCode == 1)
             {
-                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.CONVERSIONCANCELED);
+                UpdateFlashVideoStatus(convertingVideo, DownloadData.ResultStatus.CONVERSIONCANCELED);
             }
             else if (hrCode > 1)
             {
-                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.CONVERSIONERROR);
+                UpdateFlashVideoStatus(convertingVideo, DownloadData.ResultStatus.CONVERSIONERROR);
             }
             else
             {
-                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.FINISHED);
+                UpdateFlashVideoStatus(convertingVideo, DownloadData.ResultStatus.FINISHED);
                 if (MessageBox.Show(CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IKPAANIOPDCBNEBKNFDCBNNKAHKJOHCKDBFD.CFOBBHEIGIIOHODFEJKFDNFONBELKEJBNGBF, CCAKNCMGLMPEEIIFOOGOCENFDMEPNKAPKEIG.IHFFONJNFDFLNLOJLDFMEFIPMBPFCOBFBODE.EOILAGBJMOLFFLOKBMCLGADKCLOMNMGECOBP, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
-                    _videoList.Remove(nextFileToDownload);
+                    _videoList.Remove(convertingVideo);
                 }
             }
 
@@ -276,29 +276,29 @@ namespace MovieSaver4
             // conversion. This chains through the whole queue.
             if (!stateFlag)
             {
-                UpdateDownloadPercentage(nextFileToDownload, 100);
-                nextFileToDownload = null;
+                UpdateDownloadPercentage(convertingVideo, 100);
+                convertingVideo = null;
                 StartNextConversion();
                 return;
             }
 
             // While the flag is set, a cancelled conversion goes back to DOWNLOADED at 75 so it
             // can be converted again later. The chain does not continue.
-            if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERSIONCANCELED)
+            if (convertingVideo.StatusEnum == DownloadData.ResultStatus.CONVERSIONCANCELED)
             {
-                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.DOWNLOADED);
-                UpdateDownloadPercentage(nextFileToDownload, 75);
+                UpdateFlashVideoStatus(convertingVideo, DownloadData.ResultStatus.DOWNLOADED);
+                UpdateDownloadPercentage(convertingVideo, 75);
             }
-            else if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERTING)
+            else if (convertingVideo.StatusEnum == DownloadData.ResultStatus.CONVERTING)
             {
-                UpdateFlashVideoStatus(nextFileToDownload, DownloadData.ResultStatus.FINISHED);
-                UpdateDownloadPercentage(nextFileToDownload, 100);
+                UpdateFlashVideoStatus(convertingVideo, DownloadData.ResultStatus.FINISHED);
+                UpdateDownloadPercentage(convertingVideo, 100);
             }
-            else if (nextFileToDownload.StatusEnum == DownloadData.ResultStatus.CONVERSIONERROR)
+            else if (convertingVideo.StatusEnum == DownloadData.ResultStatus.CONVERSIONERROR)
             {
-                UpdateDownloadPercentage(nextFileToDownload, 100);
+                UpdateDownloadPercentage(convertingVideo, 100);
             }
-            nextFileToDownload = null;
+            convertingVideo = null;
         }
         #endregion
 

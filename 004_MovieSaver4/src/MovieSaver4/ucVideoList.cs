@@ -28,7 +28,7 @@ namespace MovieSaver4
         private BatchEncoder _batchEncoder;
         private string logFileFallback;
         private string tooltipCss;
-        private DownloadData.FlashVideo nextFileToDownload;
+        private DownloadData.FlashVideo convertingVideo;
         private ObservableCollection<FlashVideo> _videoList;
         private bool stateFlag;
         // format and profile of the MP3 conversion (the converter picks the encoder by extension)
