@@ -40,7 +40,7 @@ namespace MovieSaver4
 
             // While this flag is set, a finished download only updates status and percentage. It
             // stores no local path, starts no conversion and shows no prompt.
-            if (stateFlag)
+            if (cancelRequested)
             {
                 if (oCurrentFlashVideo.StatusEnum == DownloadData.ResultStatus.DOWNLOADCANCELED)
                 {
@@ -165,7 +165,7 @@ namespace MovieSaver4
 
             // While this flag is set no new conversion is started, and OnConvertStop does not
             // chain to the next item.
-            if (stateFlag)
+            if (cancelRequested)
                 return;
 
             // A conversion still being stopped (its prompt open) counts as running too.
@@ -274,7 +274,7 @@ namespace MovieSaver4
 
             // In normal mode every stop fills the bar, clears the current item and starts the next
             // conversion. This chains through the whole queue.
-            if (!stateFlag)
+            if (!cancelRequested)
             {
                 UpdateDownloadPercentage(convertingVideo, 100);
                 convertingVideo = null;

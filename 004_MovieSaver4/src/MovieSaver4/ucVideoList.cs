@@ -30,7 +30,7 @@ namespace MovieSaver4
         private string tooltipCss;
         private DownloadData.FlashVideo convertingVideo;
         private ObservableCollection<FlashVideo> _videoList;
-        private bool stateFlag;
+        private bool cancelRequested;
         // format and profile of the MP3 conversion (the converter picks the encoder by extension)
         private string convertFileExtension = "mp3";
         private string convertProfile = "mp3";

@@ -230,7 +230,7 @@ namespace MovieSaver4
 
             // The cancel flag is cleared before starting, so a previous cancel does not block this
             // run.
-            stateFlag = false;
+            cancelRequested = false;
             SetControlsEnabled(false);
             StartNextDownload();
             StartNextConversion();
@@ -240,7 +240,7 @@ namespace MovieSaver4
         {
             // The flag is set first so that StartNextDownload starts nothing new while the pending
             // requests are being cancelled.
-            stateFlag = true;
+            cancelRequested = true;
             _objVideosites.CancelPendingRequests();
 
             try
@@ -261,7 +261,7 @@ namespace MovieSaver4
         private void StartNextDownload()
         {
             // This flag is set by cancel, so once it is set, no further item is started.
-            if (stateFlag)
+            if (cancelRequested)
                 return;
 
             FlashVideo flashVideo = null;
