@@ -115,10 +115,10 @@ namespace MovieSaver4
             _objVideosites.OnProgress += (p, i, r, d, b, t, f) => Dispatcher.BeginInvoke(new Action(() => OnDownloadProgress(p, i, r, d, b, t, f)));
             _objVideosites.OnSearch += (p, i, r, d, c, t) => Dispatcher.BeginInvoke(new Action(() => OnSearchResultAvailable(p, i, r, d, c, t)));
             _objVideosites.OnInit += (ok, x) => Dispatcher.BeginInvoke(new Action(() => HandleOnInit(ok, x)));
-            _objVideosites.OnSearchFinished += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchSucceeded(p, i, x)));
-            _objVideosites.OnSearchCancelled += (p, i) => Dispatcher.BeginInvoke(new Action(() => OnVideositesDataAvailableEvent(p, i)));
+            _objVideosites.OnSearchFinished += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchFinished(p, i, x)));
+            _objVideosites.OnSearchCancelled += (p, i) => Dispatcher.BeginInvoke(new Action(() => OnSearchCancelled(p, i)));
             _objVideosites.OnWarning += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
-            _objVideosites.OnError += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnVideositeSearchReportEvent(p, i, x)));
+            _objVideosites.OnError += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchError(p, i, x)));
             _objVideosites.OnDownloadFinished += (p, i, r, l) => Dispatcher.BeginInvoke(new Action(() => OnDownloadFinished(p, i, r, l)));
             _objVideosites.OnDownloadCancelled += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
             InitializeVideositesLibrary(strFfmpeg, iMaxParallelDownloads);

@@ -187,15 +187,15 @@ namespace MovieSaver4
             }
         }
 
-        private void OnVideositesDataAvailableEvent(VideositesPortals e, int o)
+        private void OnSearchCancelled(VideositesPortals portal, int id)
         {
         }
 
-        private void OnSearchSucceeded(VideositesPortals portal, int o, VideositesException s)
+        private void OnSearchFinished(VideositesPortals portal, int id, VideositesException exception)
         {
         }
 
-        private void OnVideositeSearchReportEvent(VideositesPortals portal, int o, VideositesException s)
+        private void OnSearchError(VideositesPortals portal, int id, VideositesException exception)
         {
             string s2 = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
             mainWindow.StatusText = s2;
