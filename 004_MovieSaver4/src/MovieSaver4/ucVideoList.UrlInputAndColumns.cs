@@ -14,14 +14,14 @@ namespace MovieSaver4 {
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UserControl_SizeChanged(object e, System.Windows.SizeChangedEventArgs o) {
+        private void UserControl_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e) {
             try {
             #line 1102 "..\..\ucVideoList.xaml"
-            if (o.WidthChanged) { 
+            if (e.WidthChanged) { 
             #line default
             #line hidden
             #line 1102 "..\..\ucVideoList.xaml"
-            if (o.PreviousSize.Width > 0) { this.gridViewColumn2.Width += (o.NewSize.Width - o.PreviousSize.Width); }; }
+            if (e.PreviousSize.Width > 0) { this.gridViewColumn2.Width += (e.NewSize.Width - e.PreviousSize.Width); }; }
             #line default
             #line hidden
             } catch (System.Exception) { }
@@ -29,37 +29,37 @@ namespace MovieSaver4 {
 
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void imageInvalidPath_MouseLeftButtonUp(object e, System.Windows.Input.MouseButtonEventArgs o) {
+        private void imageInvalidPath_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e) {
             try { string path = (string)ex(GetResourceString(3128), this.txtOutputPath.Text); ey(GetResourceString(3138), path); } catch { }
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void txtVideoUrl_KeyDown(object e, System.Windows.Input.KeyEventArgs o) {
+        private void txtVideoUrl_KeyDown(object sender, System.Windows.Input.KeyEventArgs e) {
             #line 3118 "..\..\ucVideoList.xaml"
-            if (o.Key == System.Windows.Input.Key.Return) { this.btnAddFlashVideo_Click( e,  o); }
+            if (e.Key == System.Windows.Input.Key.Return) { this.btnAddFlashVideo_Click( sender,  e); }
             
             #line default
             #line hidden
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void txtVideoUrl_DragEnter(object e, System.Windows.DragEventArgs o) {
+        private void txtVideoUrl_DragEnter(object sender, System.Windows.DragEventArgs e) {
             #line 1179 "..\..\ucVideoList.xaml"
             bool eventHandled = false;
             
             #line default
             #line hidden
             
-            string[] formats = o.Data.GetFormats();
+            string[] formats = e.Data.GetFormats();
             
             #line 1183 "..\..\ucVideoList.xaml"
             if (formats.Length > 0) {
             
             #line default
             #line hidden
-                if (o.Data.GetDataPresent(System.Windows.DataFormats.StringFormat)) {
+                if (e.Data.GetDataPresent(System.Windows.DataFormats.StringFormat)) {
             #line 1190 "..\..\ucVideoList.xaml"
-                string str = (string) o.Data.GetData(System.Windows.DataFormats.StringFormat);
+                string str = (string) e.Data.GetData(System.Windows.DataFormats.StringFormat);
             
             #line default
             #line hidden
@@ -94,12 +94,12 @@ namespace MovieSaver4 {
             #line default
             #line hidden
             #line 1198 "..\..\ucVideoList.xaml"
-                            this.btnAddFlashVideo_Click(e, null);
+                            this.btnAddFlashVideo_Click(sender, null);
             
             #line default
             #line hidden
             #line 1199 "..\..\ucVideoList.xaml"
-                            o.Handled = true;
+                            e.Handled = true;
             
             #line default
             #line hidden
@@ -135,7 +135,7 @@ namespace MovieSaver4 {
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void listViewDownload_Loaded(object e, System.Windows.RoutedEventArgs o) {
+        private void listViewDownload_Loaded(object sender, System.Windows.RoutedEventArgs e) {
             this.gridViewColumn1.Width = ((double)(Ralbevel.ApplicationUtils.AppHelper.Instance.GetRegistryInt(GetResourceString(758), GetResourceString(770), (int)this.gridViewColumn1.Width, null)));
             this.gridViewColumn2.Width = ((double)(Ralbevel.ApplicationUtils.AppHelper.Instance.GetRegistryInt(GetResourceString(758), GetResourceString(798), (int)this.gridViewColumn2.Width, null)));
             this.gridViewColumn3.Width = ((double)(Ralbevel.ApplicationUtils.AppHelper.Instance.GetRegistryInt(GetResourceString(758), GetResourceString(822), (int)this.gridViewColumn3.Width, null)));
@@ -209,12 +209,12 @@ namespace MovieSaver4 {
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UserControl_Loaded(object e, System.Windows.RoutedEventArgs o) {
+        private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e) {
             this.mainWindow.Closing += new System.ComponentModel.CancelEventHandler( this.MainWindow_Closing);
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void MainWindow_Closing(object e, System.ComponentModel.CancelEventArgs o) {
+        private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
             #line 1103 "..\..\ucVideoList.xaml"
             this.SaveColumnWidths();
             
