@@ -225,9 +225,9 @@ namespace MovieSaver4
         }
 
         /// <summary>
-        /// Despite its name, this handles KeyDown and opens the help on F1.
+        /// Opens the help on F1.
         /// </summary>
-        private void Window_MouseRightButtonDown(object sender, KeyEventArgs e)
+        private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.F1)
             {
