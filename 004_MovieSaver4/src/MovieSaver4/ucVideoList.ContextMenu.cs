@@ -99,7 +99,7 @@ namespace MovieSaver4
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void menuDeleteAll_Click(object sender, global::System.Windows.RoutedEventArgs e)
+        private void menuCleanup_Click(object sender, global::System.Windows.RoutedEventArgs e)
         {
 	        // A selection is required, but the loop below removes every finished entry in the
 	        // list, selected or not.
