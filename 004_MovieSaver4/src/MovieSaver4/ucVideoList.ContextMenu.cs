@@ -50,7 +50,7 @@ namespace MovieSaver4
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void listViewDownload_PreviewKeyDown(object sender, global::System.Windows.Input.KeyEventArgs e)
+        private void listViewDownload_KeyDown(object sender, global::System.Windows.Input.KeyEventArgs e)
         {
             if (Keyboard.Modifiers == ModifierKeys.Control && e.Key == Key.O)
                 OpenVideo(null, null);
