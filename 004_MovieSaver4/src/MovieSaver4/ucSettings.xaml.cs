@@ -22,7 +22,7 @@ namespace MovieSaver4
 
         private MainWindow mw;
 
-        private ObservableCollection<Object> ffmpegtemplates;
+        private ObservableCollection<Object> parallelDownloadsItems;
 
         private BackgroundWorker bw;
 
@@ -49,28 +49,28 @@ namespace MovieSaver4
             string ffmpegPathReg = (string)AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", null);
             if (ffmpegPathReg != null && File.Exists(ffmpegPathReg)) this.txtFFmpegPath.Text = ffmpegPathReg;
 
-            this.ffmpegtemplates = new ObservableCollection<Object>();
+            this.parallelDownloadsItems = new ObservableCollection<Object>();
 
             int i;
-            // The 13 slots must match the 13 assignments in PrepareSlowProgress, which writes by
+            // The 13 slots must match the 13 assignments in FillParallelDownloadsItems, which writes by
             // index and would throw if the list were shorter.
             for (i = 0; i < 13; i++)
             {
-                this.ffmpegtemplates.Add(string.Empty);
+                this.parallelDownloadsItems.Add(string.Empty);
             }
 
             // Filled before binding, so the combo box never shows the placeholders.
-            this.PrepareSlowProgress();
+            this.FillParallelDownloadsItems();
 
-            this.comboMaxParallelDownloads.ItemsSource = this.ffmpegtemplates;
+            this.comboMaxParallelDownloads.ItemsSource = this.parallelDownloadsItems;
 
             // With no stored value, 3 parallel downloads are selected.
             int defaultMaxParallelDownloads = AppHelper.Instance.GetRegistryInt("MainWindow", "ParallelDownloads", 3);
-            for (i = 0; i < this.ffmpegtemplates.Count; i++)
+            for (i = 0; i < this.parallelDownloadsItems.Count; i++)
             {
                 // The list mixes header strings and ints, so only int slots are compared. If the
                 // stored count matches no int, such as 0 or 11, nothing is selected.
-                if (!(this.ffmpegtemplates[i] is int) || (int)this.ffmpegtemplates[i] != defaultMaxParallelDownloads) continue;
+                if (!(this.parallelDownloadsItems[i] is int) || (int)this.parallelDownloadsItems[i] != defaultMaxParallelDownloads) continue;
                 this.comboMaxParallelDownloads.SelectedIndex = i;
                 break;
             }
@@ -144,13 +144,13 @@ namespace MovieSaver4
         private void comboLanguage_SelectionChanged(object sender, SelectionChangedEventArgs eventArgs)
         {
             // The language binding may select before the constructor has made the list.
-            if (this.ffmpegtemplates == null) return;
+            if (this.parallelDownloadsItems == null) return;
             // Replacing the entries raises SelectionChanged and clears the selection. The flag keeps
             // those events from saving a value or redirecting the selection while the list is
             // rebuilt; the count chosen before is selected again.
             int selected = this.comboMaxParallelDownloads.SelectedIndex;
             this.GetControlsFromSettings = false;
-            this.PrepareSlowProgress();
+            this.FillParallelDownloadsItems();
             this.comboMaxParallelDownloads.SelectedIndex = selected;
             this.GetControlsFromSettings = true;
         }
@@ -161,24 +161,24 @@ namespace MovieSaver4
         /// in total. Entries are replaced rather than recreated, so the combo box keeps its binding
         /// and position.
         /// </summary>
-        private void PrepareSlowProgress()
+        private void FillParallelDownloadsItems()
         {
 
             int index = 0;
 
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("title");
-            this.ffmpegtemplates[index++] = (1);
-            this.ffmpegtemplates[index++] = (2);
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("season");
-            this.ffmpegtemplates[index++] = (3);
-            this.ffmpegtemplates[index++] = (4);
-            this.ffmpegtemplates[index++] = (5);
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("episode");
-            this.ffmpegtemplates[index++] = (6);
-            this.ffmpegtemplates[index++] = (7);
-            this.ffmpegtemplates[index++] = (8);
-            this.ffmpegtemplates[index++] = (9);
-            this.ffmpegtemplates[index++] = (10);
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("title");
+            this.parallelDownloadsItems[index++] = (1);
+            this.parallelDownloadsItems[index++] = (2);
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("season");
+            this.parallelDownloadsItems[index++] = (3);
+            this.parallelDownloadsItems[index++] = (4);
+            this.parallelDownloadsItems[index++] = (5);
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("episode");
+            this.parallelDownloadsItems[index++] = (6);
+            this.parallelDownloadsItems[index++] = (7);
+            this.parallelDownloadsItems[index++] = (8);
+            this.parallelDownloadsItems[index++] = (9);
+            this.parallelDownloadsItems[index++] = (10);
         }
 
 		private void btnChangeFFmpegPath_Click(object sender, RoutedEventArgs e)
