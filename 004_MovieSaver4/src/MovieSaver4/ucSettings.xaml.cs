@@ -27,7 +27,7 @@ namespace MovieSaver4
         private BackgroundWorker bw;
 
 
-        private bool GetControlsFromSettings = false;
+        private bool handleSelectionChanges = false;
 
         public ucSettings()
         {
@@ -77,7 +77,7 @@ namespace MovieSaver4
 
             // Set last, so the SelectedIndex set during construction does not write the registry
             // or start the flyout.
-            this.GetControlsFromSettings = true;
+            this.handleSelectionChanges = true;
 
         }
 
@@ -149,10 +149,10 @@ namespace MovieSaver4
             // those events from saving a value or redirecting the selection while the list is
             // rebuilt; the count chosen before is selected again.
             int selected = this.comboMaxParallelDownloads.SelectedIndex;
-            this.GetControlsFromSettings = false;
+            this.handleSelectionChanges = false;
             this.FillParallelDownloadsItems();
             this.comboMaxParallelDownloads.SelectedIndex = selected;
-            this.GetControlsFromSettings = true;
+            this.handleSelectionChanges = true;
         }
 
 
@@ -226,7 +226,7 @@ namespace MovieSaver4
 
 		private void comboMaxParallelDownloads_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (!this.GetControlsFromSettings) return;
+			if (!this.handleSelectionChanges) return;
 
 			if (this.comboMaxParallelDownloads.SelectedItem is int)
 			{
