@@ -46,7 +46,7 @@ namespace MovieSaver4
 
             // A stored path is shown only if the file still exists. Otherwise the box stays empty
             // and the hint stays visible.
-            string ffmpegPathReg = (string)AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", null);
+            string ffmpegPathReg = AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", null);
             if (ffmpegPathReg != null && File.Exists(ffmpegPathReg)) this.txtFFmpegPath.Text = ffmpegPathReg;
 
             this.parallelDownloadsItems = new ObservableCollection<Object>();

@@ -221,9 +221,9 @@ namespace MovieSaver4
 				        continue;
 			        // Lines whose first field does not start with "http", in any letter case, are
 			        // skipped.
-			        if (!parts[0].ToString().ToLower().StartsWith("http"))
+			        if (!parts[0].ToLower().StartsWith("http"))
 				        continue;
-			        ParseUrl(parts[0].ToString());
+			        ParseUrl(parts[0]);
 		        }
 	        }
         }

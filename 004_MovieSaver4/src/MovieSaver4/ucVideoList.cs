@@ -186,11 +186,11 @@ namespace MovieSaver4
                 if (mainWindow.ctrlSettings.comboBoxDesiredQuality.ItemsSource == null)
                 {
                     // fill combobox with quality settings
-                    aviableQualities = (SolteVan.VideositesQualities[])_objVideosites.AviableQualities;
+                    aviableQualities = _objVideosites.AviableQualities;
                     mainWindow.ctrlSettings.comboBoxDesiredQuality.ItemsSource = aviableQualities;
 
                     // get default video format
-                    videoQuality = AppHelper.Instance.GetRegistryString("MainWindow", "DefaultQuality", ((SolteVan.VideositesQualities)SolteVan.VideositesQualities.FULL_HA).ToString());
+                    videoQuality = AppHelper.Instance.GetRegistryString("MainWindow", "DefaultQuality", SolteVan.VideositesQualities.FULL_HA.ToString());
                     // The match ignores case, so a stored "full_ha" still selects FULL_HA; if
                     // nothing matches, the selection stays unchanged.
                     for (int i = 0; i < aviableQualities.Length; i++)
