@@ -197,8 +197,7 @@ namespace MovieSaver4
 
         private void OnSearchError(VideositesPortals portal, int id, VideositesException exception)
         {
-            string s2 = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
-            mainWindow.StatusText = s2;
+            mainWindow.StatusText = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
         }
 
         private void btnConvertStart_Click(object sender, RoutedEventArgs e)
@@ -252,8 +251,7 @@ namespace MovieSaver4
             }
             catch (Exception ex)
             {
-                string message = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
-                mainWindow.StatusText = message;
+                mainWindow.StatusText = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
             }
         }
 
