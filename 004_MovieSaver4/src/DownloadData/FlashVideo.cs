@@ -22,7 +22,7 @@ namespace DownloadData
 
         public FlashVideo()
         {
-            TranslationManager.Instance.LanguageChanged += new EventHandler(this.OnLanguageChanged);
+            TranslationManager.Instance.LanguageChanged += this.OnLanguageChanged;
         }
 
         public FlashVideo(string name, string url) : this()

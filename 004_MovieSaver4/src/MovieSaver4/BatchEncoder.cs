@@ -19,10 +19,10 @@ namespace MovieSaver4
     public BatchEncoder()
     {
       m_HDX4MediaConverter = new CHDX4MediaConverterImpl();
-      m_HDX4MediaConverter.OnError += new _IHDX4MediaConverterEventSink_OnErrorEventHandler(OnBatchEncoderError);
-      m_HDX4MediaConverter.OnProgress += new _IHDX4MediaConverterEventSink_OnProgressEventHandler(OnBatchEncoderProgress);
-      m_HDX4MediaConverter.OnStart += new _IHDX4MediaConverterEventSink_OnStartEventHandler(OnBatchEncoderStart);
-      m_HDX4MediaConverter.OnStop += new _IHDX4MediaConverterEventSink_OnStopEventHandler(OnBatchEncoderStop);
+      m_HDX4MediaConverter.OnError += OnBatchEncoderError;
+      m_HDX4MediaConverter.OnProgress += OnBatchEncoderProgress;
+      m_HDX4MediaConverter.OnStart += OnBatchEncoderStart;
+      m_HDX4MediaConverter.OnStop += OnBatchEncoderStop;
     }
 
     public void AddVideoFile(ucVideoList ctrl, string inputfile, string filename, string outputpath, string fileextension, string profilestring, double cutstart, double cutstop)

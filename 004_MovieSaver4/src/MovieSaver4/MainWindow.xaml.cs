@@ -67,8 +67,8 @@ namespace MovieSaver4
             System.Windows.Forms.NotifyIcon notifyIcon = new System.Windows.Forms.NotifyIcon();
             notifyIcon.Icon = appIcon;
             notifyIcon.Visible = true;
-            notifyIcon.Click += new EventHandler(notifyIcon_Click);
-            notifyIcon.BalloonTipClicked += new EventHandler(notifyIcon_BalloonTipClicked);
+            notifyIcon.Click += notifyIcon_Click;
+            notifyIcon.BalloonTipClicked += notifyIcon_BalloonTipClicked;
             this.Closed += (s, e) => notifyIcon.Dispose();
 
             //------------------------------
@@ -103,7 +103,7 @@ namespace MovieSaver4
             TimerDispatcher = new System.Windows.Threading.DispatcherTimer();
             // At 0.04 seconds per tick, a slide of about 11 ticks lasts roughly 0.44 seconds.
             TimerDispatcher.Interval = TimeSpan.FromSeconds(0.04);
-            TimerDispatcher.Tick += new EventHandler(TimerDispatcher_Tick);
+            TimerDispatcher.Tick += TimerDispatcher_Tick;
 
             //----------------------------------
             // Start settings control

@@ -237,9 +237,9 @@ namespace MovieSaver4
 				if (this.flyout.Height != 0) return;
 				this.bw = new BackgroundWorker();
 				this.bw.WorkerReportsProgress = true;
-				this.bw.DoWork += new DoWorkEventHandler(bwforflyout_DoWork);
-				this.bw.ProgressChanged += new ProgressChangedEventHandler(bwforflyout_ProgressChanged);
-				this.bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwforflyout_RunWorkerCompleted);
+				this.bw.DoWork += bwforflyout_DoWork;
+				this.bw.ProgressChanged += bwforflyout_ProgressChanged;
+				this.bw.RunWorkerCompleted += bwforflyout_RunWorkerCompleted;
 				this.bw.RunWorkerAsync();
 			}
 			else if (this.comboMaxParallelDownloads.SelectedItem is string)

@@ -210,7 +210,7 @@ namespace MovieSaver4 {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e) {
-            this.mainWindow.Closing += new System.ComponentModel.CancelEventHandler( this.MainWindow_Closing);
+            this.mainWindow.Closing += this.MainWindow_Closing;
         }
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

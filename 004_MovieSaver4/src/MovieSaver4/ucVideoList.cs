@@ -54,7 +54,7 @@ namespace MovieSaver4
 
             InitializeComponent();
 
-            this.Loaded += new RoutedEventHandler(UserControl_Loaded);
+            this.Loaded += UserControl_Loaded;
 
             // get reference to MainWindow object
             mainWindow = Application.Current.MainWindow as MainWindow;
