@@ -113,8 +113,8 @@ namespace MovieSaver4
 		        if (ff.StatusEnum == DownloadData.ResultStatus.FINISHED)
 			        arrVideos.Add(ff);
 	        }
-	        for (int value = 0; value < arrVideos.Count; ++value)
-		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[value]);
+	        for (int i = 0; i < arrVideos.Count; ++i)
+		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[i]);
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -179,37 +179,37 @@ namespace MovieSaver4
 	        if (!Directory.Exists(directory))
 		        Directory.CreateDirectory(directory);
 
-	        using (StreamWriter fileBak = new StreamWriter(fileName))
+	        using (StreamWriter writer = new StreamWriter(fileName))
 	        {
 		        foreach (DownloadData.FlashVideo ff in listViewDownload.Items)
-			        fileBak.WriteLine(((SolteVan.Internals.IVideositesSearchResultInternal)ff.Result).VideoPageUrl + ";" + ff.FileName);
+			        writer.WriteLine(((SolteVan.Internals.IVideositesSearchResultInternal)ff.Result).VideoPageUrl + ";" + ff.FileName);
 	        }
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void menuImport_Click(object sender, global::System.Windows.RoutedEventArgs e)
         {
-	        OpenFileDialog objSFD = new OpenFileDialog();
+	        OpenFileDialog objOFD = new OpenFileDialog();
 	        // Shares the stored folder setting with export.
 	        string initDir = AppHelper.Instance.GetRegistryString("Config", "videourldirectory");
 	        if (Directory.Exists(initDir))
-		        objSFD.InitialDirectory = initDir;
-	        objSFD.Filter = "MovieJack Video-Urls (*.mj)|*.mj";
-	        objSFD.Multiselect = false;
+		        objOFD.InitialDirectory = initDir;
+	        objOFD.Filter = "MovieJack Video-Urls (*.mj)|*.mj";
+	        objOFD.Multiselect = false;
 	        try
 	        {
-		        objSFD.Title = (string)Application.Current.FindResource("DialogTitle");
+		        objOFD.Title = (string)Application.Current.FindResource("DialogTitle");
 	        }
 	        catch (System.Exception ex)
 	        {
 		        AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Warning, 0, ex.Message);
-		        objSFD.Title = "MovieJack";
+		        objOFD.Title = "MovieJack";
 	        }
-	        bool? dialogResult = objSFD.ShowDialog(mainWindow);
+	        bool? dialogResult = objOFD.ShowDialog(mainWindow);
 	        if (!dialogResult.HasValue || !dialogResult.Value)
 		        return;
 
-	        string fileName = objSFD.FileName;
+	        string fileName = objOFD.FileName;
 	        using (StreamReader reader = new StreamReader(fileName))
 	        {
 		        string line;
@@ -238,8 +238,8 @@ namespace MovieSaver4
 	        // while it is being enumerated.
 	        foreach (DownloadData.FlashVideo ff in listViewDownload.SelectedItems)
 		        arrVideos.Add(ff);
-	        for (int value = 0; value < arrVideos.Count; ++value)
-		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[value]);
+	        for (int i = 0; i < arrVideos.Count; ++i)
+		        _videoList.Remove((DownloadData.FlashVideo)arrVideos[i]);
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

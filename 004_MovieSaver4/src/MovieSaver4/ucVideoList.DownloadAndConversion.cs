@@ -15,7 +15,7 @@ namespace MovieSaver4
     public partial class ucVideoList : UserControl
     {
         #region Download event handlers
-        private void OnDownloadProgress(VideositesPortals portal, int iIndex, IVideositesSearchResult searchResult, double dProgress, long lBytesReceived, long lBytesTotal, bool bFlag)
+        private void OnDownloadProgress(VideositesPortals portal, int iIndex, IVideositesSearchResult searchResult, double dProgress, long lBytesReceived, long lBytesTotal, bool bTotalIsEstimate)
         {
             bool bConvertToMP3 = checkBoxConvertMP3.IsChecked == true;
             DownloadData.FlashVideo oCurrentFlashVideo = GetVideoByPage(searchResult);

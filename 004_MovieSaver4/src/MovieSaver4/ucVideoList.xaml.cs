@@ -107,7 +107,7 @@ namespace MovieSaver4
             _objVideosites.Login(portal, urlAddress, iVideositesCredentials);
         }
 
-        private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double value, int count, int total)
+        private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double progress, int count, int total)
         {
             var newVideo = new FlashVideo();
 
