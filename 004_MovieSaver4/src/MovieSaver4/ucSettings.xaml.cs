@@ -167,18 +167,18 @@ namespace MovieSaver4
             int index = 0;
 
             this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("title");
-            this.parallelDownloadsItems[index++] = (1);
-            this.parallelDownloadsItems[index++] = (2);
+            this.parallelDownloadsItems[index++] = 1;
+            this.parallelDownloadsItems[index++] = 2;
             this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("season");
-            this.parallelDownloadsItems[index++] = (3);
-            this.parallelDownloadsItems[index++] = (4);
-            this.parallelDownloadsItems[index++] = (5);
+            this.parallelDownloadsItems[index++] = 3;
+            this.parallelDownloadsItems[index++] = 4;
+            this.parallelDownloadsItems[index++] = 5;
             this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("episode");
-            this.parallelDownloadsItems[index++] = (6);
-            this.parallelDownloadsItems[index++] = (7);
-            this.parallelDownloadsItems[index++] = (8);
-            this.parallelDownloadsItems[index++] = (9);
-            this.parallelDownloadsItems[index++] = (10);
+            this.parallelDownloadsItems[index++] = 6;
+            this.parallelDownloadsItems[index++] = 7;
+            this.parallelDownloadsItems[index++] = 8;
+            this.parallelDownloadsItems[index++] = 9;
+            this.parallelDownloadsItems[index++] = 10;
         }
 
 		private void btnChangeFFmpegPath_Click(object sender, RoutedEventArgs e)
