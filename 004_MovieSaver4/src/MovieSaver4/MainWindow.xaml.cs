@@ -67,8 +67,8 @@ namespace MovieSaver4
             System.Windows.Forms.NotifyIcon notifyIcon = new System.Windows.Forms.NotifyIcon();
             notifyIcon.Icon = appIcon;
             notifyIcon.Visible = true;
-            notifyIcon.Click += new EventHandler(notifyIcon_Click);
-            notifyIcon.BalloonTipClicked += new EventHandler(notifyIcon_BalloonTipClicked);
+            notifyIcon.Click += notifyIcon_Click;
+            notifyIcon.BalloonTipClicked += notifyIcon_BalloonTipClicked;
             this.Closed += (s, e) => notifyIcon.Dispose();
 
             //------------------------------
@@ -103,7 +103,7 @@ namespace MovieSaver4
             TimerDispatcher = new System.Windows.Threading.DispatcherTimer();
             // At 0.04 seconds per tick, a slide of about 11 ticks lasts roughly 0.44 seconds.
             TimerDispatcher.Interval = TimeSpan.FromSeconds(0.04);
-            TimerDispatcher.Tick += new EventHandler(TimerDispatcher_Tick);
+            TimerDispatcher.Tick += TimerDispatcher_Tick;
 
             //----------------------------------
             // Start settings control
@@ -225,9 +225,9 @@ namespace MovieSaver4
         }
 
         /// <summary>
-        /// Despite its name, this handles KeyDown and opens the help on F1.
+        /// Opens the help on F1.
         /// </summary>
-        private void Window_MouseRightButtonDown(object sender, KeyEventArgs e)
+        private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.F1)
             {

@@ -22,12 +22,12 @@ namespace MovieSaver4
 
         private MainWindow mw;
 
-        private ObservableCollection<Object> ffmpegtemplates;
+        private ObservableCollection<Object> parallelDownloadsItems;
 
         private BackgroundWorker bw;
 
 
-        private bool GetControlsFromSettings = false;
+        private bool handleSelectionChanges = false;
 
         public ucSettings()
         {
@@ -46,38 +46,38 @@ namespace MovieSaver4
 
             // A stored path is shown only if the file still exists. Otherwise the box stays empty
             // and the hint stays visible.
-            string ffmpegPathReg = (string)AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", null);
+            string ffmpegPathReg = AppHelper.Instance.GetRegistryString("MainWindow", "FFmpegPath", null);
             if (ffmpegPathReg != null && File.Exists(ffmpegPathReg)) this.txtFFmpegPath.Text = ffmpegPathReg;
 
-            this.ffmpegtemplates = new ObservableCollection<Object>();
+            this.parallelDownloadsItems = new ObservableCollection<Object>();
 
             int i;
-            // The 13 slots must match the 13 assignments in PrepareSlowProgress, which writes by
+            // The 13 slots must match the 13 assignments in FillParallelDownloadsItems, which writes by
             // index and would throw if the list were shorter.
             for (i = 0; i < 13; i++)
             {
-                this.ffmpegtemplates.Add(string.Empty);
+                this.parallelDownloadsItems.Add(string.Empty);
             }
 
             // Filled before binding, so the combo box never shows the placeholders.
-            this.PrepareSlowProgress();
+            this.FillParallelDownloadsItems();
 
-            this.comboMaxParallelDownloads.ItemsSource = this.ffmpegtemplates;
+            this.comboMaxParallelDownloads.ItemsSource = this.parallelDownloadsItems;
 
             // With no stored value, 3 parallel downloads are selected.
             int defaultMaxParallelDownloads = AppHelper.Instance.GetRegistryInt("MainWindow", "ParallelDownloads", 3);
-            for (i = 0; i < this.ffmpegtemplates.Count; i++)
+            for (i = 0; i < this.parallelDownloadsItems.Count; i++)
             {
                 // The list mixes header strings and ints, so only int slots are compared. If the
                 // stored count matches no int, such as 0 or 11, nothing is selected.
-                if (!(this.ffmpegtemplates[i] is int) || (int)this.ffmpegtemplates[i] != defaultMaxParallelDownloads) continue;
+                if (!(this.parallelDownloadsItems[i] is int) || (int)this.parallelDownloadsItems[i] != defaultMaxParallelDownloads) continue;
                 this.comboMaxParallelDownloads.SelectedIndex = i;
                 break;
             }
 
             // Set last, so the SelectedIndex set during construction does not write the registry
             // or start the flyout.
-            this.GetControlsFromSettings = true;
+            this.handleSelectionChanges = true;
 
         }
 
@@ -144,15 +144,15 @@ namespace MovieSaver4
         private void comboLanguage_SelectionChanged(object sender, SelectionChangedEventArgs eventArgs)
         {
             // The language binding may select before the constructor has made the list.
-            if (this.ffmpegtemplates == null) return;
+            if (this.parallelDownloadsItems == null) return;
             // Replacing the entries raises SelectionChanged and clears the selection. The flag keeps
             // those events from saving a value or redirecting the selection while the list is
             // rebuilt; the count chosen before is selected again.
             int selected = this.comboMaxParallelDownloads.SelectedIndex;
-            this.GetControlsFromSettings = false;
-            this.PrepareSlowProgress();
+            this.handleSelectionChanges = false;
+            this.FillParallelDownloadsItems();
             this.comboMaxParallelDownloads.SelectedIndex = selected;
-            this.GetControlsFromSettings = true;
+            this.handleSelectionChanges = true;
         }
 
 
@@ -161,24 +161,24 @@ namespace MovieSaver4
         /// in total. Entries are replaced rather than recreated, so the combo box keeps its binding
         /// and position.
         /// </summary>
-        private void PrepareSlowProgress()
+        private void FillParallelDownloadsItems()
         {
 
             int index = 0;
 
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("title");
-            this.ffmpegtemplates[index++] = (1);
-            this.ffmpegtemplates[index++] = (2);
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("season");
-            this.ffmpegtemplates[index++] = (3);
-            this.ffmpegtemplates[index++] = (4);
-            this.ffmpegtemplates[index++] = (5);
-            this.ffmpegtemplates[index++] = TranslationManager.Instance.GetString("episode");
-            this.ffmpegtemplates[index++] = (6);
-            this.ffmpegtemplates[index++] = (7);
-            this.ffmpegtemplates[index++] = (8);
-            this.ffmpegtemplates[index++] = (9);
-            this.ffmpegtemplates[index++] = (10);
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("title");
+            this.parallelDownloadsItems[index++] = 1;
+            this.parallelDownloadsItems[index++] = 2;
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("season");
+            this.parallelDownloadsItems[index++] = 3;
+            this.parallelDownloadsItems[index++] = 4;
+            this.parallelDownloadsItems[index++] = 5;
+            this.parallelDownloadsItems[index++] = TranslationManager.Instance.GetString("episode");
+            this.parallelDownloadsItems[index++] = 6;
+            this.parallelDownloadsItems[index++] = 7;
+            this.parallelDownloadsItems[index++] = 8;
+            this.parallelDownloadsItems[index++] = 9;
+            this.parallelDownloadsItems[index++] = 10;
         }
 
 		private void btnChangeFFmpegPath_Click(object sender, RoutedEventArgs e)
@@ -226,7 +226,7 @@ namespace MovieSaver4
 
 		private void comboMaxParallelDownloads_SelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			if (!this.GetControlsFromSettings) return;
+			if (!this.handleSelectionChanges) return;
 
 			if (this.comboMaxParallelDownloads.SelectedItem is int)
 			{
@@ -237,9 +237,9 @@ namespace MovieSaver4
 				if (this.flyout.Height != 0) return;
 				this.bw = new BackgroundWorker();
 				this.bw.WorkerReportsProgress = true;
-				this.bw.DoWork += new DoWorkEventHandler(bwforflyout_DoWork);
-				this.bw.ProgressChanged += new ProgressChangedEventHandler(bwforflyout_ProgressChanged);
-				this.bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwforflyout_RunWorkerCompleted);
+				this.bw.DoWork += bwforflyout_DoWork;
+				this.bw.ProgressChanged += bwforflyout_ProgressChanged;
+				this.bw.RunWorkerCompleted += bwforflyout_RunWorkerCompleted;
 				this.bw.RunWorkerAsync();
 			}
 			else if (this.comboMaxParallelDownloads.SelectedItem is string)

@@ -28,9 +28,9 @@ namespace MovieSaver4
         private BatchEncoder _batchEncoder;
         private string logFileFallback;
         private string tooltipCss;
-        private DownloadData.FlashVideo nextFileToDownload;
+        private DownloadData.FlashVideo convertingVideo;
         private ObservableCollection<FlashVideo> _videoList;
-        private bool stateFlag;
+        private bool cancelRequested;
         // format and profile of the MP3 conversion (the converter picks the encoder by extension)
         private string convertFileExtension = "mp3";
         private string convertProfile = "mp3";
@@ -54,7 +54,7 @@ namespace MovieSaver4
 
             InitializeComponent();
 
-            this.Loaded += new RoutedEventHandler(UserControl_Loaded);
+            this.Loaded += UserControl_Loaded;
 
             // get reference to MainWindow object
             mainWindow = Application.Current.MainWindow as MainWindow;
@@ -115,10 +115,10 @@ namespace MovieSaver4
             _objVideosites.OnProgress += (p, i, r, d, b, t, f) => Dispatcher.BeginInvoke(new Action(() => OnDownloadProgress(p, i, r, d, b, t, f)));
             _objVideosites.OnSearch += (p, i, r, d, c, t) => Dispatcher.BeginInvoke(new Action(() => OnSearchResultAvailable(p, i, r, d, c, t)));
             _objVideosites.OnInit += (ok, x) => Dispatcher.BeginInvoke(new Action(() => HandleOnInit(ok, x)));
-            _objVideosites.OnSearchFinished += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchSucceeded(p, i, x)));
-            _objVideosites.OnSearchCancelled += (p, i) => Dispatcher.BeginInvoke(new Action(() => OnVideositesDataAvailableEvent(p, i)));
+            _objVideosites.OnSearchFinished += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchFinished(p, i, x)));
+            _objVideosites.OnSearchCancelled += (p, i) => Dispatcher.BeginInvoke(new Action(() => OnSearchCancelled(p, i)));
             _objVideosites.OnWarning += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
-            _objVideosites.OnError += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnVideositeSearchReportEvent(p, i, x)));
+            _objVideosites.OnError += (p, i, x) => Dispatcher.BeginInvoke(new Action(() => OnSearchError(p, i, x)));
             _objVideosites.OnDownloadFinished += (p, i, r, l) => Dispatcher.BeginInvoke(new Action(() => OnDownloadFinished(p, i, r, l)));
             _objVideosites.OnDownloadCancelled += (p, i, r, x) => Dispatcher.BeginInvoke(new Action(() => OnDownloadError(p, i, r, x)));
             InitializeVideositesLibrary(strFfmpeg, iMaxParallelDownloads);
@@ -186,11 +186,11 @@ namespace MovieSaver4
                 if (mainWindow.ctrlSettings.comboBoxDesiredQuality.ItemsSource == null)
                 {
                     // fill combobox with quality settings
-                    aviableQualities = (SolteVan.VideositesQualities[])_objVideosites.AviableQualities;
+                    aviableQualities = _objVideosites.AviableQualities;
                     mainWindow.ctrlSettings.comboBoxDesiredQuality.ItemsSource = aviableQualities;
 
                     // get default video format
-                    videoQuality = AppHelper.Instance.GetRegistryString("MainWindow", "DefaultQuality", ((SolteVan.VideositesQualities)SolteVan.VideositesQualities.FULL_HA).ToString());
+                    videoQuality = AppHelper.Instance.GetRegistryString("MainWindow", "DefaultQuality", SolteVan.VideositesQualities.FULL_HA.ToString());
                     // The match ignores case, so a stored "full_ha" still selects FULL_HA; if
                     // nothing matches, the selection stays unchanged.
                     for (int i = 0; i < aviableQualities.Length; i++)

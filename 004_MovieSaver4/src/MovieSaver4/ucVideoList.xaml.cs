@@ -107,7 +107,7 @@ namespace MovieSaver4
             _objVideosites.Login(portal, urlAddress, iVideositesCredentials);
         }
 
-        private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double value, int count, int total)
+        private void OnSearchResultAvailable(VideositesPortals portal, int id, IVideositesSearchResult searchResult, double progress, int count, int total)
         {
             var newVideo = new FlashVideo();
 
@@ -187,18 +187,17 @@ namespace MovieSaver4
             }
         }
 
-        private void OnVideositesDataAvailableEvent(VideositesPortals e, int o)
+        private void OnSearchCancelled(VideositesPortals portal, int id)
         {
         }
 
-        private void OnSearchSucceeded(VideositesPortals portal, int o, VideositesException s)
+        private void OnSearchFinished(VideositesPortals portal, int id, VideositesException exception)
         {
         }
 
-        private void OnVideositeSearchReportEvent(VideositesPortals portal, int o, VideositesException s)
+        private void OnSearchError(VideositesPortals portal, int id, VideositesException exception)
         {
-            string s2 = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
-            mainWindow.StatusText = s2;
+            mainWindow.StatusText = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_PortalUnreachable, portal);
         }
 
         private void btnConvertStart_Click(object sender, RoutedEventArgs e)
@@ -230,7 +229,7 @@ namespace MovieSaver4
 
             // The cancel flag is cleared before starting, so a previous cancel does not block this
             // run.
-            stateFlag = false;
+            cancelRequested = false;
             SetControlsEnabled(false);
             StartNextDownload();
             StartNextConversion();
@@ -240,7 +239,7 @@ namespace MovieSaver4
         {
             // The flag is set first so that StartNextDownload starts nothing new while the pending
             // requests are being cancelled.
-            stateFlag = true;
+            cancelRequested = true;
             _objVideosites.CancelPendingRequests();
 
             try
@@ -252,8 +251,7 @@ namespace MovieSaver4
             }
             catch (Exception ex)
             {
-                string message = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
-                mainWindow.StatusText = message;
+                mainWindow.StatusText = string.Format(DateTime.Now.ToString() + Properties.Resources.MainWindow_UnableToCancelConversion, ex.Message);
             }
         }
 
@@ -261,7 +259,7 @@ namespace MovieSaver4
         private void StartNextDownload()
         {
             // This flag is set by cancel, so once it is set, no further item is started.
-            if (stateFlag)
+            if (cancelRequested)
                 return;
 
             FlashVideo flashVideo = null;
