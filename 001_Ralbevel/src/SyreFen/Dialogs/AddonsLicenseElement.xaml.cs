@@ -21,14 +21,14 @@ namespace SyreFen.Dialogs
         /// Clicking the price image runs the buy command without a parameter. DataContext must be a
         /// LicenseViewModel, or the cast throws.
         /// </summary>
-        private void VeldeTiaLicenseUCElement_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void AddonsLicenseElement_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             ((LicenseViewModel)DataContext).BuyCommand.Execute(null);
         }
         /// <summary>
         /// Clicking the info image runs the info command.
         /// </summary>
-        private void VeldeTiaLicenseUCElement_MouseLeftButtonDown_MoreInformation(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void AddonsLicenseElement_MouseLeftButtonDown_MoreInformation(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             ((LicenseViewModel)DataContext).InfoCommand.Execute(null);
         }
