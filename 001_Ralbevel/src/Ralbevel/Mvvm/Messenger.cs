@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DALVAVEX.Maine.Licensing;
 
 namespace Ralbevel.Mvvm
 {
@@ -65,7 +66,7 @@ namespace Ralbevel.Mvvm
 
         /// <summary>
         /// Reaches every entry of this type, whatever its code, in registration order. Actions
-        /// implementing IParameterExecutor receive the notification; others run without it.
+        /// implementing IParameterizedAction receive the notification; others run without it.
         /// </summary>
         public void Send<TNotification>(TNotification notification)
         {
@@ -84,7 +85,7 @@ namespace Ralbevel.Mvvm
 
             foreach (ActionIdentifier item in identifiers)
             {
-                IParameterExecutor parmAction = item.Action as IParameterExecutor;
+                IParameterizedAction parmAction = item.Action as IParameterizedAction;
                 if (parmAction != null)
                 {
                     // a hack at the moment
@@ -120,7 +121,7 @@ namespace Ralbevel.Mvvm
             {
                 if (item.IdentificationCode == identCode)
                 {
-                    IParameterExecutor parmAction = item.Action as IParameterExecutor;
+                    IParameterizedAction parmAction = item.Action as IParameterizedAction;
                     if (parmAction != null)
                     {
                         // a hack at the moment

@@ -1,11 +1,12 @@
 using System;
+using DALVAVEX.Maine.Licensing;
 
 namespace Ralbevel.Mvvm
 {
     /// <summary>
     /// A WeakReferenceAction whose action takes the sent notification.
     /// </summary>
-    public class WeakReferenceAction<T> : WeakReferenceAction, IParameterExecutor
+    public class WeakReferenceAction<T> : WeakReferenceAction, IParameterizedAction
     {
         private Action<T> _parameterAction;
 

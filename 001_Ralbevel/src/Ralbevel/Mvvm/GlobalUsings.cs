@@ -1,2 +1,0 @@
-// Names under which the files use types that stand elsewhere.
-global using IParameterExecutor = DALVAVEX.Maine.Licensing.IParameterizedAction;
